@@ -1,0 +1,126 @@
+using UnityEngine;
+
+/// <summary>
+/// Heals or poisons enemies through a trigger collider; Infection turns every heal path into an
+/// equal amount of damage.
+/// </summary>
+public class Enemy_Heal : MonoBehaviour
+{
+    public int NO_int; // 怪物專屬ID
+
+    public bool Infection;
+    public bool Zone_Heal;//是否為區域型回血
+    public bool Heal_one;//是否為單次性回復
+
+    //音效
+    public AudioClip[] SE_Clips;//0.
+
+    public float HEAL_f;//回血量
+    public float ATK_Speed_f;//時間
+    public GameObject Target_Heal;
+
+    private float FX_time;
+    void Start()
+    {
+        UIManager.UI_instance.ColorPart(gameObject);
+        // Start and OnEnable both apply the heal, so the first activation of a fresh object heals
+        // Target_Heal twice, and every later re-enable from a pool heals it once.
+        healHp(Target_Heal);
+    }
+    private void OnEnable()
+    {
+        healHp(Target_Heal);
+    }
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        if(SE_Clips != null)
+        {
+            AudioManager.Singleton.LocalPlayAduio(SE_Clips[0],13);
+        }
+
+        // Touching the assigned target re-applies healHp, which skips the HP_heal check used for
+        // other enemies.
+        if (Target_Heal == col.gameObject)
+        {
+            healHp(Target_Heal);
+        }
+        else
+        {
+            if(Zone_Heal)
+            {
+                Enemy enemy = col.gameObject.GetComponent<Enemy>();
+                // GetComponent runs before the tag check; a tagged "Enemy" without an Enemy
+                // component would throw on the HP field access.
+                if(col.gameObject.tag == "Enemy")
+                {
+                    if (Infection == false)
+                    {
+                        // An enemy with HP_heal at zero is not healed by zone or one-shot healing,
+                        // but still takes poison when Infection is set.
+                        if (enemy.HP_heal != 0)
+                        {
+                            enemy.HP_f += HEAL_f;
+                            enemy.heal_Obj.HUD_heal(HEAL_f);
+                        }
+                    }
+                    else
+                    {
+                        enemy.HP_f -= HEAL_f;
+                        enemy.hurt_Obj.HUD_Poisoning(HEAL_f);
+                    }
+                }
+            }
+            else if(!Heal_one)
+            {
+                // The flag is set before the tag check, so the first non-target collider of any
+                // tag uses up the single heal.
+                Heal_one = true;
+                Enemy enemy = col.gameObject.GetComponent<Enemy>();
+                if (col.gameObject.tag == "Enemy")
+                {
+                    if (Infection == false)
+                    {
+                        if (enemy.HP_heal != 0)
+                        {
+                            enemy.HP_f += HEAL_f;
+                            enemy.heal_Obj.HUD_heal(HEAL_f);
+                        }
+                    }
+                    else
+                    {
+                        enemy.HP_f -= HEAL_f;
+                        enemy.hurt_Obj.HUD_Poisoning(HEAL_f);
+                    }
+                }
+            }
+        }
+    }
+    private void OnTriggerExit2D(Collider2D col)
+    {
+        // Time accumulates once per exit event rather than per frame, so the object deactivates
+        // only after enough exits add up past ATK_Speed_f.
+        FX_time += Time.deltaTime; //攻擊特效生成時間
+        if (FX_time > ATK_Speed_f)
+        {
+            FX_time = 0;
+            gameObject.SetActive(false);
+        }
+    }
+    public void healHp(GameObject heal_target)
+    {
+        if(heal_target != null)
+        {
+            Enemy enemy = heal_target.GetComponent<Enemy>();
+            if (Infection == false)
+            {
+                enemy.HP_f += HEAL_f;
+                enemy.heal_Obj.HUD_heal(HEAL_f);
+            }
+            else
+            {
+                enemy.HP_f -= HEAL_f;
+                enemy.hurt_Obj.HUD_Poisoning(HEAL_f);
+            }
+        }
+    }
+}

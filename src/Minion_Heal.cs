@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/// <summary>
+/// A heal or poison effect on minions. It heals Target_Heal when it first starts and every time it
+/// is re-enabled, then acts on minions that touch its trigger.
+/// </summary>
+public class Minion_Heal : MonoBehaviour
+{
+    public int NO_int;
+    public bool Infection, Zone_Heal, Heal_one;
+    public AudioClip[] SE_Clips;
+    public float HEAL_f, ATK_Speed_f;
+    public GameObject Target_Heal;
+    float FX_time;
+    /// <summary>
+    /// Start and OnEnable both run on the first activation, so Target_Heal gets healed twice at
+    /// that point.
+    /// </summary>
+    private void Start() { healHp(Target_Heal); }
+    void OnEnable() { healHp(Target_Heal); }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        // This check only covers a null array. An empty array still throws on index 0.
+        if (SE_Clips != null)
+        {
+            AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 6);
+        }
+
+        if (Target_Heal == col.gameObject)//預設收到的Target
+        {
+            healHp(Target_Heal);
+            return;
+        }
+
+        if (Zone_Heal)
+        {
+            // GetComponent runs before the tag check. Only objects tagged "Minions" are then used,
+            // and they must have a Minions component.
+            Minions cX = col.gameObject.GetComponent<Minions>();
+            if (col.gameObject.tag == "Minions")
+            {
+                if (Infection == false)
+                {
+                    // A minion whose HP_heal is 0 takes no healing, but poison still applies to
+                    // it.
+                    if (cX.HP_heal != 0)
+                    {
+                        cX.HP_f += HEAL_f;
+                        cX.heal_Obj.HUD_heal(HEAL_f);
+                    }
+                }
+                else
+                {
+                    cX.HP_f -= HEAL_f;
+                    cX.hurt_Obj.HUD_Poisoning(HEAL_f);
+                }
+            }
+        }
+        else//只限第一次
+        {
+            // Heal_one is never reset here, so a non-zone effect affects only the first collider,
+            // whatever its tag.
+            if (Heal_one == false)
+            {
+                Heal_one = true;
+                Minions cX = col.gameObject.GetComponent<Minions>();
+                if (col.gameObject.tag == "Minions")
+                {
+                    if (Infection == false)
+                    {
+                        if (cX.HP_heal != 0)
+                        {
+                            cX.HP_f += HEAL_f;
+                            cX.heal_Obj.HUD_heal(HEAL_f);
+                        }
+                    }
+                    else
+                    {
+                        cX.HP_f -= HEAL_f;
+                        cX.hurt_Obj.HUD_Poisoning(HEAL_f);
+                    }
+                }
+            }
+        }
+    }
+    void OnTriggerExit2D(Collider2D col)
+    {
+        // Time only builds up on exit events, so it takes several exits to deactivate the effect,
+        // not time that has passed.
+        FX_time += Time.deltaTime;
+        if (FX_time > ATK_Speed_f)
+        {
+            FX_time = 0;
+            this.gameObject.SetActive(false);
+        }
+    }
+    public void healHp(GameObject heal_target)
+    {
+        if (heal_target != null)
+        {
+            heal_target.GetComponent<Minions>().HP_f += HEAL_f;
+            heal_target.GetComponent<Minions>().heal_Obj.HUD_heal(HEAL_f);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Clears the UI selection when this object is disabled.
+/// </summary>
+public class UI_focus_null : MonoBehaviour
+{
+    
+    void OnDisable()
+    {
+        // Lets UI_focus pick a fresh default next frame instead of holding a hidden object.
+        EventSystem.current.SetSelectedGameObject(null);
+    }
+}
