@@ -127,7 +127,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void PlayAduio(string audioName, int audioSourceInt)
+    public void PlayAduio(string audioName, int audioSourceInt = 0)
     {
         IsStartToPlay = true;
         if (_AudioSourceList[audioSourceInt]._IsRandomPitch)

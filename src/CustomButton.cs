@@ -25,7 +25,7 @@ public class CustomButton
     public Text buttonText;
 
     // 單一按鈕生成
-    public CustomButton(string functionName, Button button, KeyCode[] keycode)
+    public CustomButton(string functionName, Button button, params KeyCode[] keycode)
     {
         FunctionName = functionName;
         BindButton = button;

@@ -642,7 +642,7 @@ public class Enemy_attackMOD : MonoBehaviour {
                 StartCoroutine(Boss_005());
             }
         }
-        else if (Enemy_script.AtkType != Enemy.Attack_Status.Keep)
+        else if (Enemy_script.AtkType != Enemy.Attack_Status.None)
         {
             // 近戰攻擊模式.
             if (Enemy_script.AtkType == Enemy.Attack_Status.Melee)

@@ -42,7 +42,7 @@ public class PlayerAttackMOD : MonoBehaviour
     void TabSkill()
     {
         // 主手技能
-        if (GM.MainHandSkill != GameManager.AttackSkill.Normal)
+        if (GM.MainHandSkill != GameManager.AttackSkill.None)
         {
             if (GM.MainHandSkill == GameManager.AttackSkill.RangedSlime)
             {
@@ -91,7 +91,7 @@ public class PlayerAttackMOD : MonoBehaviour
         }
 
         // 副手技能
-        if (GM.OffHandSkill != GameManager.AttackSkill.Normal)
+        if (GM.OffHandSkill != GameManager.AttackSkill.None)
         {
             // If both hands hold the same skill, the same object is enabled twice, so one instance
             // serves both buttons.
@@ -142,7 +142,7 @@ public class PlayerAttackMOD : MonoBehaviour
         }
 
         // 頭部技能
-        if (GM.HeadSkill != GameManager.AttackSkill.Normal)
+        if (GM.HeadSkill != GameManager.AttackSkill.None)
         {
             // Head skills use indices 13–17, a separate range from the hand skills.
             if (GM.HeadSkill == GameManager.AttackSkill.AoePoisonGas)

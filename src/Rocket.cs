@@ -26,7 +26,7 @@ public class Rocket : MonoBehaviour
 		}
 		else if (col.tag == "BombPickup")
 		{
-			col.gameObject.GetComponent<Bomb>().Explode();
+			col.gameObject.GetComponent<void_Bomb>().Explode();
 			// Destroy via root so the whole pickup goes, not just the collider's object.
 			Object.Destroy(col.transform.root.gameObject);
 			Object.Destroy(base.gameObject);

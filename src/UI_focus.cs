@@ -564,7 +564,7 @@ public class UI_focus : MonoBehaviour
 
         if (SceneManager.GetActiveScene().name == "01_game_title")
         {
-            if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Initial)
+            if (UIManager.UI_instance.Game_Status == UIManager.G_Status.GameTitle)
             {
                 focus_Start.Select();
             }

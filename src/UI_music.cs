@@ -117,7 +117,7 @@ public class UI_music : MonoBehaviour
         yield return new WaitWhile(() => root_audio.isPlaying == true);
 
         //노래가 끝나면 타이틀이 켜져있는가?
-        if (UIManager.UI_instance.Game_Status == UIManager.GameStatus.Title)
+        if (UIManager.UI_instance.Game_Status == UIManager.G_Status.GameTitle)
         {
             UIManager.UI_instance.Copyright.gameObject.SetActive(true);
 
