@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
 	/// These are DragAndDropItem components on the picked cells. The game writes to them directly
 	/// when a swap happens.
 	/// </summary>
-	DragAndDropItem firstItem;
+	internal DragAndDropItem firstItem;
 	DragAndDropItem secondItem;
 
 	/// <summary>
