@@ -1,4 +1,5 @@
 // Stand-in for Unity's PlayerPrefs: int/float/string values kept in playerprefs.json under Application.persistentDataPath.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -28,13 +29,20 @@ namespace UnityEngine
                 loadedFrom = path;
                 if (File.Exists(path))
                 {
-                    using var doc = JsonDocument.Parse(File.ReadAllText(path));
-                    foreach (var p in doc.RootElement.EnumerateObject())
+                    try
                     {
-                        var v = p.Value;
-                        string type = v.GetProperty("type").GetString();
-                        var val = v.GetProperty("value");
-                        values[p.Name] = type == "int" ? val.GetInt32() : type == "float" ? val.GetSingle() : (object)val.GetString();
+                        using var doc = JsonDocument.Parse(File.ReadAllText(path));
+                        foreach (var p in doc.RootElement.EnumerateObject())
+                        {
+                            var v = p.Value;
+                            string type = v.GetProperty("type").GetString();
+                            var val = v.GetProperty("value");
+                            values[p.Name] = type == "int" ? val.GetInt32() : type == "float" ? val.GetSingle() : (object)val.GetString();
+                        }
+                    }
+                    catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException || e is FormatException)
+                    {
+                        values.Clear(); // a damaged file reads as empty, as Unity's lost prefs would
                     }
                 }
                 return values;
