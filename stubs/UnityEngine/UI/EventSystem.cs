@@ -43,7 +43,6 @@ namespace UnityEngine.EventSystems
 
         /// <summary>No pointer raycasts here: true only while the host says the pointer is over UI (PointerHost.PointerOverGameObject).</summary>
         public bool IsPointerOverGameObject() { return PointerHost.PointerOverGameObject; }
-        public bool IsPointerOverGameObject(int pointerId) { return PointerHost.PointerOverGameObject; }
 
         void OnEnable() { current = this; }
         void OnDisable() { if (current == this) current = null; }
@@ -68,7 +67,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public InputButton button { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_RaycastTarget = true;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Image : Graphic

@@ -18,6 +18,7 @@ namespace UnityEngine.UI
         public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour, IPointerDownHandler, ISelectHandler, IDeselectHandler
     {
         [SerializeField] Navigation m_Navigation = Navigation.defaultNavigation;
