@@ -135,6 +135,7 @@ public class StageScene
         UI.WhatWorld = UIManager.StageWorld.Red;
         UI.Cage_room_Open = new float[7] { 900, 900, 900, 900, 900, 900, 900 };
 
+        Child(ui, "BuildPanel");                             // child 0: the panel UI_Status hides in play
         GameObject music = Child(ui, "stage_music");
         music.AddComponent<AudioSource>();
         music.AddComponent<UI_music>();
@@ -157,15 +158,20 @@ public class StageScene
             ["Indigo_Scene"] = 7, ["Violet_Scene"] = 7,
         };
         Placeholders(UI, lengths);
+        for (int i = 8; i < 20; i++) UI.UiObject[i].SetActive(false);   // result, dialogue and cage panels stay shut in play
         Placeholders(LangUI, new Dictionary<string, int>
         {
             ["CountryBall"] = 3, ["_01_Title"] = 3, ["_02_Option"] = 11, ["_03_Toggle"] = 4, ["_03_LvUp"] = 6, ["_03_Stage"] = 8,
             ["_04_WIN"] = 2, ["_05_LOSE"] = 2, ["_06_Pause"] = 2, ["_07_Loading"] = 1, ["_08_Playing"] = 3,
         });
         foreach (GameObject ball in LangUI.CountryBall) ball.AddComponent<Toggle>();
+        LangUI.Flash_FX.gameObject.AddComponent<Image>();    // the flash is an animated image
         foreach (string c in new[] { "Character_R", "Character_L", "Character_Rb", "Character_Lb" })
-            Placeholders(((GameObject)typeof(Language_UI).GetField(c).GetValue(LangUI)).AddComponent<UI_Character>(),
-                new Dictionary<string, int> { ["Character_List"] = 12 });
+        {
+            GameObject portrait = (GameObject)typeof(Language_UI).GetField(c).GetValue(LangUI);
+            portrait.AddComponent<Animator>();
+            Placeholders(portrait.AddComponent<UI_Character>(), new Dictionary<string, int> { ["Character_List"] = 12 });
+        }
         var clips = new Dictionary<string, int> { ["BGM_Ending_Clips"] = 2 };
         foreach (string w in Enum.GetNames(typeof(UIManager.StageWorld))) clips["BGM_" + w + "_Clips"] = 2;
         Placeholders(music.GetComponent<UI_music>(), clips);
@@ -454,5 +460,213 @@ public class StageScene
             return go.GetComponent(t) ?? go.AddComponent(t);
         }
         return null;
+    }
+}
+
+// ---- Minions, enemies, waves and world objects (ENEMIES author, jobs 14-18) ----
+// Units are built as their prefabs are: a trigger body on a Rigidbody2D that stands (FreezePositionY stands in for
+// the ground the solver-less stand-in lacks; death releases it), the attack holder as child 0 in front of the body,
+// the body sprite as child 1 (where hits stick), the part hidden at death as child 2, hurt/heal canvases, five
+// ailment particles and frontCheck. Enemies face left, minions right.
+public static class StageFight
+{
+    /// <summary>The stage scene with the pool's minion, heal and boss prefabs carrying their hit scripts.</summary>
+    public static StageScene Build()
+    {
+        StageScene s = StageScene.Build();
+        BulletsPool p = s.Pool;
+        foreach (GameObject hit in new[] { p.M_Melee_One, p.M_Melee_Double }) MinionHit(hit, 1f);
+        foreach (GameObject shot in new[] { p.M_Ranged_Rock, p.M_Ranged_Mud, p.M_Ranged_Ice, p.M_Ranged_Fire, p.M_Ranged_Poison, p.M_Ranged_Bleed })
+            MinionHit(shot, 0.5f).gameObject.AddComponent<Trajectory>().E_M_Type = Trajectory.Enemy_Minion.Minion_s;
+        foreach (GameObject shot in new[] { p.E_Ranged_Rock, p.E_Ranged_Mud, p.E_Ranged_Ice, p.E_Ranged_Fire, p.E_Ranged_Poison, p.E_Ranged_Bleed })
+            shot.AddComponent<Trajectory>();
+        foreach (GameObject heal in new[] { p.M_Heal_One, p.M_Heal_Zone }) StageScene.Trigger(heal, 2f).gameObject.AddComponent<Minion_Heal>();
+        p.E_Heal_One = EnemyHeal(s, "E_Heal_One");
+        p.E_Heal_Zone = EnemyHeal(s, "E_Heal_Zone");
+        foreach (GameObject rock in new[] { p.Boss_1, p.Boss_5, p.Boss_6 })
+        {
+            rock.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            StageScene.Trigger(rock, 1f);
+            rock.AddComponent<Enemy_Melee>().SE_Clips = new AudioClip[0];
+        }
+        return s;
+    }
+
+    static Minion_Melee MinionHit(GameObject go, float size)
+    {
+        StageScene.Trigger(go, size);
+        Minion_Melee hit = go.AddComponent<Minion_Melee>();
+        hit.SE_Clips = new AudioClip[9];
+        for (int i = 0; i < 9; i++) hit.SE_Clips[i] = StageScene.Clip("hit" + i);
+        return hit;
+    }
+
+    static GameObject EnemyHeal(StageScene s, string name)
+    {
+        GameObject go = s.Prefab(name);
+        StageScene.Trigger(go, 2f);
+        go.AddComponent<Enemy_Heal>();
+        return go;
+    }
+
+    /// <summary>A minion prefab (number, attack type, seconds between attacks), as Spawner_M and graves copy it.</summary>
+    public static GameObject MinionPrefab(this StageScene s, int no, Minions.Attack_Status type, float atkSpeed = 1f)
+    {
+        GameObject go = s.Prefab("Minion_" + no);
+        go.tag = "Minions";
+        Minions m = go.AddComponent<Minions>();
+        Body(s, go, 1.1f, out m.hurt_Obj, out m.heal_Obj, out m.DeBuff_Status, out m.frontCheck);
+        m.NO_int = no;
+        m.AtkType = type;
+        m.ATK_Speed_f = atkSpeed;
+        Minions_attackMOD mod = go.transform.GetChild(0).gameObject.AddComponent<Minions_attackMOD>();
+        mod.MaxRange_object = StageScene.Child(mod.gameObject, "MaxRange").transform;
+        mod.MaxRange_object.localPosition = new Vector3(5f, 0f, 0f);
+        mod.speed_x = 10f;
+        GameObject arc = s.Prefab("Arc_" + no);
+        MinionHit(arc, 0.5f).gameObject.AddComponent<Trajectory>().F_Type = Trajectory.Flight_Type.parabola;
+        arc.GetComponent<Trajectory>().E_M_Type = Trajectory.Enemy_Minion.Minion_s;
+        mod.Flight_object = arc;
+        GameObject thrown = s.Prefab("Thrown_" + no);
+        MinionHit(thrown, 0.5f).auto_destroy = true;
+        mod.R2D_Flight_object = thrown.AddComponent<Rigidbody2D>();
+        return go;
+    }
+
+    /// <summary>An enemy prefab (number, attack type, seconds between attacks), as the wave spawner copies it.</summary>
+    public static GameObject EnemyPrefab(this StageScene s, int no, Enemy.Attack_Status type, float atkSpeed = 1f)
+    {
+        Enemy e = null;
+        Engine.Build(() => { e = s.CreateEnemy(Vector3.zero); e.transform.SetParent(s.Prefabs.transform, false); });
+        GameObject go = e.gameObject;
+        go.name = "Enemy_" + no;
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        go.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+        e.frontCheck.localPosition = new Vector3(-0.6f, 0f, 0f);
+        e.NO_int = no;
+        e.AtkType = type;
+        e.ATK_Speed_f = atkSpeed;
+        e.HP_f = e.HP_Max = 100f;
+        GameObject atk = StageScene.Child(go, "attack");
+        atk.transform.localPosition = new Vector3(-1.1f, 0f, 0f);
+        Enemy_attackMOD mod = atk.AddComponent<Enemy_attackMOD>();
+        mod.MaxRange_object = StageScene.Child(atk, "MaxRange").transform;
+        mod.MaxRange_object.localPosition = new Vector3(-5f, 0f, 0f);
+        mod.speed_x = 10f;
+        GameObject arc = s.Prefab("E_Arc_" + no);
+        StageScene.Trigger(arc, 0.5f);
+        arc.AddComponent<Enemy_Melee>().SE_Clips = new AudioClip[0];
+        arc.AddComponent<Trajectory>().F_Type = Trajectory.Flight_Type.parabola;
+        mod.Flight_object = arc;
+        GameObject thrown = s.Prefab("E_Thrown_" + no);
+        StageScene.Trigger(thrown, 0.5f);
+        Enemy_Melee knife = thrown.AddComponent<Enemy_Melee>();
+        knife.SE_Clips = new AudioClip[0];
+        knife.auto_destroy = true;
+        mod.R2D_Flight_object = thrown.AddComponent<Rigidbody2D>();
+        return go;
+    }
+
+    // A unit's shared parts (see the header). The attack holder sits `reach` in front, outside the body.
+    static void Body(StageScene s, GameObject go, float reach, out hurt_Canvas hurt, out heal_Canvas heal, out ParticleSystem[] ailments, out Transform front)
+    {
+        go.layer = 9;
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+        StageScene.Trigger(go, 1f).size = new Vector2(1f, 2f);
+        go.AddComponent<Animator>();
+        go.AddComponent<AudioSource>();
+        StageScene.Child(go, "attack").transform.localPosition = new Vector3(reach, 0f, 0f);
+        StageScene.Child(go, "body").AddComponent<SpriteRenderer>();
+        StageScene.Child(go, "shadow");
+        hurt = StageScene.Child(go, "hurt_Canvas").AddComponent<hurt_Canvas>();
+        hurt.hudText = s.HurtTextPrefab;
+        heal = StageScene.Child(go, "heal_Canvas").AddComponent<heal_Canvas>();
+        heal.HudText = s.HealTextPrefab;
+        ailments = new ParticleSystem[5];
+        for (int i = 0; i < 5; i++) ailments[i] = StageScene.Child(go, "DeBuff_" + i).AddComponent<ParticleSystem>();
+        front = StageScene.Child(go, "frontCheck").transform;
+        front.localPosition = new Vector3(0.6f, 0f, 0f);
+    }
+
+    /// <summary>A live copy of a prefab at a position, as a spawner makes it.</summary>
+    public static T Spawn<T>(GameObject prefab, float x, float y = 0f) where T : Component
+    {
+        return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity).GetComponent<T>();
+    }
+
+    /// <summary>The scene's minion spawner ("spawner_M"), its spawn particles as child 0, minions[] by card number.</summary>
+    public static Spawner_M MinionSpawner(this StageScene s, float x, params GameObject[] byNumber)
+    {
+        Spawner_M sp = null;
+        Engine.Build(() =>
+        {
+            GameObject go = new GameObject("spawner_M");
+            go.transform.position = new Vector3(x, 0f, 0f);
+            StageScene.Child(go, "SpawnFX").AddComponent<ParticleSystem>();
+            sp = go.AddComponent<Spawner_M>();
+            sp.minions = new GameObject[13];
+            foreach (GameObject prefab in byNumber) sp.minions[prefab.GetComponent<Minions>().NO_int] = prefab;
+        });
+        return sp;
+    }
+
+    /// <summary>
+    /// A lower card (slot 0-4 = A-E) as the ready space left it: its cell, the card with its texts and sprites and the
+    /// click handler, the number and level card_updata gave it; its stats come from GameManager's slot (CardScene.Put).
+    /// The slot is one the save has unlocked (DownCard).
+    /// </summary>
+    public static DragAndDropItem SlotCard(this StageScene s, int slot, int number, int lv = 0)
+    {
+        DragAndDropItem card = null;
+        s.GM.DownCard[slot] = true;
+        Engine.Build(() =>
+        {
+            GameObject cell = StageScene.Child(s.UI.UI_Down_Card[slot], "Cell");
+            cell.AddComponent<DragAndDropCell>().in_ABCDE = "ABCDE".Substring(slot, 1);
+            GameObject go = StageScene.Child(cell, "Card");
+            go.AddComponent<Image>();
+            card = go.AddComponent<DragAndDropItem>();
+            go.AddComponent<UI_ClickableObject>();
+            card.LV_Text = StageScene.Child(go, "LV").AddComponent<Text>();
+            card.MP_Text = StageScene.Child(go, "MP").AddComponent<Text>();
+            card.Hp_Atk_Move_Text = StageScene.Child(go, "Stats").AddComponent<Text>();
+            card.image_X_Y = StageScene.Child(go, "X_Y").AddComponent<Image>();
+            card.minions_NO = new Sprite[13];
+            for (int i = 0; i < 13; i++) card.minions_NO[i] = Sprite.Placeholder("minion_" + i);
+            card.card_number = number;
+            card.card_LV = lv;
+        });
+        return card;
+    }
+
+    /// <summary>
+    /// The stage's wave spawner: spawn particles as child 0, the 30 enemy slots filled (slot i with byType[i] when
+    /// given, else the first prefab), waves set by configure before its Awake/Start.
+    /// </summary>
+    public static Spawner_E WaveSpawner(this StageScene s, float x, Action<Spawner_E> configure, params GameObject[] byType)
+    {
+        Spawner_E sp = null;
+        Engine.Build(() =>
+        {
+            GameObject go = new GameObject("Spawner_E");
+            go.transform.position = new Vector3(x, 0f, 0f);
+            StageScene.Child(go, "SpawnFX").AddComponent<ParticleSystem>();
+            sp = go.AddComponent<Spawner_E>();
+            sp.Enemies_POP = Spawner_E.POP_Status.PopRule;
+            sp.enemies = new GameObject[30];
+            for (int i = 0; i < 30; i++) sp.enemies[i] = i < byType.Length && byType[i] != null ? byType[i] : byType[0];
+            configure(sp);
+        });
+        return sp;
+    }
+
+    /// <summary>The level boundary (Remover): a trigger box around the play area, from x0 to x1 and y0 to y1.</summary>
+    public static Remover Boundary(float x0, float x1, float y0, float y1)
+    {
+        GameObject go = new GameObject("Remover");
+        go.transform.position = new Vector3((x0 + x1) / 2f, (y0 + y1) / 2f, 0f);
+        StageScene.Trigger(go, 1f).size = new Vector2(x1 - x0, y1 - y0);
+        return go.AddComponent<Remover>();
     }
 }
