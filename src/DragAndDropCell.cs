@@ -37,9 +37,30 @@ public class DragAndDropCell : MonoBehaviour, IDropHandler
         item.myimage.sprite = item.minions_NO[item.card_number];
     }
 
+    void OnEnable()
+    {
+        DragAndDropItem.OnItemDragEndEvent += OnAnyItemDragEnd;
+    }
+
+    void OnDisable()
+    {
+        DragAndDropItem.OnItemDragEndEvent -= OnAnyItemDragEnd;
+    }
+
+    /// <summary>
+    /// Any drag of this cell's card ends here, dropped on a cell or not: the card takes clicks again.
+    /// </summary>
+    void OnAnyItemDragEnd(DragAndDropItem item)
+    {
+        if (item.GetCell() == this)
+        {
+            item.MakeRaycast(true);
+        }
+    }
+
     /// <summary>
     /// Swaps the dragged card with this cell's card field by field, as the X/Y swap does, writes
-    /// both slots, saves both files and lets the dragged card take clicks again.
+    /// both slots and saves both files.
     /// </summary>
     public void OnDrop(PointerEventData eventData)
     {
@@ -65,6 +86,5 @@ public class DragAndDropCell : MonoBehaviour, IDropHandler
         F_S();
         GameManager.instance.CardDataSave();
         GameManager.instance.PlayerDataSave();
-        a.MakeRaycast(true);
     }
 }
