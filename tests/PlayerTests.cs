@@ -103,4 +103,99 @@ public class PlayerTests
         Assert.Equal(1, s.GM.Player_P.DeathCount);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Theory]
+    [InlineData(1, 0.9f)]
+    [InlineData(15, 0.8f)]
+    [InlineData(25, 0.7f)]
+    [InlineData(35, 0.6f)]
+    [InlineData(45, 0.5f)]
+    public void DamageShrinksWithLevel_AndASecondHitInsideTheWindowIsIgnored(int level, float share)
+    {
+        var s = StageScene.Build();
+        s.GM.Player_P.player_LV = level;
+        s.GM.Player_P.player_HpMax = s.GM.Player_P.player_HpNow = 1000f;
+        s.Run(3f, 0.1f);
+        s.Control.TakeDamage(100f);
+        Assert.Equal(1000f - 100f * share, s.GM.Player_P.player_HpNow, 3);
+        s.Run(level * 0.05f - 0.03f);                           // the window is level x 0.05 s
+        s.Control.TakeDamage(100f);
+        Assert.Equal(1000f - 100f * share, s.GM.Player_P.player_HpNow, 3);
+        s.Run(0.06f);
+        s.Control.TakeDamage(100f);
+        Assert.Equal(1000f - 200f * share, s.GM.Player_P.player_HpNow, 3);
+    }
+
+    [Theory]
+    [InlineData("burn", 3, 4 * 3f, 1f, 0.8f)]            // Fire_LV a second from 0 s for 4 s: 4 ticks, in yellow
+    [InlineData("poison", 2, 4 * 4f, 0f, 0.5f)]          // 4% of max every 2 s for 8 s: 4 ticks, in green
+    [InlineData("bleed", 3, 6 * 3f, 0.5f, 0f)]           // Bleeding_LV every 0.25 s from 0.5 s to 2 s: 6 ticks, in red
+    public void DamagingAilmentsTickThenEnd(string ailment, int level, float loss, float red, float green)
+    {
+        var s = StageScene.Build();
+        s.Frame();
+        if (ailment == "burn") s.GM.Fire_LV = level;
+        else if (ailment == "poison") s.GM.Poison_LV = level;
+        else s.GM.Bleeding_LV = level;
+        s.Run(0.6f);
+        Text number = s.PlayerHurt.GetComponentsInChildren<Text>().Last();
+        Assert.Equal("-" + (ailment == "poison" ? 4 : 3), number.text);
+        Assert.Equal((red, green, 0f), (number.color.r, number.color.g, number.color.b));
+        s.Run(11.4f, 0.1f);
+        Assert.Equal(100f - loss, s.GM.Player_P.player_HpNow, 3);
+        Assert.False(s.GM.Burning || s.GM.Poisoning || s.GM.Bleeding);
+        Assert.Equal(0, s.GM.Fire_LV + s.GM.Poison_LV + s.GM.Bleeding_LV);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AnImmunePlayerDoesNotBurn()
+    {
+        var s = StageScene.Build();
+        s.GM.No_Burning = true;
+        s.Frame();
+        s.GM.Fire_LV = 5;
+        s.Run(3f, 0.1f);
+        Assert.Equal(100f, s.GM.Player_P.player_HpNow);
+        Assert.False(s.GM.Burning);
+    }
+
+    [Fact]
+    public void FreezeDragAndKnockbackHoldThePlayerThenRelease()
+    {
+        var s = StageScene.Build();
+        s.Frame();
+        s.GM.Freez_Time = 2f;
+        s.GM.Dragging_Time = 1f;
+        s.GM.Knockback_Time = 0.5f;
+        s.Frame();
+        Assert.False(s.Control.enabled);
+        Assert.Equal(RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation, s.PlayerBody.constraints);
+        Assert.Equal(100f, s.PlayerBody.drag);
+        Assert.True(s.GM.Knockback && s.Control.DeBuff_Status[0].isPlaying && s.Control.DeBuff_Status[1].isPlaying);
+        s.Run(1f);
+        Assert.False(s.GM.Knockback);
+        s.Run(1.1f);
+        Assert.True(s.Control.enabled);
+        Assert.Equal(RigidbodyConstraints2D.FreezeRotation, s.PlayerBody.constraints);
+        Assert.False(s.GM.Freezing);
+        Assert.Equal(100f, s.PlayerBody.drag);                // slowing lasts 6 s whatever Dragging_Time says
+        s.Run(4f);
+        Assert.Equal(0f, s.PlayerBody.drag);
+        Assert.False(s.GM.Dragging);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DeathAfterTheStageIsWonOpensNoLosePanel()
+    {
+        var s = StageScene.Build();
+        s.Frame();
+        s.UI.Game_Status = UIManager.G_Status.Win;
+        s.GM.Player_P.player_HpNow = 0f;
+        s.Run(2f);
+        Assert.False(s.Control.enabled);
+        Assert.False(s.UI.UiObject[13].activeSelf);
+        Assert.Equal(UIManager.G_Status.Win, s.UI.Game_Status);
+    }
 }

@@ -62,8 +62,8 @@ public class StageScene
     /// <summary>One frame of a fixed step's length, so FixedUpdate runs once per frame.</summary>
     public void Frame(int frames = 1) { for (int i = 0; i < frames; i++) Engine.Frame(0.02f); }
 
-    /// <summary>Runs frames of a fixed step's length for the given seconds.</summary>
-    public void Run(float seconds) { Engine.Run(seconds, 0.02f); }
+    /// <summary>Runs frames for the given seconds, by default of a fixed step's length.</summary>
+    public void Run(float seconds, float dt = 0.02f) { Engine.Run(seconds, dt); }
 
     /// <summary>
     /// The loadout the ready space leaves: the skill in each slot, its card in slot A/B/C (the card number PlayerBuff
@@ -159,6 +159,9 @@ public class StageScene
         };
         Placeholders(UI, lengths);
         for (int i = 8; i < 20; i++) UI.UiObject[i].SetActive(false);   // result, dialogue and cage panels stay shut in play
+        foreach (GameObject slot in UI.UI_Down_Card)                      // slot > cell > card > marker image
+            Child(Child(slot.transform.GetChild(0).gameObject, "card"), "marker").AddComponent<Image>();
+        Child(UI.View_port.gameObject, "content").AddComponent<Image>();
         Placeholders(LangUI, new Dictionary<string, int>
         {
             ["CountryBall"] = 3, ["_01_Title"] = 3, ["_02_Option"] = 11, ["_03_Toggle"] = 4, ["_03_LvUp"] = 6, ["_03_Stage"] = 8,
@@ -419,7 +422,7 @@ public class StageScene
     /// <summary>
     /// Gives every unset scene field of an engine type (GameObject, Image, Text, Animator, AudioClip, ...) a blank
     /// placeholder under the owner, as the scene's own objects and art would fill them; arrays get the given lengths.
-    /// Placeholder objects carry a chain of three first children ending in an Image, as the scene's card slots do.
+    /// Placeholder GameObjects carry a first child with an Image, as the scene's panels do.
     /// </summary>
     public static void Placeholders(MonoBehaviour owner, Dictionary<string, int> lengths)
     {
@@ -453,8 +456,7 @@ public class StageScene
         {
             if (t.IsAbstract || t == typeof(Rigidbody2D) || typeof(Collider2D).IsAssignableFrom(t)) return null;
             GameObject go = Child(owner, name);
-            GameObject c = go;
-            for (int i = 0; i < 3; i++) (c = Child(c, "0")).AddComponent<Image>();
+            if (t == typeof(GameObject)) Child(go, "0").AddComponent<Image>();
             if (t == typeof(GameObject)) return go;
             if (t == typeof(Transform)) return go.transform;
             return go.GetComponent(t) ?? go.AddComponent(t);
