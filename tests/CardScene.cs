@@ -69,19 +69,20 @@ public static class CardScene
         LevelUpPage(ui, ui.GetComponent<UI_focus>(), ui.GetComponent<Language_UI>());
     }
 
-    // holder > cell > (card, LvUp button > UP mark)
+    // holder > cell > (card, LvUp > UP, the level-up button LvUp_Minions shows when the card may rise)
     static void Holder(GameObject holder)
     {
         holder.AddComponent<AudioSource>();
         var card = holder.GetComponentInChildren<DragAndDropItem>();
         card.gameObject.AddComponent<Animator>();
-        var up = Add<Button>("LvUp", card.transform.parent);
-        var lv = up.gameObject.AddComponent<LvUp_Minions>();
-        up.gameObject.AddComponent<AudioSource>();
-        up.onClick.AddListener(lv.LvUp);
+        var lv = Add<LvUp_Minions>("LvUp", card.transform.parent);
+        lv.gameObject.AddComponent<AudioSource>();
         lv.DADI_object = card.gameObject;
-        lv.UP_object = Add<Image>("UP", up.transform).gameObject;
         lv.SE_Clips = Clips("LvUp_Minions_SE", 2);
+        var up = Add<Button>("UP", lv.transform);
+        up.gameObject.AddComponent<Image>();
+        up.onClick.AddListener(lv.LvUp);
+        lv.UP_object = up.gameObject;
     }
 
     // UiObject 8: EXP to levels (Lv), EXP to souls (ExpToSoul, from level 5), souls to stronghold levels (StrongholdUp,
@@ -136,6 +137,9 @@ public static class CardScene
         var card = (GameObject)typeof(UIManager).GetField(slot.Length == 1 ? "drop_" + slot : slot).GetValue(UIManager.UI_instance);
         return card.GetComponent<DragAndDropItem>();
     }
+
+    /// <summary>The level-up button (UP) of a slot's card.</summary>
+    public static GameObject Up(string slot) { return Card(slot).transform.parent.Find("LvUp/UP").gameObject; }
 
     /// <summary>The selectable that holds a slot's cell.</summary>
     public static GameObject Holder(string slot) { return Card(slot).transform.parent.parent.gameObject; }
