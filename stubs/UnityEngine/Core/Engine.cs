@@ -234,8 +234,20 @@ namespace UnityEngine
                 if (!b.destroyed && b.onEnabled && when(b)) Call(b, method);
         }
 
+        // Destroys queued by the time given end that frame; those queued since the last frame's end (a scene load's
+        // Awake, a host's call) go before the next frame starts, so an object destroyed in Awake never starts.
+        static void DestroyDue()
+        {
+            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList())
+            {
+                destroyQueue.Remove(d);
+                DestroyNow(d.obj);
+            }
+        }
+
         public static void Frame(float dt = 1f / 60f)
         {
+            DestroyDue();
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.unscaledTime += dt;
@@ -282,11 +294,7 @@ namespace UnityEngine
             Event.current = null;
             RunCoroutines("end");
 
-            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList())
-            {
-                destroyQueue.Remove(d);
-                DestroyNow(d.obj);
-            }
+            DestroyDue();
             if (pendingScene != null) LoadPendingScene();
             Input.EndFrame();
         }
