@@ -1,0 +1,505 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// The scenes' content, as Unity would load it: builders for 01_game_title, 02_CutScenes and 03_ready_space
+/// (build order). Every scene holds its own copies of the managers (GameManager, AudioManager and UIManager's
+/// object); the title's copies are kept across loads and a later scene's copies destroy themselves in Awake.
+/// Art and scene-supplied values are blank placeholders; buttons call the scripts' methods as the scene wires them.
+/// </summary>
+public static class Scenes
+{
+    public const string Title = "01_game_title", CutScenes = "02_CutScenes", ReadySpace = "03_ready_space";
+
+    public static readonly string[] Worlds = { "Stronghold", "Red", "Orange", "Yellow", "Green", "Blue", "Indigo", "Violet" };
+
+    /// <summary>The sound IDs the scripts play through AudioManager.PlayAduio, each with a blank clip.</summary>
+    public static readonly string[] SoundIds =
+    {
+        "se_Button_1", "se_Button_2", "se_Button_3", "se_Button_6", "se_Click", "se_Dark", "se_FlipPage_L",
+        "se_FlipPage_R", "se_Kacha", "se_Push_IronGate", "se_Summon", "se_THRIVE",
+    };
+
+    /// <summary>Registers the scene builders in build order.</summary>
+    public static void Register()
+    {
+        Engine.RegisterScene(Title, BuildTitle);
+        Engine.RegisterScene(CutScenes, BuildCutScenes);
+        Engine.RegisterScene(ReadySpace, BuildReadySpace);
+    }
+
+    /// <summary>
+    /// A fresh start: clears the engine and the game's manager singletons (Engine.Reset does not), points
+    /// persistentDataPath at dataPath (a new empty folder when null), sets the system language to English and
+    /// registers the scenes. Load the first scene with Engine.LoadScene(Scenes.Title).
+    /// </summary>
+    public static void ResetGame(string dataPath = null)
+    {
+        Engine.Reset();
+        GameManager.instance = null;
+        UIManager.UI_instance = null;
+        typeof(AudioManager).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Application.persistentDataPath = dataPath ?? Directory.CreateTempSubdirectory().FullName;
+        Application.systemLanguage = SystemLanguage.English;
+        Register();
+    }
+
+    /// <summary>The first object of that name under any root, active or not (null when none).</summary>
+    public static GameObject Named(string name)
+    {
+        foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+        {
+            var found = root.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name);
+            if (found != null) return found.gameObject;
+        }
+        return null;
+    }
+
+    public static void BuildTitle()
+    {
+        Managers();
+        SceneBasics();
+    }
+
+    public static void BuildCutScenes()
+    {
+        Managers();
+        SceneBasics();
+        CutSceneDialog();
+    }
+
+    public static void BuildReadySpace()
+    {
+        Managers();
+        SceneBasics();
+    }
+
+    /// <summary>The managers each scene holds: GameManager, AudioManager and UIManager's object.</summary>
+    public static void Managers()
+    {
+        BuildGameManager();
+        BuildAudioManager();
+        BuildUIManager();
+    }
+
+    /// <summary>The scene's own EventSystem and main camera.</summary>
+    public static void SceneBasics()
+    {
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+    }
+
+    static void BuildGameManager()
+    {
+        var gm = new GameObject("GameManager").AddComponent<GameManager>();
+        // Array sizes as the scene serializes them: two skip flags and seven stages per world, one training stage,
+        // eight worlds, twelve top and five lower cards, five level-up soul costs per card.
+        foreach (string w in Worlds.Skip(1))
+        {
+            Set(gm, "Skip_" + w, new bool[2]);
+            Set(gm, w + "_Clear", new bool[7]);
+        }
+        gm.Stronghold_Clear = new bool[1];
+        gm.World_Country = new bool[8];
+        gm.TopCard = new bool[12];
+        gm.DownCard = new bool[5];
+        foreach (var f in typeof(GameManager).GetFields().Where(f => f.FieldType == typeof(int[]) && f.GetValue(gm) == null))
+            f.SetValue(gm, new int[5]);
+    }
+
+    static void BuildAudioManager()
+    {
+        var go = new GameObject("AudioManager");
+        go.AddComponent<AudioSource>();
+        var am = go.AddComponent<AudioManager>();
+        am._AudioList = SoundIds.Select(id => new AudioManager.AudioInfo { _AudioID = id, _AudioClip = Clip(id) }).ToList();
+        // 37 channels: 0 for the UI sounds, the rest for the player's and the stage's (25-36 muted outside play).
+        am._AudioSourceList = Enumerable.Range(0, 37)
+            .Select(i => new AudioManager.AudioSetting { _AudioSource = go.AddComponent<AudioSource>() }).ToList();
+    }
+
+    static void BuildUIManager()
+    {
+        var root = new GameObject("UIManager", typeof(Canvas));
+        var r = root.transform;
+        var ui = root.AddComponent<UIManager>();
+        var focus = root.AddComponent<UI_focus>();
+        var scenes = root.AddComponent<Game_Scenes>();
+        root.AddComponent<Game_Scenes_Button>();
+        var every = root.AddComponent<EveryButton>();
+        var lang = root.AddComponent<Language_UI>();
+        root.AddComponent<Use_Controller>();
+        root.AddComponent<Animator>();
+        root.AddComponent<AudioSource>();
+
+        // Child 0: the title menu. Children 1 to childCount-12 are the panels hidden on the title; the last 11
+        // children keep their state.
+        var title = Panel("Title", r);
+        focus.focus_Start = Button("NewGame", title, scenes.UI_Start_Button_SE, scenes.GoToReadyingScene);
+        Button("Option", title, scenes.UI_Option_Button_SE, every.canvas_Option);
+        Button("Quit", title, every.Quit_Game);
+        Button("Logo", title, every.Logo_CatPaw);
+        lang._01_Title = new[] { "NewGame", "Option", "Quit" }.Select(b => Text(b + "_Text", title.Find(b))).ToArray();
+
+        var p = ui.UiObject = new GameObject[19];
+        p[0] = Panel("TopCards", r).gameObject;
+        for (int i = 2; i < 16; i++) p[i] = Panel("UiObject_" + i, r).gameObject;
+        p[17] = Panel("UiObject_17", r).gameObject;
+        p[18] = Panel("Cage_Show", r).gameObject;
+        p[1] = Panel("Achievement", r).gameObject;
+        p[16] = Panel("Loading_Black", r, false).gameObject;
+        ui.Copyright = Panel("Copyright", r).gameObject;
+        ui.Copyright.AddComponent<Animator>();
+        Add<AudioSource>("Copyright_Sound", ui.Copyright.transform);
+        ui.GM_MOD = Panel("GM_MOD", r).gameObject;
+        ui.stage_music = Panel("stage_music", r).gameObject;
+        ui.M_E_show = Panel("M_E_show", r).gameObject;
+        Add<Image>("Enemy_Status", ui.M_E_show.transform);
+        ui.ColorInWorld = Panel("ColorInWorld", r).gameObject;
+        lang.Flash_FX = Panel("Flash_FX", r, false).gameObject.AddComponent<Animator>();
+        ui.AddCardFX = Panel("AddCardFX", r).gameObject.AddComponent<ParticleSystem>();
+        ui.AddCardFX.gameObject.AddComponent<AudioSource>();
+        lang.Mask_Obj = Panel("Mask_Obj", r).gameObject;
+        lang.Message_Obj = Panel("Message_Obj", r).gameObject;
+        lang.Message_Obj.AddComponent<Button>();
+        Panel("Message_Cage", lang.Message_Obj.transform);
+        Panel("Message_Reward", lang.Message_Obj.transform, false);
+
+        var music = ui.stage_music.AddComponent<UI_music>();
+        ui.stage_music.AddComponent<AudioSource>();
+        music.BGM_title = Clip("BGM_title");
+        foreach (string w in Worlds.Append("Ending"))
+            Set(music, "BGM_" + w + "_Clips", new[] { Clip("BGM_" + w + "_0"), Clip("BGM_" + w + "_1") });
+
+        CardRows(ui, focus, p[0].transform, p[6].transform);
+        Tabs(every, focus, lang, p);
+        Hud(ui, lang, p[6].transform);
+        StageSelect(ui, focus, lang, p[9].transform);
+        Options(every, focus, scenes, lang, p[10].transform);
+        Dialog(lang, focus, p[15].transform);
+
+        lang._03_LvUp = Texts("LvUp_Text", 5, p[8].transform);
+        focus.focus_Lv_Soul = Button("Lv_Soul", p[8].transform);
+        focus.focus_Lv = Button("Lv", p[8].transform);
+        focus.focus_Lv_Stronghold = Button("Lv_Stronghold", p[8].transform);
+        focus.focus_Secret_Room = Button("Secret_Room", p[8].transform, every.Secret_Room);
+        focus.focus_Cage = Button("Cage", p[8].transform);
+        focus.LvUp_canvas = p[8];
+
+        lang._07_Loading = Texts("Loading_Text", 1, p[11].transform);
+        lang.Loading_Tips = Add<TextMeshProUGUI>("Loading_Tips", p[11].transform);
+
+        // Win, lose and pause: title, result (hidden for the first seconds) and the button back.
+        lang._04_WIN = Texts("Win_Text", 2, p[12].transform);
+        Panel("Win_Result", p[12].transform);
+        focus.Win_ComeBack = Button("Win_ComeBack", p[12].transform, scenes.WinToSelectStage);
+        lang._05_LOSE = Texts("Lose_Text", 2, p[13].transform);
+        Panel("Lose_Result", p[13].transform);
+        focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform);
+        lang._06_Pause = Texts("Pause_Text", 2, p[14].transform);
+        focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform);
+
+        ui.P_room = new GameObject[7];
+        ui.reciprocal = new Text[7];
+        focus.focus_Room = new UnityEngine.UI.Button[7];
+        for (int i = 0; i < 7; i++)
+        {
+            focus.focus_Room[i] = Button("P_room_" + (i + 1), p[18].transform);
+            ui.P_room[i] = focus.focus_Room[i].gameObject;
+            ui.P_room[i].SetActive(false);
+            ui.reciprocal[i] = Text("Countdown", ui.P_room[i].transform);
+        }
+        ui.Cage_room_Open = new float[7];
+        focus.Room_Canvas = p[18];
+    }
+
+    // The twelve top cards in a scrolled view and the five lower cards: holder (selectable) > cell > card.
+    static void CardRows(UIManager ui, UI_focus focus, Transform top, Transform down)
+    {
+        var sprites = Enumerable.Range(0, 13).Select(i => Sprite.Placeholder("minion_" + i)).ToArray();
+        ui.View_port = Add<ScrollRect>("View_port", top);
+        var content = Panel("Content", ui.View_port.transform);
+        ui.Target_Handle = Add<Image>("Target_Handle", top);
+        focus.Top_bar = Add<Scrollbar>("Top_bar", top);
+        focus.focus_L_arrow = Button("button_L", top);
+        focus.focus_R_arrow = Button("button_R", top);
+        ui.button_L = focus.focus_L_arrow.gameObject;
+        ui.button_R = focus.focus_R_arrow.gameObject;
+
+        ui.UI_Top_Card = new GameObject[12];
+        focus.focus_Tcard = new UnityEngine.UI.Button[12];
+        for (int i = 0; i < 12; i++)
+        {
+            string slot = "T_" + (i + 1).ToString("00");
+            focus.focus_Tcard[i] = Button("Top_Card_" + (i + 1), content);
+            ui.UI_Top_Card[i] = focus.focus_Tcard[i].gameObject;
+            Set(ui, slot, Card(slot, ui.UI_Top_Card[i].transform, sprites));
+        }
+        ui.UI_Down_Card = new GameObject[5];
+        focus.focus_Dcard = new UnityEngine.UI.Button[5];
+        for (int i = 0; i < 5; i++)
+        {
+            string slot = "ABCDE".Substring(i, 1);
+            focus.focus_Dcard[i] = Button("Down_Card_" + slot, down);
+            ui.UI_Down_Card[i] = focus.focus_Dcard[i].gameObject;
+            Set(ui, "drop_" + slot, Card(slot, ui.UI_Down_Card[i].transform, sprites));
+            Set(ui, "buff_" + slot, Add<Image>("buff_" + slot, down));
+        }
+    }
+
+    static GameObject Card(string slot, Transform holder, Sprite[] sprites)
+    {
+        var cell = Add<DragAndDropCell>("Cell_" + slot, holder);
+        cell.in_ABCDE = slot;
+        var card = Add<Image>(slot, cell.transform).gameObject;
+        var item = card.AddComponent<DragAndDropItem>();
+        Add<Image>("SyouMei_Mark", card.transform);
+        item.LV_Text = Text("LV_Text", card.transform);
+        item.MP_Text = Text("MP_Text", card.transform);
+        item.Hp_Atk_Move_Text = Text("Hp_Atk_Move_Text", card.transform);
+        item.image_X_Y = Add<Image>("X_Y", card.transform);
+        item.minions_NO = sprites;
+        item.minions_Void = Sprite.Placeholder("minions_Void");
+        item.sprite_X = Sprite.Placeholder("X");
+        item.sprite_Y = Sprite.Placeholder("Y");
+        return card;
+    }
+
+    // The four tab toggles (UiObject 2-5: Readying, LevelUp, StageSelect, Option), one group, each with its click sound.
+    static void Tabs(EveryButton every, UI_focus focus, Language_UI lang, GameObject[] p)
+    {
+        var group = p[0].AddComponent<ToggleGroup>();
+        UnityAction[] canvas = { every.canvas_Readying, every.canvas_LevelUp, every.canvas_StageSelect, every.canvas_Option };
+        var toggles = new Toggle[4];
+        for (int i = 0; i < 4; i++)
+        {
+            toggles[i] = p[i + 2].AddComponent<Toggle>();
+            var sound = p[i + 2].AddComponent<AudioSource>();
+            var show = canvas[i];
+            toggles[i].isOn = i == 0;
+            toggles[i].group = group;
+            toggles[i].onValueChanged.AddListener(_ => sound.Play());
+            toggles[i].onValueChanged.AddListener(_ => show());
+        }
+        toggles[2].onValueChanged.AddListener(_ => focus.OnButton_Toggle_R1());
+        lang._03_Toggle = toggles.Select(t => Text("Tab_Text", t.transform)).ToArray();
+        focus.focus_Toggle_L1 = toggles[0];
+        focus.focus_Toggle_L2 = toggles[1];
+        focus.focus_Toggle_R1 = toggles[2];
+        focus.focus_Toggle_R2 = toggles[3];
+        focus.Toggle_L1_LB = Add<Image>("LB", toggles[0].transform);
+        focus.Toggle_L2_LT = Add<Image>("LT", toggles[1].transform);
+        focus.Toggle_R1_RB = Add<Image>("RB", toggles[2].transform);
+        focus.Toggle_R2_RT = Add<Image>("RT", toggles[3].transform);
+    }
+
+    // The play HUD (UiObject 6): bars and readouts; the developer readouts sit on the GM_MOD panel.
+    static void Hud(UIManager ui, Language_UI lang, Transform hud)
+    {
+        WireNew(ui, hud, "HpBar_Hp_max_temp", "HpBar_Hp_max", "HpBar_Hp_now", "MpBar_Mp_max_temp", "MpBar_Mp_max",
+            "MpBar_Mp_now", "Combo_Text", "world_Text", "E_total_Text", "M_total_Text", "S_T_total_Text", "LvText",
+            "time_Text", "stage_Text", "HpText", "HpBuff", "HpSec", "HpSecPlus", "MpText", "MpBuff", "MpSec",
+            "MpSecPlus", "AtkText", "AtkBuff", "MoveText", "MoveBuff", "MoveForce", "MoveForceBuff", "JumpText",
+            "JumpBuff", "ExpText", "ExpBuff", "Soul_Text", "BuffMessage");
+        WireNew(ui, ui.GM_MOD.transform, "TotalPlay_Text", "Moving_Text", "UI_status", "UI_foucs_Text", "UI_particle",
+            "UI_paused", "Backstab_Text", "M_Follow_Text", "KillBonus_Text", "DieBonus_Text", "UseSkill_stage_Text",
+            "only_Minions_Clear_Text", "only_Maou_Clear_Text", "Skill_stage_Text", "Minions_stage_Text");
+        lang._08_Playing = Texts("Playing_Text", 3, hud);
+    }
+
+    // Stage select (UiObject 9): the eight world buttons, each opening its zone of stage buttons.
+    static void StageSelect(UIManager ui, UI_focus focus, Language_UI lang, Transform panel)
+    {
+        focus.Stage_canvas = panel.gameObject;
+        lang._03_Stage = Texts("Stage_Text", 8, panel);
+        var zones = Worlds.Select(w => Panel(w + "_Zone", panel, false).gameObject).ToArray();
+        ui.WorldCountry = new GameObject[8];
+        for (int w = 0; w < 8; w++)
+        {
+            var world = Button("World_" + Worlds[w], panel);
+            var gsb = world.gameObject.AddComponent<Game_Scenes_Button>();
+            gsb.SatgeZone = zones;
+            var select = typeof(Game_Scenes_Button).GetMethod(w == 0 ? "Select_Stronghold" : "SelectWorld_" + Worlds[w]);
+            world.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), gsb, select));
+            Panel("Selected", world.transform, false);
+            ui.WorldCountry[w] = world.gameObject;
+            if (w > 0) ui.WorldCountry[w].SetActive(false);
+        }
+        // Stronghold: 0 is the world map, 1 the training stage; each world has seven stages.
+        ui.Stronghold_Scene = new[] { Panel("WorldMap", zones[0].transform).gameObject, Stage(zones[0].transform, 0, 1, "04_Stronghold_01") };
+        focus.focus_Stronghold = ui.Stronghold_Scene[1].GetComponentInChildren<UnityEngine.UI.Button>(true);
+        for (int w = 1; w < 8; w++)
+            Set(ui, Worlds[w] + "_Scene", Enumerable.Range(1, 7)
+                .Select(s => Stage(zones[w].transform, w, s, (9 + w) + "_" + Worlds[w] + "_" + s.ToString("00"))).ToArray());
+    }
+
+    static GameObject Stage(Transform zone, int world, int stage, string scene)
+    {
+        var holder = Panel(Worlds[world] + "_" + stage, zone, false);
+        var button = Button("Stage_Button", holder);
+        var gsb = button.gameObject.AddComponent<Game_Scenes_Button>();
+        gsb.WorldName = (UIManager.StageWorld)world;
+        gsb.GoToStage = stage;
+        gsb.SceneName = scene;
+        button.onClick.AddListener(gsb.GoToScene_Button);
+        return holder.gameObject;
+    }
+
+    // Options (UiObject 10): resolution and quality, language, delete save behind a warning, back to the title.
+    static void Options(EveryButton every, UI_focus focus, Game_Scenes scenes, Language_UI lang, Transform panel)
+    {
+        focus.Option_canvas = panel.gameObject;
+        lang._02_Option = Texts("Option_Text", 11, panel);
+        every.dropdown_R = Add<Dropdown>("Resolution", panel);
+        every.dropdown_R.AddOptions(new[] { "1280x720", "1600x900", "1920x1080 Window", "1920x1080 Maximized", "1920x1080 FullScreen", "1920x1080 144Hz" }
+            .Select(o => new Dropdown.OptionData(o)).ToList());
+        every.dropdown_R.onValueChanged.AddListener(every.Set_Resolution);
+        every.dropdown_Q = Add<Dropdown>("Quality", panel);
+        every.dropdown_Q.onValueChanged.AddListener(every.Set_Quality);
+
+        var group = panel.gameObject.AddComponent<ToggleGroup>();
+        UnityAction[] language = { every.Language_US, every.Language_TW, every.Language_JP };
+        lang.CountryBall = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            var ball = Add<Toggle>(new[] { "US", "TW", "JP" }[i], panel);
+            var pick = language[i];
+            ball.isOn = i == 0;
+            ball.group = group;
+            ball.onValueChanged.AddListener(_ => pick());
+            lang.CountryBall[i] = ball.gameObject;
+        }
+        focus.focus_US = lang.CountryBall[0].GetComponent<Toggle>();
+
+        focus.Windows_Warning = Panel("Windows_Warning", panel, false).gameObject;
+        var warning = focus.Windows_Warning;
+        focus.focus_Delete = Button("Delete", panel, () => warning.SetActive(true), focus.Warning_On);
+        Button("Delete_Yes", warning.transform, every.DeletePlayerData, () => warning.SetActive(false), focus.Warning_Off);
+        focus.focus_Warning_NO = Button("Delete_No", warning.transform, () => warning.SetActive(false), focus.Warning_Off);
+        focus.focus_To_title = Button("To_Title", panel, scenes.GoToGameTitleScene);
+    }
+
+    // The dialogue box (UiObject 15) Language_UI writes into, with its four portrait slots.
+    static void Dialog(Language_UI lang, UI_focus focus, Transform panel)
+    {
+        var box = Panel("Message_Box", panel);
+        box.gameObject.AddComponent<Animator>();
+        box.gameObject.AddComponent<AudioSource>();
+        focus.focus_CutScenes = box.gameObject.AddComponent<UnityEngine.UI.Button>();
+        focus.focus_CutScenes.onClick.AddListener(lang.UI_Next_Message);
+        lang.Text_Message = Add<TextMeshProUGUI>("Text_Message", box);
+        lang.Name_R = Add<Image>("Name_R", panel);
+        lang.Text_Name_R = Text("Text_Name_R", lang.Name_R.transform);
+        lang.Name_L = Add<Image>("Name_L", panel);
+        lang.Text_Name_L = Text("Text_Name_L", lang.Name_L.transform);
+        lang.ImageNext = Add<Image>("ImageNext", box);
+        lang.Image_Pc = Sprite.Placeholder("Image_Pc");
+        lang.Image_Xbox = Sprite.Placeholder("Image_Xbox");
+        foreach (string slot in new[] { "Character_Rb", "Character_R", "Character_Lb", "Character_L" })
+            Set(lang, slot, Portraits(slot, panel));
+    }
+
+    // A portrait slot: UI_Character with one portrait (an animated image) per Character_NO, all hidden.
+    static GameObject Portraits(string name, Transform parent)
+    {
+        var slot = Add<UI_Character>(name, parent);
+        slot.Character_List = Enum.GetNames(typeof(UI_Character.Character_NO)).Select(n =>
+        {
+            var portrait = Add<Image>(n, slot.transform).gameObject;
+            portrait.AddComponent<Animator>();
+            portrait.SetActive(false);
+            return portrait;
+        }).ToArray();
+        return slot.gameObject;
+    }
+
+    // The story cutscene's own dialogue (Language) on its canvas; the message window advances it.
+    static void CutSceneDialog()
+    {
+        var canvas = new GameObject("CutScenes_Canvas", typeof(Canvas)).transform;
+        var language = Add<Language>("Language", canvas);
+        language.gameObject.AddComponent<AudioSource>();
+        language.SE_Clips = Enumerable.Range(0, 7).Select(i => Clip("SE_" + i)).ToArray();
+        var box = Panel("CutScenes_Message", canvas);
+        box.tag = "Message_Windows";
+        box.gameObject.AddComponent<Animator>();
+        box.gameObject.AddComponent<AudioSource>();
+        box.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(language.Next_Message);
+        language.CutScenes_Message = box.gameObject;
+        language.Text_Message = Add<TextMeshProUGUI>("Text_Message", box);
+        language.ImageNext = Add<Image>("ImageNext", box);
+        language.Name_R = Add<Image>("Name_R", canvas);
+        language.Text_Name_R = Text("Text_Name_R", language.Name_R.transform);
+        language.Name_L = Add<Image>("Name_L", canvas);
+        language.Text_Name_L = Text("Text_Name_L", language.Name_L.transform);
+        language.Image_Pc = Sprite.Placeholder("Image_Pc");
+        language.Image_Xbox = Sprite.Placeholder("Image_Xbox");
+        foreach (string slot in new[] { "Character_Rb", "Character_R", "Character_Lb", "Character_L" })
+            Set(language, slot, Portraits(slot, canvas));
+        language.Target_Box_T = Panel("Target_Box_T", canvas).gameObject;
+        language.Target_Box_D = Panel("Target_Box_D", canvas).gameObject;
+        language.ThanksList_Obj = Panel("ThanksList", canvas).gameObject;
+        WireNew(language, language.ThanksList_Obj.transform, "Text_Program", "Text_Translation", "Text_Stage", "Text_API",
+            "Text_TestPlay", "Text_Music", "Text_BGMList");
+        language.End_Sprite_Full_Black = Add<SpriteRenderer>("End_Sprite_Full_Black", canvas);
+    }
+
+    // ---- small builders ----
+
+    static T Add<T>(string name, Transform parent) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.AddComponent<T>();
+    }
+
+    static Transform Panel(string name, Transform parent, bool active = true)
+    {
+        var t = Add<Image>(name, parent).transform;
+        t.gameObject.SetActive(active);
+        return t;
+    }
+
+    static Text Text(string name, Transform parent) { return Add<Text>(name, parent); }
+
+    static Text[] Texts(string name, int count, Transform parent)
+    {
+        return Enumerable.Range(0, count).Select(i => Text(name + "_" + i, parent)).ToArray();
+    }
+
+    static UnityEngine.UI.Button Button(string name, Transform parent, params UnityAction[] onClick)
+    {
+        var b = Add<UnityEngine.UI.Button>(name, parent);
+        b.gameObject.AddComponent<Image>();
+        foreach (var a in onClick) b.onClick.AddListener(a);
+        return b;
+    }
+
+    static AudioClip Clip(string name) { return AudioClip.Create(name, 44100, 1, 44100, false); }
+
+    static void Set(object target, string field, object value) { target.GetType().GetField(field).SetValue(target, value); }
+
+    // Gives each named field a new object of its own type (a GameObject or a component on one), named after it.
+    static void WireNew(object target, Transform parent, params string[] fields)
+    {
+        foreach (string name in fields)
+        {
+            var f = target.GetType().GetField(name);
+            if (f.FieldType == typeof(GameObject)) f.SetValue(target, Panel(name, parent).gameObject);
+            else
+            {
+                var go = new GameObject(name);
+                go.transform.SetParent(parent, false);
+                f.SetValue(target, go.AddComponent(f.FieldType));
+            }
+        }
+    }
+}
