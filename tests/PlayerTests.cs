@@ -48,7 +48,6 @@ public class PlayerTests
     {
         var s = StageScene.Build();
         s.Player.transform.position = new Vector3(0f, 20f, 0f);
-        s.PlayerBody.gravityScale = 0f;
         if (layer != 0)
         {
             var under = new GameObject("under") { layer = layer };
@@ -76,7 +75,6 @@ public class PlayerTests
     public void Job11_EnemyHitsBurnAndKillThePlayer_LosePanelAndDefeatDialogueOpen()
     {
         var s = StageScene.Build();
-        s.PlayerBody.gravityScale = 0f;
         s.Frame(5);
         Hit(s, 30f, h => h.Fire_LV = 2);
         s.Frame();

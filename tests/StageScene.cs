@@ -98,7 +98,7 @@ public class StageScene
         CreatePrefabs();
         CreatePool();
         CreatePlayer();
-        Enemy = CreateEnemy(new Vector3(2f, 0f, 0f));
+        Enemy = CreateEnemy(new Vector3(5f, 0f, 0f));
         CreateCameraTargets();
     }
 
@@ -221,6 +221,7 @@ public class StageScene
         SlimePrefab.AddComponent<SlimeFly>().explosion = SlimePuddlePrefab;
 
         FireballPrefab = Projectile("Fireball", true);
+        FireballPrefab.GetComponent<Rigidbody2D>().gravityScale = 0f;
         FireballPrefab.AddComponent<Shot_Object>().explosion = ExplosionPrefab;
 
         BarrierWallPrefab = Prefab("BarrierWall");
@@ -288,6 +289,7 @@ public class StageScene
     {
         Player = new GameObject("Player") { tag = "Player" };
         PlayerBody = Player.AddComponent<Rigidbody2D>();
+        PlayerBody.gravityScale = 0f;          // stands on the ground: the stand-in has no solver to hold it up
         Player.AddComponent<CapsuleCollider2D>().size = new Vector2(1f, 2f);
         PlayerAnim = Player.AddComponent<Animator>();
         Player.AddComponent<AudioSource>();
@@ -314,7 +316,9 @@ public class StageScene
         for (int i = 0; i < 18; i++) Skills[i] = Child(atk, "Skill_" + i);
         Skill<Ranged_Slime>(1).ShotTrackObject = SlimePrefab.GetComponent<Rigidbody2D>();
         Hitbox(Skill<Melee_Claw>(2).gameObject);
-        Skill<Ranged_Fireball>(3).ShotTrackObject = FireballPrefab.GetComponent<Rigidbody2D>();
+        Ranged_Fireball fireball = Skill<Ranged_Fireball>(3);
+        fireball.ShotTrackObject = FireballPrefab.GetComponent<Rigidbody2D>();
+        fireball.ShotTrackSpeed = 10f;
         Special_BatSplit bat = Skill<Special_BatSplit>(4);
         bat.par_top = Child(Skills[4], "par_top").AddComponent<ParticleSystem>();
         bat.par_down = Child(Skills[4], "par_down").AddComponent<ParticleSystem>();
@@ -356,7 +360,7 @@ public class StageScene
         go.transform.position = position;
         Child(go, "EnemySL");
         Child(go, "body").AddComponent<SpriteRenderer>();
-        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY;   // stands on the ground (no solver here)
         go.AddComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
         go.AddComponent<Animator>();
         go.AddComponent<ChangeGravityPoint>().enabled = false;
