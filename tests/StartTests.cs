@@ -1,0 +1,129 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Job 1: boot the title (GameManager, UIManager, AudioManager, Language_UI, UI_focus, Use_Controller) through the
+// example's scene builders, and the rules it rests on: single kept managers, the save loaded at start, the first
+// start's language, and where the title's new game leads.
+public class StartTests
+{
+    static GameManager GM => GameManager.instance;
+    static UIManager UI => UIManager.UI_instance;
+    static string[] TitleTexts => System.Array.ConvertAll(UI.GetComponent<Language_UI>()._01_Title, t => t.text);
+    static string Saved(string file) => Path.Combine(Application.persistentDataPath, file);
+
+    static void Boot(string dataPath = null, SystemLanguage language = SystemLanguage.English)
+    {
+        Scenes.ResetGame(dataPath);
+        Application.systemLanguage = language;
+        Engine.LoadScene(Scenes.Title);
+        Engine.Frame();
+    }
+
+    // Clicks New Game and runs until the fade has loaded the next scene and faded back in.
+    static void NewGame()
+    {
+        PointerHost.Click(GameObject.Find("NewGame"));
+        for (int i = 0; i < 300 && SceneManager.GetActiveScene().name == Scenes.Title; i++) Engine.Frame();
+        Engine.Run(2.5f);
+    }
+
+    [Fact]
+    public void Job1_TitleBootsOnAFreshFolder_CardDataCreated_TitleShownInTheSystemLanguage()
+    {
+        Boot();
+        UI.Copyright.GetComponent<Animator>().Play("END");   // the opening clip ends
+        Engine.Frame();
+
+        Assert.Empty(Engine.Exceptions);
+        Assert.True(File.Exists(Saved("card_data.txt")));
+        Assert.False(GM.SaveDataArimasu);
+        Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
+        Assert.True(UI.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(UI.Copyright.activeSelf || UI.UiObject[0].activeSelf || UI.UiObject[6].activeSelf || UI.UiObject[10].activeSelf);
+        Assert.Equal(new[] { "US 2", "US 3", "US 4" }, TitleTexts);
+    }
+
+    // Without a save the system language picks the text (any other language gives US) and is saved at once.
+    [Theory]
+    [InlineData(SystemLanguage.Japanese, 3, "JP 2")]
+    [InlineData(SystemLanguage.ChineseTraditional, 2, "TW 2")]
+    [InlineData(SystemLanguage.Korean, 1, "US 2")]
+    public void FirstStart_TakesTheSystemLanguage_AndSavesIt(SystemLanguage system, int code, string newGameText)
+    {
+        Boot(language: system);
+
+        Assert.Equal(newGameText, TitleTexts[0]);
+        var saved = JsonUtility.FromJson<PlayerData>(GM.DecryptString(File.ReadAllText(Saved("player_data.txt")), "SAVE_ENCRYPTION_KEY"));
+        Assert.Equal(code, saved.Player_Language);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SecondManagers_DestroyThemselves_TheTitlesAreKept()
+    {
+        Boot();
+        var kept = (GM, UI, AudioManager.Singleton);
+
+        Engine.LoadScene(Scenes.ReadySpace);   // a scene holding its own copies
+        Engine.Frame();
+
+        Assert.Equal(kept, (Assert.Single(Object.FindObjectsOfType<GameManager>()), Assert.Single(Object.FindObjectsOfType<UIManager>()),
+            Assert.Single(Object.FindObjectsOfType<AudioManager>())));
+        Assert.Equal(kept, (GM, UI, AudioManager.Singleton));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SaveOnDisk_IsLoadedAtStart_PlayerAndCards()
+    {
+        Boot();
+        GM.Stronghold_LV = 4;
+        GM.Player_P.SoulCount = 77;
+        GM.Player_Language = 2;
+        GM.T_01_NO = 3;
+        GM.PlayerDataSave();
+        GM.CardDataSave();
+
+        Boot(Application.persistentDataPath);
+
+        Assert.True(GM.SaveDataArimasu);
+        Assert.Equal((4, 77, 3), (GM.Stronghold_LV, GM.Player_P.SoulCount, GM.T_01_NO));
+        Assert.Equal("TW 2", TitleTexts[0]);
+        var card = UI.UI_Top_Card[0].GetComponentInChildren<DragAndDropItem>(true);
+        Assert.Equal(3, card.card_number);
+        Assert.Equal("minion_3", card.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void NewGame_BeforeTheStory_GoesToTheCutscene()
+    {
+        Boot();
+        NewGame();
+
+        Assert.Equal(Scenes.CutScenes, SceneManager.GetActiveScene().name);
+        Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
+        Assert.False(UI.UiObject[16].activeSelf || UI.ShowLoading);
+        Assert.True(Object.FindObjectOfType<Language>().isActiveAndEnabled);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void NewGame_WithTheStorySeen_GoesToTheReadySpace_Readying()
+    {
+        Boot();
+        GM.Skip_Story = true;
+        GM.PlayerDataSave();
+        Boot(Application.persistentDataPath);
+        NewGame();
+
+        Assert.Equal(Scenes.ReadySpace, SceneManager.GetActiveScene().name);
+        Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
+        Assert.False(UI.transform.GetChild(0).gameObject.activeSelf || UI.UiObject[16].activeSelf);
+        for (int i = 0; i < 8; i++) Assert.True(UI.UiObject[i].activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
