@@ -81,6 +81,21 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A new game's story cutscene: the pad starts on its message window.
+    [Fact]
+    public void StoryCutscene_PadStartsOnTheMessageWindow()
+    {
+        Title(pad: true);
+        Engine.Frame();
+        PointerHost.Submit();
+        for (int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != Scenes.CutScenes; i++)
+            Engine.Frame();
+        EventSystem.current.SetSelectedGameObject(null);
+        Engine.Frame();
+        Assert.Equal("CutScenes_Message", Selected.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Nothing selected with the pad in use: each screen and state takes its own default.
     [Theory]
     [InlineData(false, UIManager.G_Status.LevelUp, "UiObject_3")]
