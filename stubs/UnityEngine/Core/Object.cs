@@ -66,6 +66,7 @@ namespace UnityEngine
             using (Engine.Deferred())
             {
                 copy = CloneTree(src, map);
+                Engine.SyncTree(copy);   // the copy's scripts wake when it is done, as a new object's do
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component sc) CopyFields(sc, (Component)pair.Value, map);
                 copy.name = src.name + "(Clone)";
