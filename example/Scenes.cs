@@ -34,6 +34,8 @@ public static class Scenes
         Engine.RegisterScene(Title, BuildTitle);
         Engine.RegisterScene(CutScenes, BuildCutScenes);
         Engine.RegisterScene(ReadySpace, BuildReadySpace);
+        foreach (string w in Worlds.Skip(1)) Engine.RegisterScene("CutScenes_" + w, BuildCutScenes);
+        Engine.RegisterScene(Ending, BuildEnding);
     }
 
     /// <summary>
@@ -219,6 +221,7 @@ public static class Scenes
         }
         ui.Cage_room_Open = new float[7];
         focus.Room_Canvas = p[18];
+        DeveloperPanel(ui, every, lang);
     }
 
     // The twelve top cards in a scrolled view and the five lower cards: holder (selectable) > cell > card.
@@ -501,5 +504,34 @@ public static class Scenes
                 f.SetValue(target, go.AddComponent(f.FieldType));
             }
         }
+    }
+
+    // ---- the world cutscenes, the ending and the developer panel (scene flow) ----
+
+    public const string Ending = "05_Ending";
+
+    /// <summary>
+    /// The ending: the cutscene's objects (Language plays the ending by the scene's name, to the length of its
+    /// song), the credits and the throne scene (Ending_Show) with its two animated figures.
+    /// </summary>
+    public static void BuildEnding()
+    {
+        BuildCutScenes();
+        GameObject.Find("Language").GetComponent<AudioSource>().clip = AudioClip.Create("Ending_Song", 44100 * 8, 1, 44100, false);
+        var show = new GameObject("Ending_Show").AddComponent<Ending_Show>();
+        show.Throne_anim = Add<Animator>("Throne", show.transform);
+        show.Maou_anim = Add<Animator>("Maou", show.transform);
+    }
+
+    // The developer panel, kept off-screen below the view: jumps to each cutscene and tutorial, EXP and souls.
+    static void DeveloperPanel(UIManager ui, EveryButton every, Language_UI lang)
+    {
+        ui.GM_MOD.transform.localPosition = new Vector2(0f, -2000f);
+        var gm = ui.GM_MOD.AddComponent<GM_MOD>();
+        gm.Flash_FX = lang.Flash_FX;
+        for (int i = 0; i <= 8; i++) { int n = i; Button("CutScenes_" + n, ui.GM_MOD.transform, () => gm.CutScenes_(n)); }
+        for (int i = 9; i <= 23; i++) { int n = i; Button("CutScenes_in_UI_" + n, ui.GM_MOD.transform, () => gm.CutScenes_in_UI(n)); }
+        Button("GM_Add_EXP", ui.GM_MOD.transform, every.GM_Add_EXP);
+        Button("GM_Add_Soul", ui.GM_MOD.transform, every.GM_Add_Soul);
     }
 }

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The game started at its title (example/Scenes.cs), with the stage scenes its stage buttons name, and the
+/// player's moves between scenes: shared by the flow, cutscene, dialogue, pause and audio tests. A stage scene
+/// holds what the flow itself touches: its own copies of the managers, the EventSystem, the main camera with
+/// CameraFollow and its targets, and the enemy spawner that starts once a stage's intro ends.
+/// </summary>
+public static class FlowScene
+{
+    public const float Dt = 0.05f;
+    public static GameManager GM => GameManager.instance;
+    public static UIManager UI => UIManager.UI_instance;
+    public static Language_UI LangUI => UI.GetComponent<Language_UI>();
+    public static Game_Scenes Flow => UI.GetComponent<Game_Scenes>();
+    public static string Active => SceneManager.GetActiveScene().name;
+
+    /// <summary>The stage scene a world's stage button loads (world 0: the stronghold's training stage).</summary>
+    public static string StageName(int world, int stage) =>
+        world == 0 ? "04_Stronghold_01" : (9 + world) + "_" + Scenes.Worlds[world] + "_" + stage.ToString("00");
+
+    /// <summary>A fresh game on a new save folder, booted at the given first scene; runs its first frame.</summary>
+    public static void Boot(string first = Scenes.Title)
+    {
+        Scenes.ResetGame();
+        Engine.RegisterScene(StageName(0, 1), BuildStage);
+        for (int w = 1; w < 8; w++)
+            for (int s = 1; s < 8; s++) Engine.RegisterScene(StageName(w, s), BuildStage);
+        Engine.LoadScene(first);
+        Engine.Frame(Dt);
+    }
+
+    public static void BuildStage()
+    {
+        Scenes.Managers();
+        Scenes.SceneBasics();
+        GameObject.FindWithTag("MainCamera").AddComponent<CameraFollow>();
+        new GameObject("Player_Target") { tag = "CameraFollowTarget" };
+        new GameObject("Camera_Target_A");
+        new GameObject("Camera_Target_B");
+        var spawner = new GameObject("spawner_E").AddComponent<Spawner_E>();
+        spawner.Enemies_POP = Spawner_E.POP_Status.PopRule;
+        spawner.IntervalTime_1 = spawner.IntervalTime_2 = spawner.IntervalTime_3 = 1;
+        spawner.IntervalTime_4 = spawner.IntervalTime_5 = spawner.IntervalTime_6 = 1;
+        spawner.enemies = new GameObject[0];
+        new GameObject("SpawnFX").transform.SetParent(spawner.transform);
+    }
+
+    /// <summary>Runs frames until done holds (or the time is up); says whether it holds.</summary>
+    public static bool RunUntil(Func<bool> done, float seconds = 30f)
+    {
+        for (float t = 0; t < seconds && !done(); t += Dt) Engine.Frame(Dt);
+        return done();
+    }
+
+    /// <summary>Runs frames until a scene change started now has faded back in and the next click is taken.</summary>
+    public static bool Settle(float seconds = 30f)
+    {
+        Engine.Frame(Dt);
+        bool done = RunUntil(() => !UI.ShowLoading && !UI.UiObject[16].activeSelf, seconds);
+        Engine.Frame(Dt);
+        return done;
+    }
+
+    /// <summary>The title's new-game button, up to the next scene faded in.</summary>
+    public static void NewGame()
+    {
+        PointerHost.Click(GameObject.Find("NewGame"));
+        Settle();
+    }
+
+    /// <summary>From the ready space: the stage-select tab, the world's button, then the stage's button, up to play.</summary>
+    public static void EnterStage(int world, int stage)
+    {
+        PointerHost.Click(UI.UiObject[4]);
+        Engine.Frame(Dt);
+        PointerHost.Click(UI.WorldCountry[world]);
+        Engine.Frame(Dt);
+        PointerHost.Click(StageButton(world, stage));
+        Settle();
+    }
+
+    public static GameObject StageButton(int world, int stage)
+    {
+        var holder = world == 0 ? UI.Stronghold_Scene[1]
+            : ((GameObject[])typeof(UIManager).GetField(Scenes.Worlds[world] + "_Scene").GetValue(UI))[stage - 1];
+        return holder.GetComponentInChildren<Button>(true).gameObject;
+    }
+
+    /// <summary>Presses the dialogue window once a second until done holds; returns the lines it was shown, in order.</summary>
+    public static string[] ClickThrough(GameObject window, Func<string> line, Func<bool> done, float seconds = 60f)
+    {
+        var shown = new System.Collections.Generic.List<string>();
+        for (float t = 0; t < seconds && !done(); t += 1f)
+        {
+            Engine.Run(1f, Dt);
+            if (line() != "" && !shown.Contains(line())) shown.Add(line());
+            if (window != null && window.activeInHierarchy) PointerHost.Click(window);
+        }
+        return shown.ToArray();
+    }
+
+    /// <summary>The player data as last saved in player_data.txt.</summary>
+    public static PlayerData Saved() =>
+        JsonUtility.FromJson<PlayerData>(GM.DecryptString(File.ReadAllText(Path.Combine(Application.persistentDataPath, "player_data.txt")), "SAVE_ENCRYPTION_KEY"));
+}

@@ -1,0 +1,61 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using static FlowScene;
+
+// Job 5: scene flow (Game_Scenes, Game_Scenes_Button, SatgeZone_AllOFF, UI_Room_Navigation).
+public class FlowTests
+{
+    [Fact]
+    public void ReadySpace_ToStageThroughTheFade_ResetStage_BackToTitle()
+    {
+        Boot();
+        GM.Skip_Story = GM.Skip_Training = true;
+        GM.World_Country[1] = true;
+        NewGame();
+        Assert.Equal(Scenes.ReadySpace, Active);
+        Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
+
+        PointerHost.Click(UI.UiObject[4]);
+        Assert.Equal(UIManager.G_Status.StageSelect, UI.Game_Status);
+        Engine.Frame(Dt);
+        PointerHost.Click(UI.WorldCountry[1]);
+        Engine.Frame(Dt);
+        Assert.True(UI.Red_Scene[0].activeInHierarchy);
+        PointerHost.Click(StageButton(1, 1));
+        PointerHost.Click(StageButton(1, 1));           // a second click starts no second transition
+        var black = UI.UiObject[16].GetComponent<Image>();
+        Assert.True(RunUntil(() => UI.ClosLoading));
+        Assert.Equal(1f, black.color.a);
+        Assert.Equal(Scenes.ReadySpace, Active);        // the scene changes only behind the black screen
+        Assert.True(RunUntil(() => Active == "10_Red_01"));
+        Assert.True(RunUntil(() => !UI.UiObject[16].activeSelf));   // faded back in, overlay off
+        Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        Assert.Equal(UIManager.StageWorld.Red, UI.WhatWorld);
+        Assert.Equal(1, Saved().Red_now);
+        Assert.Equal("BGM_Red_0", UI.stage_music.GetComponent<AudioSource>().clip.name);
+
+        var stage = GameObject.Find("spawner_E");
+        Flow.ResetScene();
+        RunUntil(() => false, 1f);
+        Assert.Equal(stage, GameObject.Find("spawner_E"));   // held until the flash has covered the screen
+        LangUI.Flash_FX.Play("Void");
+        Engine.Frame(Dt);
+        Engine.Frame(Dt);
+        Assert.NotEqual(stage, GameObject.Find("spawner_E"));
+        Assert.Equal("10_Red_01", Active);
+        Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        Assert.True(RunUntil(() => !LangUI.Flash_FX.gameObject.activeSelf, 1f));
+
+        PointerHost.Click(UI.UiObject[4]);               // hidden in play: nothing happens
+        Flow.GoToGameTitleScene();
+        Settle();
+        Assert.Equal(Scenes.Title, Active);
+        Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
+        Assert.True(UI.transform.GetChild(0).gameObject.activeSelf);
+        Assert.All(UI.UiObject.Take(15).Where((o, i) => i != 1), o => Assert.False(o.activeSelf));
+        Assert.Empty(Engine.Exceptions);
+    }
+}
