@@ -186,7 +186,7 @@ public static class Scenes
         Hud(ui, lang, p[6].transform);
         StageSelect(ui, focus, lang, p[9].transform);
         Options(every, focus, scenes, lang, p[10].transform);
-        Dialog(lang, focus, p[15].transform);
+        focus.focus_CutScenes = Speakers(lang, "Message_Box", p[15].transform, lang.UI_Next_Message);   // the dialogue box
 
         lang._03_LvUp = Texts("LvUp_Text", 5, p[8].transform);
         focus.focus_Lv_Soul = Button("Lv_Soul", p[8].transform);
@@ -390,24 +390,28 @@ public static class Scenes
         focus.focus_To_title = Button("To_Title", panel, scenes.GoToGameTitleScene);
     }
 
-    // The dialogue box (UiObject 15) Language_UI writes into, with its four portrait slots.
-    static void Dialog(Language_UI lang, UI_focus focus, Transform panel)
+    // What Language_UI and Language both show a dialogue with: the message box (animated, with its click sound; a
+    // click calls next) holding the text and the next arrow, the two name plates and the four portrait slots.
+    static UnityEngine.UI.Button Speakers(object dialog, string boxName, Transform parent, UnityAction next)
     {
-        var box = Panel("Message_Box", panel);
+        var box = Panel(boxName, parent);
         box.gameObject.AddComponent<Animator>();
         box.gameObject.AddComponent<AudioSource>();
-        focus.focus_CutScenes = box.gameObject.AddComponent<UnityEngine.UI.Button>();
-        focus.focus_CutScenes.onClick.AddListener(lang.UI_Next_Message);
-        lang.Text_Message = Add<TextMeshProUGUI>("Text_Message", box);
-        lang.Name_R = Add<Image>("Name_R", panel);
-        lang.Text_Name_R = Text("Text_Name_R", lang.Name_R.transform);
-        lang.Name_L = Add<Image>("Name_L", panel);
-        lang.Text_Name_L = Text("Text_Name_L", lang.Name_L.transform);
-        lang.ImageNext = Add<Image>("ImageNext", box);
-        lang.Image_Pc = Sprite.Placeholder("Image_Pc");
-        lang.Image_Xbox = Sprite.Placeholder("Image_Xbox");
+        var button = box.gameObject.AddComponent<UnityEngine.UI.Button>();
+        button.onClick.AddListener(next);
+        Set(dialog, "Text_Message", Add<TextMeshProUGUI>("Text_Message", box));
+        Set(dialog, "ImageNext", Add<Image>("ImageNext", box));
+        foreach (string side in new[] { "R", "L" })
+        {
+            var plate = Add<Image>("Name_" + side, parent);
+            Set(dialog, "Name_" + side, plate);
+            Set(dialog, "Text_Name_" + side, Text("Text_Name_" + side, plate.transform));
+        }
+        Set(dialog, "Image_Pc", Sprite.Placeholder("Image_Pc"));
+        Set(dialog, "Image_Xbox", Sprite.Placeholder("Image_Xbox"));
         foreach (string slot in new[] { "Character_Rb", "Character_R", "Character_Lb", "Character_L" })
-            Set(lang, slot, Portraits(slot, panel));
+            Set(dialog, slot, Portraits(slot, parent));
+        return button;
     }
 
     // A portrait slot: UI_Character with one portrait (an animated image) per Character_NO, all hidden.
@@ -431,22 +435,8 @@ public static class Scenes
         var language = Add<Language>("Language", canvas);
         language.gameObject.AddComponent<AudioSource>();
         language.SE_Clips = Enumerable.Range(0, 7).Select(i => Clip("SE_" + i)).ToArray();
-        var box = Panel("CutScenes_Message", canvas);
-        box.tag = "Message_Windows";
-        box.gameObject.AddComponent<Animator>();
-        box.gameObject.AddComponent<AudioSource>();
-        box.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(language.Next_Message);
-        language.CutScenes_Message = box.gameObject;
-        language.Text_Message = Add<TextMeshProUGUI>("Text_Message", box);
-        language.ImageNext = Add<Image>("ImageNext", box);
-        language.Name_R = Add<Image>("Name_R", canvas);
-        language.Text_Name_R = Text("Text_Name_R", language.Name_R.transform);
-        language.Name_L = Add<Image>("Name_L", canvas);
-        language.Text_Name_L = Text("Text_Name_L", language.Name_L.transform);
-        language.Image_Pc = Sprite.Placeholder("Image_Pc");
-        language.Image_Xbox = Sprite.Placeholder("Image_Xbox");
-        foreach (string slot in new[] { "Character_Rb", "Character_R", "Character_Lb", "Character_L" })
-            Set(language, slot, Portraits(slot, canvas));
+        language.CutScenes_Message = Speakers(language, "CutScenes_Message", canvas, language.Next_Message).gameObject;
+        language.CutScenes_Message.tag = "Message_Windows";
         language.Target_Box_T = Panel("Target_Box_T", canvas).gameObject;
         language.Target_Box_D = Panel("Target_Box_D", canvas).gameObject;
         language.ThanksList_Obj = Panel("ThanksList", canvas).gameObject;
