@@ -501,13 +501,13 @@ public static class Scenes
     public const string Ending = "05_Ending";
 
     /// <summary>
-    /// The ending: the cutscene's objects (Language plays the ending by the scene's name, to the length of its
+    /// The ending: the cutscene's objects (Language plays the ending by the scene's name, to the end of its
     /// song), the credits and the throne scene (Ending_Show) with its two animated figures.
     /// </summary>
     public static void BuildEnding()
     {
         BuildCutScenes();
-        GameObject.Find("Language").GetComponent<AudioSource>().clip = AudioClip.Create("Ending_Song", 44100 * 8, 1, 44100, false);
+        GameObject.Find("Language").GetComponent<AudioSource>().clip = AudioClip.Create("Ending_Song", 44100 * 30, 1, 44100, false);
         var show = new GameObject("Ending_Show").AddComponent<Ending_Show>();
         show.Throne_anim = Add<Animator>("Throne", show.transform);
         show.Maou_anim = Add<Animator>("Maou", show.transform);

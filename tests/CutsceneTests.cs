@@ -35,14 +35,106 @@ public class CutsceneTests
         RunUntil(() => false, 2f);
         Assert.Equal("JP 1001", lang.Text_Message.text); // waits for Next
 
-        var lines = ClickThrough(lang.CutScenes_Message, () => lang.Text_Message.text, () => Active == Scenes.ReadySpace);
-        Assert.Equal(Enumerable.Range(1001, 14).Select(i => "JP " + i), lines.Where(l => l.Length == 7));
+        var lines = ClickThrough(lang.CutScenes_Message, lang.ImageNext, () => lang.Text_Message.text, () => Active == Scenes.ReadySpace);
+        Assert.Equal(Enumerable.Range(1001, 14).Select(i => "JP " + i), lines);
         Settle();
         Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
         var saved = Saved();
         Assert.True(saved.Skip_Red[1]);
         Assert.True(saved.World_Country[2]);
         Assert.True(UI.UiObject[18].activeSelf && UI.P_room[0].activeSelf);   // the red cage room is open
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The first new game plays the story: its slow line types at half a second a character; it grants the first
+    // cards, saves that the story was seen and leaves the player in the ready space.
+    [Fact]
+    public void Story_SlowLineTypesSlowly_GrantsFirstCards_SavesItWasSeen()
+    {
+        Boot();
+        GM.Player_Language = 2;
+        NewGame();
+        Assert.Equal(Scenes.CutScenes, Active);
+        var lang = Cutscene;
+        var lines = ClickThrough(lang.CutScenes_Message, lang.ImageNext, () => lang.Text_Message.text, () => lang.Text_Message.text == "TW 13");
+        Assert.Equal(new[] { "TW 11", "TW 12" }, lines);
+        PointerHost.Click(lang.CutScenes_Message);
+        RunUntil(() => false, 1.05f);
+        Assert.Equal("TW", lang.Text_Message.text);
+        RunUntil(() => false, 1.5f);
+        Assert.Equal("TW 14", lang.Text_Message.text);
+
+        lines = ClickThrough(lang.CutScenes_Message, lang.ImageNext, () => lang.Text_Message.text, () => GM.Skip_Story, 90f);
+        Assert.Equal(Enumerable.Range(14, 13).Concat(Enumerable.Range(31, 12)).Select(i => "TW " + i), lines);
+        Assert.False(lang.gameObject.activeSelf);
+        Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
+        Assert.True(GM.TopCard[0] && GM.TopCard[1] && GM.DownCard[0] && GM.DownCard[1]);
+        Assert.True(Saved().Skip_Story);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Each world's cutscene, reached when its stage 7 is won, unlocks what comes next; the third of yellow, green
+    // and blue opens indigo.
+    [Theory]
+    [InlineData(2, new bool[0], new[] { 3, 4, 5 })]
+    [InlineData(3, new[] { false, true, true }, new[] { 6 })]
+    [InlineData(4, new[] { true, false, false }, new int[0])]
+    [InlineData(5, new bool[0], new int[0])]
+    [InlineData(6, new bool[0], new[] { 7 })]
+    public void WorldCutscene_UnlocksTheNextWorlds(int world, bool[] yellowGreenBlueDone, int[] opened)
+    {
+        Boot();
+        GM.Skip_Story = true;
+        NewGame();
+        bool[] Skip(int w) => (bool[])typeof(GameManager).GetField("Skip_" + Scenes.Worlds[w]).GetValue(GM);
+        for (int i = 0; i < yellowGreenBlueDone.Length; i++) Skip(3 + i)[1] = yellowGreenBlueDone[i];
+        Skip(world)[0] = true;
+        UI.WhatWorld = (UIManager.StageWorld)world;
+        Flow.GoToWinsCutscenesScene();
+        Assert.True(RunUntil(() => Active == "CutScenes_" + Scenes.Worlds[world]));
+        var lang = Cutscene;
+        ClickThrough(lang.CutScenes_Message, lang.ImageNext, () => lang.Text_Message.text, () => Active == Scenes.ReadySpace);
+        Settle();
+
+        var saved = Saved();
+        Assert.True(((bool[])typeof(PlayerData).GetField("Skip_" + Scenes.Worlds[world]).GetValue(saved))[1]);
+        Assert.Equal(opened, Enumerable.Range(3, 5).Where(w => saved.World_Country[w]));
+        Assert.True(UI.P_room[world - 1].activeSelf);
+        Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The last world's cutscene leads to the ending: the credits are written in the chosen language and roll
+    // while the bars leave the screen, the throne scene plays, the ending is saved and the title comes back.
+    [Fact]
+    public void LastCutscene_LeadsToTheEnding_CreditsRoll_EndingSaved_BackToTitle()
+    {
+        Boot();
+        GM.Skip_Story = true;
+        NewGame();
+        GM.Skip_Violet[0] = true;
+        UI.WhatWorld = UIManager.StageWorld.Violet;
+        Flow.GoToWinsCutscenesScene();
+        Assert.True(RunUntil(() => Active == "CutScenes_Violet"));
+        var lang = Cutscene;
+        ClickThrough(lang.CutScenes_Message, lang.ImageNext, () => lang.Text_Message.text, () => Active == Scenes.Ending);
+        Assert.True(Saved().Skip_Violet[1]);
+
+        var ending = Cutscene;
+        var show = Object.FindObjectOfType<Ending_Show>();
+        Assert.True(RunUntil(() => ending.Text_Message.text == "US 2001"));
+        Assert.Equal(new[] { "US 2003", "US 2004", "US 2005", "US 2006", "US 2007", "US 2008", "US 2009" },
+            new[] { ending.Text_Program, ending.Text_Translation, ending.Text_Stage, ending.Text_API, ending.Text_TestPlay, ending.Text_Music, ending.Text_BGMList }.Select(t => t.text));
+        Assert.True(RunUntil(() => show.Maou_anim.GetBool("Shrink")));
+        Assert.True(UI.UiObject[0].transform.localPosition.y < -750f && show.Throne_anim.GetBool("Zoom"));
+        show.SendMessage("anim_use_SitDown");           // the throne clip's event
+        Assert.True(show.Maou_anim.GetBool("Turn"));
+        Assert.True(RunUntil(() => GM.Get_Ending, 40f));
+        Assert.True(Saved().Get_Ending);
+        Assert.True(UI.UiObject[0].transform.localPosition.y <= -1200f && UI.UiObject[6].transform.localPosition.y >= 1200f);   // the bars have left
+        Assert.True(ending.ThanksList_Obj.transform.localPosition.y > 500f);
+        Assert.True(RunUntil(() => Active == Scenes.Title));
+        Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
         Assert.Empty(Engine.Exceptions);
     }
 }

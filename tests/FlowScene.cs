@@ -93,15 +93,26 @@ public static class FlowScene
         return holder.GetComponentInChildren<Button>(true).gameObject;
     }
 
-    /// <summary>Presses the dialogue window once a second until done holds; returns the lines it was shown, in order.</summary>
-    public static string[] ClickThrough(GameObject window, Func<string> line, Func<bool> done, float seconds = 60f)
+    /// <summary>
+    /// Reads a dialogue to its end as a player would: presses the window once a line has stood a quarter second
+    /// with its next arrow shown, or two seconds without it, until done holds. Returns the lines that stood, in order.
+    /// </summary>
+    public static string[] ClickThrough(GameObject window, Image arrow, Func<string> line, Func<bool> done, float seconds = 90f)
     {
         var shown = new System.Collections.Generic.List<string>();
-        for (float t = 0; t < seconds && !done(); t += 1f)
+        string last = null;
+        float still = 0;
+        for (float t = 0; t < seconds && !done(); t += Dt)
         {
-            Engine.Run(1f, Dt);
-            if (line() != "" && !shown.Contains(line())) shown.Add(line());
-            if (window != null && window.activeInHierarchy) PointerHost.Click(window);
+            Engine.Frame(Dt);
+            if (line() != last) { last = line(); still = 0; continue; }
+            still += Dt;
+            if (still >= 0.25f && (shown.Count == 0 || shown[shown.Count - 1] != last) && last != "") shown.Add(last);
+            if (window.activeInHierarchy && (arrow.enabled ? still >= 0.25f : still >= 2f))
+            {
+                PointerHost.Click(window);
+                still = -10f;   // one press per line, unless it stands ten seconds more
+            }
         }
         return shown.ToArray();
     }

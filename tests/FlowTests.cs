@@ -58,4 +58,34 @@ public class FlowTests
         Assert.All(UI.UiObject.Take(15).Where((o, i) => i != 1), o => Assert.False(o.activeSelf));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // Job 30. Started at the ending scene, UIManager's Start leaves only the bars and the developer panel; the
+    // panel's buttons jump to a cutscene, and to a tutorial with its skip flag cleared. M opens it only behind the
+    // Steam sign-in, so here it stays put.
+    [Fact]
+    public void DeveloperPanel_InTheEnding_JumpsToCutscenesAndTutorials_M_StaysLocked()
+    {
+        Boot(Scenes.Ending);
+        Assert.True(UI.GM_MOD.activeSelf);
+        Assert.Equal(new[] { 0, 1, 6 }, Enumerable.Range(0, UI.UiObject.Length).Where(i => UI.UiObject[i].activeSelf));
+        Assert.False(UI.transform.GetChild(0).gameObject.activeSelf);
+
+        Input.TapKey(KeyCode.M);
+        Engine.Frame(Dt);
+        Assert.False(GM.GM_MOD_See);
+        Assert.Equal(-2000f, UI.GM_MOD.transform.localPosition.y);
+
+        GM.Skip_LvUp = true;
+        PointerHost.Click(Scenes.Named("CutScenes_in_UI_10"));
+        Assert.False(GM.Skip_LvUp);
+        Assert.True(UI.UiObject[15].activeSelf);
+        Assert.True(RunUntil(() => LangUI.Text_Message.text == "US 111"));
+
+        PointerHost.Click(Scenes.Named("CutScenes_1"));
+        Engine.Frame(Dt);
+        Assert.Equal("CutScenes_Red", Active);
+        Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
+        Assert.True(RunUntil(() => Object.FindObjectOfType<Language>().Text_Message.text == "US 1001"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
