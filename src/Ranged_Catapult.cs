@@ -293,6 +293,7 @@ public class Ranged_Catapult : MonoBehaviour
             }
 
             Shot_script.ATK_Force_f = ATK_Force_f;
+            Shot_script.facingRight = P_script.facingRight;
         }
         else
         {
@@ -314,6 +315,7 @@ public class Ranged_Catapult : MonoBehaviour
             }
 
             Shot_script.ATK_Force_f = ATK_Force_f;
+            Shot_script.facingRight = P_script.facingRight;
         }
 
         // Clears any charge gathered during the delay.

@@ -37,13 +37,11 @@ public class SlimeFly : MonoBehaviour
         SlimeSplash();
         yield return new WaitForSecondsRealtime(0.5f);
         SlimeSplash();
+        Destroy(gameObject, 0.6f);
     }
 
     public void SlimeSplash()
     {
         Instantiate(explosion, transform.position, Quaternion.identity).GetComponentInChildren<SlimeGround>().Local_LV = Local_LV;
-        // Each splash resets the destroy timer to 0.6 s, so the projectile lasts until the last
-        // splash.
-        Destroy(gameObject, 0.6f);
     }
 }
