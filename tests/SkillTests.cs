@@ -43,4 +43,243 @@ public class SkillTests
         Assert.Equal("1 Hit!", s.UI.Combo_Text.text);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Theory]
+    [InlineData(Skill.MeleeClaw, Skill.RangedSwirl, Skill.AoeMeteor, new[] { 2, 7, 16 })]
+    [InlineData(Skill.RangedSlime, Skill.RangedSlime, Skill.AoePoisonGas, new[] { 1, 13 })]
+    [InlineData(Skill.RangedFireball, Skill.MeleeHeal, Skill.AoeBlackHolyLight, new[] { 3, 6, 15 })]
+    [InlineData(Skill.SpecialBatSplit, Skill.RangedBarrier, Skill.AoeBlackHole, new[] { 4, 5, 17 })]
+    [InlineData(Skill.RangedCatapult, Skill.MeleeWindBlade, Skill.AoeEyeLaser, new[] { 8, 9, 14 })]
+    [InlineData(Skill.Ranged7DeadlySins, Skill.SpecialCallOfGlory, Skill.None, new[] { 10, 11 })]
+    [InlineData(Skill.None, Skill.None, Skill.None, new int[0])]
+    public void LoadoutSwitchesOnOnlyTheEquippedSkills(Skill main, Skill off, Skill head, int[] on)
+    {
+        var s = Stage(main, off, head);
+        Assert.Equal(on, Enumerable.Range(0, 18).Where(i => s.Skills[i].activeSelf));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory]
+    [InlineData("X", 1f, 0, 0f, 10f)]                 // 10 MP from slot A
+    [InlineData("Y", 0.7f, 1200, 0f, 10f * 0.7f * 0.8f)]   // card buff 0.7, 1200 uses: 0.8
+    [InlineData("X", 1f, 2600, 0.5f, 10f * 0.5f)]      // 2500+ uses: 0.5; half the spent MP comes back as HP
+    public void MpCostTakesTheBuffAndUseCountMultipliers_AndRefundsHp(string button, float buff, int uses, float refund, float cost)
+    {
+        var s = Stage(button == "X" ? Skill.MeleeClaw : Skill.None, button == "Y" ? Skill.MeleeClaw : Skill.None);
+        s.GM.Buff_MpUse = buff;
+        s.GM.MainHand_Click = s.GM.OffHand_Click = uses;
+        s.GM.minusMP_plusHP = refund;
+        s.GM.Player_P.player_HpNow = 50f;
+        s.Frame();
+        Input.TapButton(button);
+        s.Frame();
+        Assert.Equal(100f - cost, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(50f + cost * refund, s.GM.Player_P.player_HpNow, 3);
+        Assert.Equal(1, s.GM.UseSkill_in_stage);
+    }
+
+    [Fact]
+    public void WithoutEnoughMpTheSkillFailsWithTheLackSound()
+    {
+        var s = Stage(Skill.SpecialCallOfGlory);
+        s.GM.Player_P.player_MpNow = 9f;
+        Input.TapButton("X");
+        s.Frame();
+        Assert.Equal(9f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(0, s.GM.UseSkill_in_stage);
+        AudioSource se = s.Skills[11].GetComponent<AudioSource>();
+        Assert.Equal("se_LackMp", se.clip.name);
+        Assert.True(se.isPlaying);
+    }
+
+    [Fact]
+    public void CallOfGloryWakesAndCoolsDownForThreeSeconds()
+    {
+        var s = Stage(Skill.SpecialCallOfGlory);
+        Input.TapButton("X");
+        s.Frame();
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.True(s.Skills[11].GetComponent<Animator>().GetBool("wakeup"));
+        Assert.True(s.Skills[11].GetComponent<Special_CallOfGlory>().facingRight);
+        s.Run(2.8f);
+        Input.TapButton("X");
+        s.Frame();
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);       // still cooling
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.5f), s.UI.buff_A.color);
+        s.Run(0.3f);
+        Input.TapButton("X");
+        s.Frame();
+        Assert.Equal(80f, s.GM.Player_P.player_MpNow, 3);
+    }
+
+    [Theory]
+    [InlineData(1, "Slime", 40, 21, 5f, 0f)]           // thrown 0.4 s after the release
+    [InlineData(5, "Barrier", 40, 2, 5f, 0f)]          // at once
+    [InlineData(7, "Swirl", 120, 21, 10f, 0f)]         // speed 1 + charge / 10, capped at 10
+    [InlineData(8, "Rock", 40, 16, 5f, 5f)]            // after 0.3 s, up at 45 degrees
+    public void ThrownSkillsChargeThenThrowAtTheChargedSpeed(int index, string prefab, int frames, int delay, float vx, float vy)
+    {
+        var s = Stage((Skill)index);
+        Charge(s, "X", frames);
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        s.Frame(delay);
+        Rigidbody2D thrown = Spawned(prefab).GetComponent<Rigidbody2D>();
+        Assert.Equal(vx, thrown.velocity.x, 1);
+        Assert.Equal(vy, thrown.velocity.y, 0);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SlimeLandsInThreePuddlesThatSlowAndPoisonTheEnemy()
+    {
+        var s = Stage(Skill.RangedSlime, level: 3);
+        s.Enemy.transform.position = new Vector3(2.5f, 0f, 0f);
+        Charge(s, "X", 20);
+        s.Run(2.5f);                                             // splashes 0.1, 0.35 and 0.85 s after landing
+        Assert.Equal(3, Object.FindObjectsOfType<GameObject>().Count(g => g.name == "SlimePuddle(Clone)"));
+        Assert.Null(Spawned("Slime"));
+        Assert.True(s.Enemy.Dragging);
+        Assert.Equal(1.3f, s.Enemy.Dragging_Time);               // level 3
+        Assert.True(s.Enemy.Poisoning);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void BarrierRaisesAWallOfItsLevelWhereItLands()
+    {
+        var s = Stage(Skill.RangedBarrier, level: 2);
+        Charge(s, "X", 10);
+        s.Run(1f);
+        Assert.Null(Spawned("Barrier"));
+        Obstacle wall = Spawned("BarrierWall").GetComponent<Obstacle>();
+        Assert.Equal(2, wall.LV_int);
+        Assert.Equal(100f * 1.4f, wall.HP_Max, 3);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SwirlCutsTheEnemyEveryQuarterSecondItStaysIn()
+    {
+        var s = Stage(Skill.RangedSwirl, level: 2);
+        s.Enemy.transform.position = new Vector3(3f, 0f, 0f);
+        Charge(s, "X", 10);                                  // speed 2: about a second inside the enemy
+        s.Run(2.2f);
+        float cut = 20f * 1.4f;
+        Assert.True(s.Enemy.HP_f < 1000f);
+        Assert.Equal(0f, (1000f - s.Enemy.HP_f) % cut, 3);
+        Assert.Equal((int)((1000f - s.Enemy.HP_f) / cut) + " Hit!", s.UI.Combo_Text.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void CatapultRockHitsTheEnemyFromTheFront()
+    {
+        var s = Stage(Skill.RangedCatapult);
+        s.GM.Buff_A_ATK = 10f;
+        s.GM.Backstab = 2f;
+        s.Enemy.transform.position = new Vector3(6.5f, 0f, 0f);
+        Charge(s, "X", 40);
+        s.Run(1.6f);
+        Assert.Null(Spawned("Rock"));
+        Assert.Equal(1000f - (20f + 10f * 1.2f), s.Enemy.HP_f, 3);   // the enemy faces the player: no backstab
+        Assert.NotNull(Spawned("Explosion"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ClawSwingsAThreeHitComboAndItsHitboxCuts()
+    {
+        var s = Stage(Skill.MeleeClaw);
+        Animator claw = s.Skills[2].GetComponent<Animator>();
+        s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
+        s.Skills[2].GetComponent<Collider2D>().enabled = true;   // the swing's frames turn the hitbox on
+        var hits = new int[4];
+        for (int i = 0; i < 4; i++)
+        {
+            Input.TapButton("Mouse_L");
+            s.Frame();
+            hits[i] = claw.GetInteger("Hit");
+            s.Frame(3);
+        }
+        Assert.Equal(new[] { 2, 3, 1, 2 }, hits);                // the first cut starts the combo that keeps the count
+        Assert.Equal(60f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(1000f - 20f * 1.2f, s.Enemy.HP_f, 3);
+        Assert.Equal("1 Hit!", s.UI.Combo_Text.text);
+        s.Run(1.5f);
+        Assert.Equal(0, claw.GetInteger("Hit"));                  // the combo ran out
+        Assert.Equal("", s.UI.Combo_Text.text);
+    }
+
+    [Fact]
+    public void HealRestoresHpASecondAfterTheCast()
+    {
+        var s = Stage(Skill.None, Skill.MeleeHeal);
+        s.GM.Player_P.player_HpNow = 50f;
+        Input.TapButton("Y");
+        s.Frame();
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.True(s.Skills[6].GetComponent<Animator>().GetBool("heal"));
+        s.Run(0.9f);
+        Assert.Equal(50f, s.GM.Player_P.player_HpNow, 3);
+        s.Run(0.2f);
+        Assert.Equal(50f + 10f * 1.2f, s.GM.Player_P.player_HpNow, 3);
+        Assert.Equal("+12", s.PlayerHeal.GetComponentInChildren<Text>().text);
+    }
+
+    [Fact]
+    public void BatSplitShedsAilmentsAndHidesThePlayerForItsTime()
+    {
+        var s = Stage(Skill.SpecialBatSplit);
+        s.GM.Fire_LV = 1;
+        s.GM.Freez_Time = 5f;
+        s.Frame();
+        Input.TapButton("X");
+        s.Frame(2);
+        Assert.False(s.GM.Burning || s.GM.Freezing);
+        Assert.False(s.Player.GetComponent<CapsuleCollider2D>().enabled);
+        Assert.Equal(0.5f, s.PlayerBody.gravityScale);
+        Assert.True(s.PlayerAnim.GetBool("BatSplit"));
+        s.Run(1.8f);                                             // level 1: 1.5 s, then 0.2 s
+        Assert.True(s.Player.GetComponent<CapsuleCollider2D>().enabled);
+        Assert.Equal(1f, s.PlayerBody.gravityScale);
+        Assert.False(s.PlayerAnim.GetBool("BatSplit"));
+    }
+
+    [Fact]
+    public void SevenSinsShowsTheNextSinEachPress_AndItsZoneHurts()
+    {
+        var s = Stage(Skill.Ranged7DeadlySins);
+        var sins = s.Skills[10].GetComponent<Ranged7DeadlySins>();
+        s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
+        Input.TapButton("X");
+        s.Frame();
+        Assert.True(sins.SinObject[0].activeSelf);
+        Assert.Equal(1, sins.combo_count_now);
+        s.Run(0.6f);
+        Assert.Equal(1000f - (1 + 1 + 1), s.Enemy.HP_f, 3);       // 1 + combo count + level
+        for (int i = 1; i < 7; i++)
+        {
+            Input.TapButton("X");
+            s.Run(0.52f);
+        }
+        Assert.True(sins.SinObject[6].activeSelf);
+        Assert.Equal(0, sins.combo_count_now);                    // the seventh press starts over
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);         // presses inside the combo are free
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WindBladeSwingsOnReleaseAndItsHitboxCuts()
+    {
+        var s = Stage(Skill.MeleeWindBlade);
+        Charge(s, "X", 10);
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.True(s.Skills[9].GetComponent<Animator>().GetBool("fight"));
+        s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
+        s.Skills[9].transform.GetChild(0).GetComponent<Collider2D>().enabled = true;
+        s.Frame();
+        Assert.Equal(1000f - 20f * 1.2f, s.Enemy.HP_f, 3);
+        Assert.Equal("1 Hit!", s.UI.Combo_Text.text);
+        Assert.Empty(Engine.Exceptions);
+    }
 }

@@ -481,7 +481,8 @@ public static class StageFight
     {
         StageScene s = StageScene.Build();
         BulletsPool p = s.Pool;
-        foreach (GameObject hit in new[] { p.M_Melee_One, p.M_Melee_Double }) MinionHit(hit, 1f);
+        s.Enemy.gameObject.SetActive(false);     // the player's practice enemy stays out of the fights
+        foreach (GameObject hit in new[] { p.M_Melee_One, p.M_Melee_Double }) MinionHit(hit, 0.8f);
         foreach (GameObject shot in new[] { p.M_Ranged_Rock, p.M_Ranged_Mud, p.M_Ranged_Ice, p.M_Ranged_Fire, p.M_Ranged_Poison, p.M_Ranged_Bleed })
             MinionHit(shot, 0.5f).gameObject.AddComponent<Trajectory>().E_M_Type = Trajectory.Enemy_Minion.Minion_s;
         foreach (GameObject shot in new[] { p.E_Ranged_Rock, p.E_Ranged_Mud, p.E_Ranged_Ice, p.E_Ranged_Fire, p.E_Ranged_Poison, p.E_Ranged_Bleed })
