@@ -107,6 +107,8 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform) DestroyNow(child.gameObject);
+                // Every script is disabled before any component goes, so OnDisable still finds its siblings.
+                foreach (var b in go.components.OfType<MonoBehaviour>().Where(b => b.onEnabled).ToList()) { b.onEnabled = false; Call(b, "OnDisable"); }
                 foreach (var c in go.components.ToList()) DestroyComponent(c);
                 go.destroyed = true;
                 if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
