@@ -230,7 +230,7 @@ public class Minions_attackMOD : MonoBehaviour
             bullet.velocity = new Vector2(-speed_x, speed_y);
         }
         bullet.AddTorque(Add_Torque);
-        Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
+        Minion_Melee M_melee_Script = bullet.GetComponent<Minion_Melee>();
         M_melee_Script.SEEK_left   = Minions_script.SEEK_left;
         M_melee_Script.NO_int      = Minions_script.NO_int;
         M_melee_Script.ATK_f       = Minions_script.ATK_f;

@@ -36,4 +36,109 @@ public class MinionTests
         Assert.True(spawner.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Theory]
+    [InlineData(15f, 5)]    // MP short of the card's 20
+    [InlineData(100f, 0)]   // the stage already holds minions_total
+    public void SummonIsRefusedWithoutMpOrAtTheCap(float mp, int total)
+    {
+        var s = StageFight.Build();
+        s.MinionSpawner(-3f, s.MinionPrefab(3, global::Minions.Attack_Status.Melee));
+        CardScene.Put(s.GM, "A", 3, mp: 20);
+        s.SlotCard(0, 3);
+        s.GM.minions_total = total;
+        s.GM.Player_P.player_MpNow = mp;
+        s.Frame();
+        Input.TapKey(KeyCode.Alpha1);
+        s.Frame();
+        Assert.Empty(Minions());
+        Assert.Equal((mp, 0, 0), (s.GM.Player_P.player_MpNow, s.GM.minions_in_stage, s.GM.MainHand_Click));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Card12SummonsOnceUntilItsMinionFalls()
+    {
+        var s = StageFight.Build();
+        s.MinionSpawner(-3f, s.MinionPrefab(12, global::Minions.Attack_Status.Melee));
+        CardScene.Put(s.GM, "B", 12, mp: 10);
+        s.SlotCard(1, 12);
+        s.GM.minions_total = 5;
+        s.Frame();
+        Input.TapKey(KeyCode.Alpha2);
+        s.Frame();
+        Input.TapKey(KeyCode.Alpha2);
+        s.Frame();
+        Minions first = Assert.Single(Minions());
+        Assert.Equal((90f, true, 1), (s.GM.Player_P.player_MpNow, s.GM.SyouMei_One, s.GM.OffHand_Click));
+
+        first.HP_f = 0f;
+        s.Frame();
+        Assert.True(first.dead);
+        Assert.False(s.GM.SyouMei_One);
+        Input.TapKey(KeyCode.Alpha2);
+        s.Frame();
+        Assert.Equal(2, Minions().Length);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void RightClickWithUseTenSummonsFlippedMinionsUpToTheCapWithTheSummonSound()
+    {
+        var s = StageFight.Build();
+        s.MinionSpawner(-3f, s.MinionPrefab(5, global::Minions.Attack_Status.Melee));
+        CardScene.Put(s.GM, "A", 5, mp: 5);
+        DragAndDropItem card = s.SlotCard(0, 5);
+        s.Audio._AudioList.Add(new AudioManager.AudioInfo { _AudioID = "se_Summon", _AudioClip = StageScene.Clip("se_Summon") });
+        s.GM.minions_total = 3;
+        Input.SetKey(KeyCode.LeftShift, true);      // shift held: a pop counts ten
+        s.Frame();
+        PointerHost.Click(card.gameObject, PointerEventData.InputButton.Right);
+        Assert.Equal(3, Minions().Length);
+        Assert.All(Minions(), m => Assert.True(m.transform.localScale.x < 0));
+        Assert.Equal(85f, s.GM.Player_P.player_MpNow);
+        Assert.Equal("se_Summon", s.Audio._AudioSourceList[0]._AudioSource.clip.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job15_MinionWalksUpKillsAnEnemyThroughThePoolWalksOnAndFalls()
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 6f);
+        (m.HP_Max, m.ATK_f, m.MOVE_f) = (50f, 60f, 3f);
+        Enemy prey = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Enemy brute = StageFight.Spawn<Enemy>(s.EnemyPrefab(4, Enemy.Attack_Status.Melee), 16f);
+        brute.ATK_f = 100f;
+        Assert.True(s.Until(() => prey.HP_f < 100f, 3f));
+        Assert.True(m.attacking && m.Target_Attack == prey.gameObject);
+        Assert.Equal(40f, prey.HP_f);
+
+        Assert.True(s.Until(() => prey.dead, 2f));
+        Assert.Equal(10f, s.GM.Player_P.player_EXP);
+        Assert.True(s.Until(() => m.moving && m.GetComponent<Rigidbody2D>().velocity.x > 0f, 2f));
+
+        Assert.True(s.Until(() => m.dead, 5f));
+        Assert.True(s.GM.Die_Minions_Bonus);
+        Assert.Equal(RigidbodyConstraints2D.None, m.GetComponent<Rigidbody2D>().constraints);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(global::Minions.Attack_Status.Melee)]
+    [InlineData(global::Minions.Attack_Status.Ranged)]
+    [InlineData(global::Minions.Attack_Status.Ranged_S_P)]
+    [InlineData(global::Minions.Attack_Status.Ranged_R2D)]
+    public void EachAttackTypeCarriesTheMinionsHitAndAilmentToTheEnemy(global::Minions.Attack_Status type)
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(2, type), 9f);
+        (m.HP_Max, m.ATK_f) = (50f, 25f);
+        m.GetComponentInChildren<Minions_attackMOD>().Freez_Time = 2f;
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Assert.True(s.Until(() => e.HP_f < 100f, 2f));
+        Assert.Equal(75f, e.HP_f);
+        Assert.True(e.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
 }

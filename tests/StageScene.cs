@@ -483,6 +483,7 @@ public static class StageFight
         BulletsPool p = s.Pool;
         s.Enemy.gameObject.SetActive(false);     // the player's practice enemy stays out of the fights
         foreach (GameObject hit in new[] { p.M_Melee_One, p.M_Melee_Double }) MinionHit(hit, 0.8f);
+        foreach (GameObject hit in new[] { p.E_Melee_One, p.E_Melee_Double }) hit.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
         foreach (GameObject shot in new[] { p.M_Ranged_Rock, p.M_Ranged_Mud, p.M_Ranged_Ice, p.M_Ranged_Fire, p.M_Ranged_Poison, p.M_Ranged_Bleed })
             MinionHit(shot, 0.5f).gameObject.AddComponent<Trajectory>().E_M_Type = Trajectory.Enemy_Minion.Minion_s;
         foreach (GameObject shot in new[] { p.E_Ranged_Rock, p.E_Ranged_Mud, p.E_Ranged_Ice, p.E_Ranged_Fire, p.E_Ranged_Poison, p.E_Ranged_Bleed })
@@ -594,6 +595,13 @@ public static class StageFight
         for (int i = 0; i < 5; i++) ailments[i] = StageScene.Child(go, "DeBuff_" + i).AddComponent<ParticleSystem>();
         front = StageScene.Child(go, "frontCheck").transform;
         front.localPosition = new Vector3(0.6f, 0f, 0f);
+    }
+
+    /// <summary>Runs frames until done holds or max seconds pass; whether it holds.</summary>
+    public static bool Until(this StageScene s, Func<bool> done, float max)
+    {
+        for (float t = 0f; t < max && !done(); t += 0.02f) s.Frame();
+        return done();
     }
 
     /// <summary>A live copy of a prefab at a position, as a spawner makes it.</summary>
