@@ -339,6 +339,7 @@ public static class Scenes
         // Stronghold: 0 is the world map, 1 the training stage; each world has seven stages.
         ui.Stronghold_Scene = new[] { Panel("WorldMap", zones[0].transform).gameObject, Stage(zones[0].transform, 0, 1, "04_Stronghold_01") };
         focus.focus_Stronghold = ui.Stronghold_Scene[1].GetComponentInChildren<UnityEngine.UI.Button>(true);
+        ui.Stronghold_Scene[1].SetActive(true);   // the training stage is always open (nothing in the code unlocks it)
         for (int w = 1; w < 8; w++)
             Set(ui, Worlds[w] + "_Scene", Enumerable.Range(1, 7)
                 .Select(s => Stage(zones[w].transform, w, s, (9 + w) + "_" + Worlds[w] + "_" + s.ToString("00"))).ToArray());

@@ -52,6 +52,36 @@ public static class FlowScene
         new GameObject("SpawnFX").transform.SetParent(spawner.transform);
     }
 
+    /// <summary>
+    /// The cage menu the ready space holds on the kept UIManager: its button with Princess_Zone (the cage canvas
+    /// animated), and each room's button opening its room (Princess_Room_1..7) with UI_Room_Navigation.
+    /// </summary>
+    public static Princess_Zone Cages()
+    {
+        Princess_Zone zone = null;
+        Engine.Build(() =>
+        {
+            var focus = UI.GetComponent<UI_focus>();
+            var menu = new GameObject("Cage_Button").AddComponent<Button>();
+            menu.transform.SetParent(UI.UiObject[18].transform, false);
+            menu.gameObject.AddComponent<Animator>();
+            zone = menu.gameObject.AddComponent<Princess_Zone>();
+            zone.Cage_Canvas = menu.gameObject;
+            zone.Room_Canvas = focus.Room_Canvas;
+            zone.CutScenes_Message = focus.focus_CutScenes;
+            zone.Red_Room = focus.focus_Room[0];
+            menu.onClick.AddListener(zone.Princess_Room);
+            for (int i = 0; i < 7; i++)
+            {
+                var room = (UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), zone, "Princess_Room_" + (i + 1));
+                focus.focus_Room[i].onClick.AddListener(room);
+                focus.focus_Room[i].gameObject.AddComponent<UI_Room_Navigation>().No_ = i;
+            }
+        });
+        Engine.Frame(Dt);
+        return zone;
+    }
+
     /// <summary>Runs frames until done holds (or the time is up); says whether it holds.</summary>
     public static bool RunUntil(Func<bool> done, float seconds = 30f)
     {
@@ -116,6 +146,10 @@ public static class FlowScene
         }
         return shown.ToArray();
     }
+
+    /// <summary>Reads the open Language_UI dialogue (tutorials, events, cages) to its end; see ClickThrough.</summary>
+    public static string[] ReadDialog(Func<bool> done, float seconds = 90f) =>
+        ClickThrough(UI.GetComponent<UI_focus>().focus_CutScenes.gameObject, LangUI.ImageNext, () => LangUI.Text_Message.text, done, seconds);
 
     /// <summary>The player data as last saved in player_data.txt.</summary>
     public static PlayerData Saved() =>
