@@ -222,6 +222,9 @@ public static class Scenes
         ui.Cage_room_Open = new float[7];
         focus.Room_Canvas = p[18];
         DeveloperPanel(ui, every, lang);
+        // Only the kept manager's (the first scene's) card rows carry their scripts: a later scene's copy would wake
+        // them before it is gone, and their OnEnable acts on the kept UI_focus.
+        if (UIManager.UI_instance == null) CardParts(ui, focus, lang);
     }
 
     // The twelve top cards in a scrolled view and the five lower cards: holder (selectable) > cell > card.
@@ -251,7 +254,7 @@ public static class Scenes
         for (int i = 0; i < 5; i++)
         {
             string slot = "ABCDE".Substring(i, 1);
-            focus.focus_Dcard[i] = Button("Down_Card_" + slot, down);
+            focus.focus_Dcard[i] = Button("D_card(" + slot + ")", down);   // the name UI_Dcard_Navigation knows it by
             ui.UI_Down_Card[i] = focus.focus_Dcard[i].gameObject;
             Set(ui, "drop_" + slot, Card(slot, ui.UI_Down_Card[i].transform, sprites));
             Set(ui, "buff_" + slot, Add<Image>("buff_" + slot, down));
@@ -524,5 +527,70 @@ public static class Scenes
         for (int i = 9; i <= 23; i++) { int n = i; Button("CutScenes_in_UI_" + n, ui.GM_MOD.transform, () => gm.CutScenes_in_UI(n)); }
         Button("GM_Add_EXP", ui.GM_MOD.transform, every.GM_Add_EXP);
         Button("GM_Add_Soul", ui.GM_MOD.transform, every.GM_Add_Soul);
+    }
+
+    // What the card rows and the level-up page carry (jobs 21-24): each holder its navigation script and the swap
+    // sound, each card its swap animator and, in its cell, the level-up button (UP) LvUp_Minions shows when the card
+    // may rise; PlayerBuff; the level-up page's LvUp_Player.
+    static void CardParts(UIManager ui, UI_focus focus, Language_UI lang)
+    {
+        for (int i = 0; i < 12; i++)
+        {
+            ui.UI_Top_Card[i].AddComponent<UI_Tcard_Navigation>().No_ = i;
+            CardHolder(ui.UI_Top_Card[i]);
+        }
+        foreach (var holder in ui.UI_Down_Card)
+        {
+            holder.AddComponent<UI_Dcard_Navigation>();
+            CardHolder(holder);
+        }
+        ui.gameObject.AddComponent<PlayerBuff>();
+        LevelUpPage(ui, focus, lang);
+    }
+
+    // holder > cell > (card, LvUp > UP)
+    static void CardHolder(GameObject holder)
+    {
+        holder.AddComponent<AudioSource>();
+        var card = holder.GetComponentInChildren<DragAndDropItem>();
+        card.gameObject.AddComponent<Animator>();
+        var lv = Add<LvUp_Minions>("LvUp", card.transform.parent);
+        lv.gameObject.AddComponent<AudioSource>();
+        lv.DADI_object = card.gameObject;
+        lv.SE_Clips = new[] { Clip("LvUp_Minions_SE_0"), Clip("LvUp_Minions_SE_1") };
+        lv.UP_object = Button("UP", lv.transform, lv.LvUp).gameObject;
+    }
+
+    // UiObject 8: EXP to levels (Lv), EXP to souls (ExpToSoul, from player level 5), souls to stronghold levels
+    // (StrongholdUp, from level 10); the secret room's button shows at stronghold level 9. Costs are placeholders:
+    // level n+1 takes 100(n+1) EXP, stronghold level n+1 takes 10(n+1) souls.
+    static void LevelUpPage(UIManager ui, UI_focus focus, Language_UI lang)
+    {
+        var page = ui.UiObject[8].transform;
+        var lv = page.gameObject.AddComponent<LvUp_Player>();
+        lv.Flash_FX = lang.Flash_FX;
+        lv.Message_Obj = lang.Message_Obj;
+        lv.Mask_Obj = lang.Mask_Obj;
+        lv.Secret_Obj = focus.focus_Secret_Room.gameObject;
+        lv.Secret_Obj.SetActive(false);
+        lv.Minions_info = Text("Minions_info", page);
+        lv.LvNeedEXP = Enumerable.Range(1, 50).Select(i => i * 100).ToArray();
+        lv.LvNeed_EXP = Text("LvNeed_EXP", page);
+        lv.UpNeedSoul = Enumerable.Range(1, 10).Select(i => i * 10).ToArray();
+        lv.UpNeed_Soul = Text("UpNeed_Soul", page);
+        lv.Particle_Obj = Enumerable.Range(0, 3).Select(i => Add<ParticleSystem>("LvUp_FX_" + i, page)).ToArray();
+        lv.SE_Clips = Enumerable.Range(0, 3).Select(i => Clip("LvUp_Player_SE_" + i)).ToArray();
+        focus.focus_Lv.onClick.AddListener(lv.EXPtoLV);
+        focus.focus_Lv.gameObject.AddComponent<LvUpButton_Navigation>();
+
+        lv.ExpToSoulObject = Panel("ExpToSoul", page, false).gameObject;
+        focus.focus_Lv_Soul.transform.SetParent(lv.ExpToSoulObject.transform, false);
+        focus.focus_Lv_Soul.onClick.AddListener(lv.EXPtoSOUL_1);
+        Button("ExpToSoul_10", lv.ExpToSoulObject.transform, lv.EXPtoSOUL_10);
+        Button("ExpToSoul_100", lv.ExpToSoulObject.transform, lv.EXPtoSOUL_100);
+
+        lv.StrongholdUpObject = Panel("StrongholdUp", page, false).gameObject;
+        focus.focus_Lv_Stronghold.transform.SetParent(lv.StrongholdUpObject.transform, false);
+        focus.focus_Lv_Stronghold.onClick.AddListener(lv.SOULtoStronghold);
     }
 }
