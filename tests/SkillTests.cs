@@ -282,4 +282,127 @@ public class SkillTests
         Assert.Equal("1 Hit!", s.UI.Combo_Text.text);
         Assert.Empty(Engine.Exceptions);
     }
+
+    /// <summary>Holds up and taps the button, as a head skill is cast.</summary>
+    static void Cast(StageScene s, string button = "X")
+    {
+        Input.SetAxis("Vertical", 1f);
+        Input.TapButton(button);
+        s.Frame();
+    }
+
+    [Fact]
+    public void Job13_UpAndAttackDropsTheMeteorThatCrushesTheEnemy()
+    {
+        var s = Stage(Skill.None, head: Skill.AoeMeteor);
+        Cast(s);
+        Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);                 // 30% of max MP
+        GameObject meteor = Spawned("AOE_Meteor");
+        Assert.Equal(new Vector3(1f, 20f, 0f), meteor.transform.position);  // 20 above the attack point
+        Assert.Equal(5f, s.Follow.shakeDuration, 1);
+        Assert.Equal(1, s.GM.Aoe_Skill_4);
+        s.Enemy.SendMessage("OnParticleCollision", meteor.transform.Find("MeteorShower").gameObject);
+        Assert.Equal(1000f - (20f * 0.5f + 120f), s.Enemy.HP_f, 3);     // attack x level / 2 + 120
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(400f, 0f, 120f, 0f)]              // 30% of max
+    [InlineData(600f, 0f, 300f, 0f)]              // from 500 max MP on, a flat 300
+    [InlineData(600f, 0.5f, 300f, 150f)]          // the spent MP partly back as HP
+    public void HeadSkillsCostThirtyPercent_OrAFlat300(float mpMax, float refund, float cost, float hp)
+    {
+        var s = Stage(Skill.None, head: Skill.AoeBlackHolyLight);
+        s.GM.Player_P.player_MpMax = s.GM.Player_P.player_MpNow = mpMax;
+        s.GM.Player_P.player_HpMax = 1000f;
+        s.GM.Player_P.player_HpNow = 10f;
+        s.GM.minusMP_plusHP = refund;
+        Cast(s, "Mouse_R");
+        Assert.Equal(mpMax - cost, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(10f + hp, s.GM.Player_P.player_HpNow, 3);
+        Assert.Equal(1, s.GM.Aoe_Skill_3);
+    }
+
+    [Fact]
+    public void BlackHolyLightHealsTheMinionsInItsArea()
+    {
+        var s = Stage(Skill.None, head: Skill.AoeBlackHolyLight);
+        Minions minion = null;
+        Engine.Build(() => minion = Object.Instantiate(s.MinionPrefab(1, Minions.Attack_Status.None), new Vector3(2f, 0f, 0f), Quaternion.identity).GetComponent<Minions>());
+        minion.HP_Max = 100f;
+        s.Frame();
+        minion.HP_f = 50f;
+        s.Frame();
+        Cast(s);
+        Assert.NotNull(Spawned("AOE_Heal"));
+        s.Run(1.1f);
+        Assert.Equal(60f, minion.HP_f, 3);                             // player_Heal 10
+        s.Run(2f);
+        Assert.Null(Spawned("AOE_Heal"));                              // gone after 3 s
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PoisonGasThrowsABallThatPoisonsThenBurstsIntoACloud()
+    {
+        var s = Stage(Skill.None, head: Skill.AoePoisonGas);
+        s.Enemy.transform.position = new Vector3(6.5f, 0f, 0f);
+        Input.SetAxis("Vertical", 1f);
+        Charge(s, "X", 40);
+        Assert.Equal(80f, s.GM.Player_P.player_MpNow, 3);               // 20% of max
+        s.Frame(17);                                             // thrown 0.3 s after the release
+        Assert.Equal(5f, Spawned("PoisonGasBall").GetComponent<Rigidbody2D>().velocity.x, 1);
+        s.Run(1.2f);
+        Assert.Equal(1000f - 20f - 1000f * 0.02f, s.Enemy.HP_f, 3);    // the ball's attack, then a poison tick
+        Assert.True(s.Enemy.Poisoning);
+        s.Run(1.8f);
+        GameObject cloud = Spawned("Particle_PoisonGas");
+        Assert.Equal(1, s.GM.Aoe_Skill_1);
+        Enemy other = null;
+        Engine.Build(() => other = s.CreateEnemy(new Vector3(-5f, 0f, 0f)));
+        other.SendMessage("OnParticleCollision", cloud);
+        Assert.Equal(1, other.Poison_LV);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EyeLaserFiresABeamAndCoolsDownFourSeconds()
+    {
+        var s = Stage(Skill.None, head: Skill.AoeEyeLaser);
+        Cast(s, "Y");
+        Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(20f, Spawned("EyeLaser").GetComponent<Rigidbody2D>().velocity.x);
+        Assert.True(s.Skills[14].GetComponent<Animator>().GetBool("Shoot"));
+        Assert.Equal(1, s.GM.Aoe_Skill_2);
+        s.Run(3.5f);
+        Cast(s, "Y");
+        Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);
+        s.Run(0.6f);
+        Cast(s, "Y");
+        Assert.Equal(40f, s.GM.Player_P.player_MpNow, 3);
+    }
+
+    [Fact]
+    public void BlackHoleHurtsAndPullsTheEnemiesAroundThenLetsGo()
+    {
+        var s = Stage(Skill.None, head: Skill.AoeBlackHole);
+        Cast(s);
+        s.Frame();                                                       // the hole pulls from its Start
+        Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(3.5f, s.Follow.shakeDuration, 1);
+        Assert.Equal(1000f - 20f * 1.2f, s.Enemy.HP_f, 3);
+        Assert.Equal(40, s.Enemy.Bleeding_LV);                         // (level + 1) x attack
+        Assert.Equal(0f, s.Enemy.R2D.gravityScale);
+        Assert.True(s.Enemy.GetComponent<ChangeGravityPoint>().enabled);
+        float x = s.Enemy.transform.position.x;
+        s.Run(1f);
+        Assert.True(s.Enemy.transform.position.x < x);                 // drawn toward the hole
+        s.Run(2.05f);
+        Assert.False(s.Enemy.GetComponent<ChangeGravityPoint>().enabled);
+        Assert.Equal(1f, s.Enemy.R2D.gravityScale);
+        s.Run(0.6f);
+        Assert.True(s.Enemy.Bleeding);                                  // the bleed it was given starts once let go
+        Assert.Equal(976f - 40f, s.Enemy.HP_f, 3);
+        Assert.Null(Spawned("BlackHole"));
+    }
 }
