@@ -141,4 +141,22 @@ public class MinionTests
         Assert.True(e.Freezing);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void HealerHealsTheHurtMinionItTouchesThroughThePool()
+    {
+        var s = StageFight.Build();
+        Minions healer = StageFight.Spawn<Minions>(s.MinionPrefab(6, global::Minions.Attack_Status.Heal), 9f);
+        (healer.HP_Max, healer.HEAL_f, healer.MOVE_f) = (50f, 15f, 0f);
+        Minions hurt = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 10f);
+        (hurt.HP_Max, hurt.MOVE_f) = (50f, 0f);
+        s.Frame();
+        hurt.HP_f = 10f;
+        Assert.True(s.Until(() => hurt.HP_f > 10f, 2f));
+        s.Frame(5);
+        Assert.True(healer.healing && healer.Target_Heal == hurt.gameObject);
+        Assert.Equal(40f, hurt.HP_f);     // the effect heals as it starts and again as it touches its target
+        Assert.Equal(1, s.Pool.M_Heal_One_Index);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
