@@ -24,7 +24,7 @@ public class hurt_Text : MonoBehaviour
             
         }
         Color CurrentColor_body = GetComponent<Text>().color;
-        CurrentColor_body.a = 255 - time;
+        CurrentColor_body.a = 1 - timer;
         GetComponent<Text>().color = CurrentColor_body;
         
         // The first call's timer fires 1.8 seconds after the first frame, by which time the text
