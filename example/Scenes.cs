@@ -188,7 +188,7 @@ public static class Scenes
         Options(every, focus, scenes, lang, p[10].transform);
         focus.focus_CutScenes = Speakers(lang, "Message_Box", p[15].transform, lang.UI_Next_Message);   // the dialogue box
 
-        lang._03_LvUp = Texts("LvUp_Text", 5, p[8].transform);
+        lang._03_LvUp = Texts("LvUp_Text", 6, p[8].transform);   // 4 and 5: a cage visit's level-cap note
         focus.focus_Lv_Soul = Button("Lv_Soul", p[8].transform);
         focus.focus_Lv = Button("Lv", p[8].transform);
         focus.focus_Lv_Stronghold = Button("Lv_Stronghold", p[8].transform);

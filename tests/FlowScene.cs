@@ -105,6 +105,15 @@ public static class FlowScene
         Settle();
     }
 
+    /// <summary>A fresh game whose story was seen, with the progress given, started into the ready space.</summary>
+    public static void ReadySpace(Action<GameManager> progress = null)
+    {
+        Boot();
+        GM.Skip_Story = true;
+        progress?.Invoke(GM);
+        NewGame();
+    }
+
     /// <summary>From the ready space: the stage-select tab, the world's button, then the stage's button, up to play.</summary>
     public static void EnterStage(int world, int stage)
     {
