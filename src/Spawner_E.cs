@@ -219,14 +219,13 @@ public class Spawner_E : MonoBehaviour
 
     void Revise_posY(GameObject POP_E)
     {
-        // These checks test whether the array slots exist, not which prefab was spawned, so
-        // whenever slot 9 or 25 is filled every spawned enemy is raised. The array needs at least
-        // 26 entries, or this throws.
-        if (enemies[9])
+        // Only the flying types are raised: a copy of slot 9's prefab by 2.5, of slot 25's by 1.5.
+        // The array needs at least 26 entries, or this throws.
+        if (POP_E.name == enemies[9].name + "(Clone)")
         {
             POP_E.transform.position = new Vector3(transform.position.x, gameObject.transform.position.y + 2.5f, pos_z);
         }
-        if (enemies[25])
+        if (POP_E.name == enemies[25].name + "(Clone)")
         {
             POP_E.transform.position = new Vector3(transform.position.x, gameObject.transform.position.y + 1.5f, pos_z);
         }

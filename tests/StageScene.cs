@@ -484,6 +484,8 @@ public static class StageFight
         s.Enemy.gameObject.SetActive(false);     // the player's practice enemy stays out of the fights
         foreach (GameObject hit in new[] { p.M_Melee_One, p.M_Melee_Double }) MinionHit(hit, 0.8f);
         foreach (GameObject hit in new[] { p.E_Melee_One, p.E_Melee_Double }) hit.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        foreach (FieldInfo f in typeof(BulletsPool).GetFields())
+            if (f.Name.StartsWith("E_") && f.GetValue(p) is GameObject e && e.GetComponent<Enemy_Melee>() != null) e.GetComponent<Enemy_Melee>().SE_Clips = Clips(8);
         foreach (GameObject shot in new[] { p.M_Ranged_Rock, p.M_Ranged_Mud, p.M_Ranged_Ice, p.M_Ranged_Fire, p.M_Ranged_Poison, p.M_Ranged_Bleed })
             MinionHit(shot, 0.5f).gameObject.AddComponent<Trajectory>().E_M_Type = Trajectory.Enemy_Minion.Minion_s;
         foreach (GameObject shot in new[] { p.E_Ranged_Rock, p.E_Ranged_Mud, p.E_Ranged_Ice, p.E_Ranged_Fire, p.E_Ranged_Poison, p.E_Ranged_Bleed })
@@ -495,17 +497,24 @@ public static class StageFight
         {
             rock.AddComponent<Rigidbody2D>().gravityScale = 0f;
             StageScene.Trigger(rock, 1f);
-            rock.AddComponent<Enemy_Melee>().SE_Clips = new AudioClip[0];
+            rock.AddComponent<Enemy_Melee>().SE_Clips = Clips(8);
         }
         return s;
+    }
+
+    /// <summary>A hit's sound list: n blank clips (the scripts pick theirs by index).</summary>
+    public static AudioClip[] Clips(int n)
+    {
+        var clips = new AudioClip[n];
+        for (int i = 0; i < n; i++) clips[i] = StageScene.Clip("se" + i);
+        return clips;
     }
 
     static Minion_Melee MinionHit(GameObject go, float size)
     {
         StageScene.Trigger(go, size);
         Minion_Melee hit = go.AddComponent<Minion_Melee>();
-        hit.SE_Clips = new AudioClip[9];
-        for (int i = 0; i < 9; i++) hit.SE_Clips[i] = StageScene.Clip("hit" + i);
+        hit.SE_Clips = Clips(9);
         return hit;
     }
 
@@ -563,13 +572,13 @@ public static class StageFight
         mod.speed_x = 10f;
         GameObject arc = s.Prefab("E_Arc_" + no);
         StageScene.Trigger(arc, 0.5f);
-        arc.AddComponent<Enemy_Melee>().SE_Clips = new AudioClip[0];
+        arc.AddComponent<Enemy_Melee>().SE_Clips = Clips(8);
         arc.AddComponent<Trajectory>().F_Type = Trajectory.Flight_Type.parabola;
         mod.Flight_object = arc;
         GameObject thrown = s.Prefab("E_Thrown_" + no);
         StageScene.Trigger(thrown, 0.5f);
         Enemy_Melee knife = thrown.AddComponent<Enemy_Melee>();
-        knife.SE_Clips = new AudioClip[0];
+        knife.SE_Clips = Clips(8);
         knife.auto_destroy = true;
         mod.R2D_Flight_object = thrown.AddComponent<Rigidbody2D>();
         return go;
