@@ -65,4 +65,115 @@ public class EnemyTests
         Assert.Equal(y, e.transform.position.y);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Theory]
+    [InlineData(Enemy.Attack_Status.Melee)]
+    [InlineData(Enemy.Attack_Status.Ranged)]
+    [InlineData(Enemy.Attack_Status.Ranged_S_P)]
+    [InlineData(Enemy.Attack_Status.Ranged_R2D)]
+    public void EachAttackTypeCarriesTheEnemysHitAndAilmentToTheMinion(Enemy.Attack_Status type)
+    {
+        var s = StageFight.Build();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(2, type), 10f);
+        e.ATK_f = 15f;
+        e.GetComponentInChildren<Enemy_attackMOD>().Freez_Time = 2f;
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f);
+        m.HP_Max = 50f;
+        s.Frame();
+        Assert.True(s.Until(() => m.HP_f < 50f, 2f));
+        Assert.Equal(35f, m.HP_f);
+        Assert.True(m.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A healer heals the hurt enemy it touches through the pool; while the healer is poisoned its heal hurts.
+    [Theory]
+    [InlineData(false, 70f)]
+    [InlineData(true, 10f)]
+    public void EnemyHealerHealsTheHurtEnemyOrHurtsItWhilePoisoned(bool poisoned, float hp)
+    {
+        var s = StageFight.Build();
+        Enemy healer = StageFight.Spawn<Enemy>(s.EnemyPrefab(6, Enemy.Attack_Status.Heal), 10f);
+        healer.HEAL_f = 15f;
+        healer.No_Poisoning = !poisoned;
+        healer.Poison_LV = poisoned ? 1 : 0;
+        Enemy hurt = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 9f);
+        s.Frame();
+        hurt.HP_f = 40f;
+        Assert.True(s.Until(() => hurt.HP_f != 40f, 2f));
+        s.Frame(5);
+        Assert.True(healer.healing && healer.Target_Heal == hurt.gameObject);
+        Assert.Equal(hp, hurt.HP_f);     // the effect acts as it starts and again as it touches its target
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Burning takes its level every second from the start, poison 2% of max HP per level every 2 s, bleeding its
+    // level every 0.25 s from 0.5 s; each wears off and gives back what it took from attack or healing.
+    [Theory]
+    [InlineData("Fire_LV", 2, 2.5f, 6f)]
+    [InlineData("Poison_LV", 1, 3f, 4f)]
+    [InlineData("Bleeding_LV", 3, 1.1f, 9f)]
+    public void DamageAilmentsTickByLevelThenWearOff(string field, int lv, float seconds, float damage)
+    {
+        var s = StageFight.Build();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 10f);
+        (e.ATK_f, e.HEAL_f) = (20f, 8f);
+        s.Frame();
+        typeof(Enemy).GetField(field).SetValue(e, lv);
+        s.Run(seconds);
+        Assert.Equal(100f - damage, e.HP_f, 3);
+        Assert.Equal(field == "Poison_LV" ? 15f : 20f, e.ATK_f);
+        Assert.Equal(field == "Bleeding_LV" ? 6f : 8f, e.HEAL_f);
+        Assert.NotEmpty(e.hurt_Obj.GetComponentsInChildren<hurt_Text>());
+        s.Run(10f);
+        Assert.False(e.Burning || e.Poisoning || e.Bleeding);
+        Assert.Equal(0, (int)typeof(Enemy).GetField(field).GetValue(e));
+        Assert.Equal((20f, 8f), (e.ATK_f, e.HEAL_f));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void FreezeHoldsTheEnemyThenItIsImmuneForItsLevelInSeconds()
+    {
+        var s = StageFight.Build();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.Melee), 10f);
+        (e.LV_int, e.MOVE_f) = (2, 2f);
+        s.Frame();
+        e.Freez_Time = 1f;
+        s.Run(0.1f);
+        Assert.True(e.Freezing && !e.GetComponent<Animator>().enabled);
+        Assert.Equal(RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation, e.R2D.constraints);
+        Assert.Equal(0f, e.R2D.velocity.x);
+        s.Run(1f);
+        Assert.True(!e.Freezing && e.No_Freezing && e.GetComponent<Animator>().enabled);
+        e.Freez_Time = 1f;
+        s.Run(1f);
+        Assert.False(e.Freezing);
+        s.Run(1.1f);
+        Assert.True(e.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void KnockbackGreysAndStopsTheEnemyForItsTimeAndDragHoldsSixSeconds()
+    {
+        var s = StageFight.Build();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.Melee), 10f);
+        e.MOVE_f = 2f;
+        s.Frame();
+        (e.Knockback_Time, e.Dragging_Time) = (1f, 1f);
+        s.Run(0.1f);
+        SpriteRenderer body = e.transform.Find("body").GetComponent<SpriteRenderer>();
+        Assert.True(e.Knockback && !e.moving);
+        Assert.Equal((Color)new Color32(125, 125, 125, 255), body.color);
+        Assert.Equal(100f, e.R2D.drag);
+        s.Run(1f);
+        Assert.True(!e.Knockback && e.moving);
+        Assert.Equal(Color.red, body.color);        // the Red world's tint again
+        Assert.True(e.R2D.velocity.x < 0f);
+        s.Run(5f);
+        Assert.Equal(0f, e.R2D.drag);
+        Assert.False(e.Dragging);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
