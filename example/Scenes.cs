@@ -327,6 +327,7 @@ public static class Scenes
         focus.Stage_canvas = panel.gameObject;
         lang._03_Stage = Texts("Stage_Text", 8, panel);
         var zones = Worlds.Select(w => Panel(w + "_Zone", panel, false).gameObject).ToArray();
+        ui.GetComponent<Game_Scenes_Button>().SatgeZone = zones;   // UIManager's own closes them on a pad's B
         ui.WorldCountry = new GameObject[8];
         for (int w = 0; w < 8; w++)
         {

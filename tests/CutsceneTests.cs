@@ -32,6 +32,8 @@ public class CutsceneTests
         Assert.Equal("JP 2", lang.Text_Name_R.text);
         Assert.Equal("JP 3", lang.Text_Name_L.text);
         Assert.True(lang.ImageNext.enabled);
+        var portraits = lang.Character_R.GetComponent<UI_Character>().Character_List;
+        Assert.Equal(new[] { (int)UI_Character.Character_NO.P01_Red }, Enumerable.Range(0, portraits.Length).Where(i => portraits[i].activeSelf));
         RunUntil(() => false, 2f);
         Assert.Equal("JP 1001", lang.Text_Message.text); // waits for Next
 
@@ -135,6 +137,38 @@ public class CutsceneTests
         Assert.True(ending.ThanksList_Obj.transform.localPosition.y > 500f);
         Assert.True(RunUntil(() => Active == Scenes.Title));
         Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The cutscene's animation tester: it shows each seat's character, sends each trigger to the character now in
+    // its seat, and Space puts the seat's chosen character back alone.
+    [Fact]
+    public void AnimeButtons_DriveTheCharacterInTheirSeat()
+    {
+        Boot();
+        NewGame();
+        var lang = Cutscene;
+        var seat = lang.Character_R.GetComponent<UI_Character>();
+        Anime_Button tester = null;
+        Engine.Build(() =>
+        {
+            tester = new GameObject("Anime_Button").AddComponent<Anime_Button>();
+            tester.Character_Seats = new[] { lang.Character_L, lang.Character_Lb, lang.Character_Rb, lang.Character_R };
+            tester.Seats_NO = 3;
+        });
+        Engine.Frame(Dt);
+        var syouMei = seat.Character_List[(int)UI_Character.Character_NO.SyouMei];
+        tester.A_go_IN();
+        Assert.True(syouMei.GetComponent<Animator>().GetBool("go_IN"));
+
+        seat.Character_is = UI_Character.Character_NO.MaOu;
+        seat.Show_Character();
+        Input.TapKey(KeyCode.Space);
+        Engine.Frame(Dt);
+        Assert.False(syouMei.activeSelf);
+        var maOu = seat.Character_List[(int)UI_Character.Character_NO.MaOu];
+        tester.A_shy_angry();
+        Assert.True(maOu.activeSelf && maOu.GetComponent<Animator>().GetBool("angry"));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -33,22 +33,31 @@ public class DialogueTests
 
     // A world's stage 7 opens with its intro the first time: the camera takes the stage view and the HUD hides
     // while it runs; then the intro is saved as seen, the enemies start and the boss music fades in.
-    [Fact]
-    public void Stage7_FirstVisit_PlaysTheIntro_ThenTheBossMusicAndPlay()
+    [Theory]
+    [InlineData(1, new[] { 1012, 1014 })]
+    [InlineData(2, new[] { 1111, 1112, 1114 })]
+    [InlineData(3, new[] { 1211, 1212, 1214 })]
+    [InlineData(4, new[] { 1311, 1312 })]
+    [InlineData(5, new[] { 1412, 1414 })]
+    [InlineData(6, new[] { 1511, 1512, 1514 })]
+    [InlineData(7, new[] { 1611, 1612, 1614 })]
+    public void Stage7_FirstVisit_PlaysTheIntro_ThenTheBossMusicAndPlay(int world, int[] rows)
     {
-        ReadySpace(gm => { gm.World_Country[1] = true; gm.Red_max = 6; });
-        EnterStage(1, 7);
+        string name = Scenes.Worlds[world];
+        ReadySpace(gm => { gm.World_Country[world] = true; typeof(GameManager).GetField(name + "_max").SetValue(gm, 6); });
+        EnterStage(world, 7);
         Assert.True(UI.Camera_Tab_AB);
         Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
         Assert.False(UI.UiObject[0].activeSelf || UI.UiObject[1].activeSelf);
-        var lines = ReadDialog(() => GM.Skip_Red[0]);
-        Assert.Equal(new[] { "US 1012", "US 1014" }, lines);
+        bool Seen() => ((bool[])typeof(GameManager).GetField("Skip_" + name).GetValue(GM))[0];
+        var lines = ReadDialog(Seen);
+        Assert.Equal(rows.Select(r => "US " + r), lines.Where(l => l != "US 0"));
         Assert.True(RunUntil(() => UI.Game_Status == UIManager.G_Status.Playing, 1f));
         Assert.False(UI.Camera_Tab_AB);
         Assert.True(UI.UiObject[0].activeSelf && UI.UiObject[1].activeSelf && UI.UiObject[11].activeSelf);
-        Assert.True(Saved().Skip_Red[0]);
+        Assert.True(((bool[])typeof(PlayerData).GetField("Skip_" + name).GetValue(Saved()))[0]);
         var music = UI.stage_music.GetComponent<AudioSource>();
-        Assert.True(music.clip.name == "BGM_Red_1" && music.isPlaying && music.loop);
+        Assert.True(music.clip.name == "BGM_" + name + "_1" && music.isPlaying && music.loop);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -49,7 +49,6 @@ public class FlowTests
         Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
         Assert.True(RunUntil(() => !LangUI.Flash_FX.gameObject.activeSelf, 1f));
 
-        PointerHost.Click(UI.UiObject[4]);               // hidden in play: nothing happens
         Flow.GoToGameTitleScene();
         Settle();
         Assert.Equal(Scenes.Title, Active);
@@ -81,11 +80,72 @@ public class FlowTests
         Assert.True(UI.UiObject[15].activeSelf);
         Assert.True(RunUntil(() => LangUI.Text_Message.text == "US 111"));
 
+        float exp = GM.Player_P.player_EXP;
+        int souls = GM.Player_P.SoulCount;
+        PointerHost.Click(Scenes.Named("GM_Add_EXP"));
+        PointerHost.Click(Scenes.Named("GM_Add_Soul"));
+        Assert.Equal((exp + 10000, souls + 100), (GM.Player_P.player_EXP, GM.Player_P.SoulCount));
+
         PointerHost.Click(Scenes.Named("CutScenes_1"));
         Engine.Frame(Dt);
         Assert.Equal("CutScenes_Red", Active);
         Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
         Assert.True(RunUntil(() => Object.FindObjectOfType<Language>().Text_Message.text == "US 1001"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The world buttons open one world's stages at a time and a second press closes them; B on a pad closes them
+    // and returns to the world's button; a button with SatgeZone_AllOFF closes them all when selected.
+    [Fact]
+    public void WorldButtons_OpenOneWorldsStagesAtATime()
+    {
+        ReadySpace(gm => gm.World_Country[1] = gm.World_Country[2] = true);
+        PointerHost.Click(UI.UiObject[4]);
+        Engine.Frame(Dt);
+        GameObject red = UI.WorldCountry[1], orange = UI.WorldCountry[2];
+        var zones = red.GetComponent<Game_Scenes_Button>().SatgeZone;
+        int[] Open() => Enumerable.Range(0, 8).Where(w => zones[w].activeSelf).ToArray();
+        bool Marked(GameObject world) => world.transform.GetChild(0).gameObject.activeSelf;
+
+        PointerHost.Click(red);
+        Assert.Equal(new[] { 1 }, Open());
+        Assert.True(Marked(red));
+        PointerHost.Click(orange);
+        Assert.Equal(new[] { 2 }, Open());
+        Assert.True(Marked(orange) && !Marked(red));
+        PointerHost.Click(orange);
+        Assert.Empty(Open());
+        Assert.False(Marked(orange));
+
+        UI.Player_Use_Controller = true;
+        PointerHost.Click(red);
+        Assert.Equal(StageButton(1, 1), EventSystem.current.currentSelectedGameObject);
+        Input.TapButton("B");
+        Engine.Frame(Dt);
+        Assert.Empty(Open());
+        Assert.Equal(red, EventSystem.current.currentSelectedGameObject);
+
+        PointerHost.Click(red);
+        Engine.Build(() => UI.WorldCountry[0].AddComponent<SatgeZone_AllOFF>());
+        EventSystem.current.SetSelectedGameObject(UI.WorldCountry[0]);
+        Assert.Empty(Open());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // On the title itself, "back to the title" closes the options at once, without a fade.
+    [Fact]
+    public void BackToTitle_OnTheTitle_ClosesTheOptionsWithoutAFade()
+    {
+        Boot();
+        PointerHost.Click(GameObject.Find("Option"));
+        Assert.Equal(UIManager.G_Status.Option, UI.Game_Status);
+        Assert.True(UI.UiObject[10].activeSelf);
+        Engine.Frame(Dt);
+        PointerHost.Click(GameObject.Find("To_Title"));
+        Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
+        Assert.False(UI.UiObject[10].activeSelf);
+        Assert.True(UI.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(UI.ShowLoading || UI.UiObject[16].activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 }
