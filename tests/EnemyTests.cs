@@ -176,4 +176,96 @@ public class EnemyTests
         Assert.False(e.Dragging);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // In random mode the spawner picks from its list every spawnTime after spawnDelay until enemy_total is reached.
+    [Fact]
+    public void RandomModeSpawnsOnItsTimerUpToTheEnemyTotal()
+    {
+        var s = StageFight.Build();
+        s.WaveSpawner(12f, w => (w.Enemies_POP, w.spawnDelay, w.spawnTime) = (Spawner_E.POP_Status.PopRandom, 0.5f, 1f),
+            s.EnemyPrefab(1, Enemy.Attack_Status.None));
+        s.GM.enemy_total = 3;
+        s.Run(0.6f);
+        Assert.Single(Enemies());
+        s.Run(1f);
+        Assert.Equal(2, Enemies().Length);
+        s.Run(3f);
+        Assert.Equal((3, 3), (Enemies().Length, s.GM.enemies_in_stage));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Boss_01 hands its attack to its Define_Range: eight boss rocks from the pool held over the datum point, their
+    // attack raised by their height, let fall a second later.
+    [Fact]
+    public void BossVolleyHoldsEightPooledRocksThenDropsThem()
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.EnemyPrefab(101, Enemy.Attack_Status.Boss_01);
+        GameObject range = StageScene.Child(prefab, "Define_Range");
+        Define_Range volley = range.AddComponent<Define_Range>();
+        (volley.Datum_Point, volley.leftSpawnPosX, volley.rightSpawnPosX, volley.minSpawnPosY, volley.maxSpawnPosY) = (range.transform, -3f, 3f, 4f, 6f);
+        prefab.GetComponentInChildren<Enemy_attackMOD>(true).Flight_object = range;
+        Enemy boss = StageFight.Spawn<Enemy>(prefab, 10f);
+        boss.ATK_f = 20f;
+        StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f).HP_Max = 500f;
+        s.Frame();
+        Assert.True(s.Until(() => s.Pool.Pooled_Boss_1.Count(r => r.activeSelf) == 8, 2f));
+        Transform datum = boss.transform.Find("Define_Range");
+        GameObject[] rocks = s.Pool.Pooled_Boss_1.Where(r => r.activeSelf).ToArray();
+        foreach (GameObject rock in rocks)
+        {
+            Assert.Equal(datum, rock.transform.parent);
+            Assert.InRange(rock.transform.position.x, 7f, 13f);
+            Assert.Equal(20f + Mathf.RoundToInt(rock.transform.position.y), rock.GetComponent<Enemy_Melee>().ATK_f);
+        }
+        s.Run(1.1f);
+        Assert.All(rocks, r => Assert.True(r.transform.parent == null && r.GetComponent<Rigidbody2D>().gravityScale == 1f));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // LookBack watches behind the enemy: the player seen there turns it round once.
+    [Theory]
+    [InlineData(-5f, true)]
+    [InlineData(-15f, false)]     // beyond viewDistance
+    public void LookBackTurnsTheEnemyToThePlayerSeenBehindIt(float x, bool turns)
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.EnemyPrefab(5, Enemy.Attack_Status.None);
+        GameObject eye = StageScene.Child(prefab, "LookBack");
+        eye.AddComponent<SpriteRenderer>();
+        LookBack look = eye.AddComponent<LookBack>();
+        (look.Enemy_script, look.viewFov, look.viewDistance) = (prefab.GetComponent<Enemy>(), 90f, 10f);
+        Enemy e = StageFight.Spawn<Enemy>(prefab, x);
+        s.Frame(10);
+        Assert.Equal(turns, e.SEEK_right);
+        Assert.Equal(turns ? -1f : 1f, e.transform.localScale.x);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The enemy vending machine shows an inert preview of the chosen enemy and pops live copies of it.
+    [Fact]
+    public void VendingShowsAnInertPreviewAndPopsALiveEnemy()
+    {
+        var s = StageFight.Build();
+        Vending_E vending = null;
+        Engine.Build(() =>
+        {
+            vending = new GameObject("Vending_E").AddComponent<Vending_E>();
+            vending.transform.position = new Vector3(12f, 0f, 0f);
+            vending.enemies = new[] { s.EnemyPrefab(1, Enemy.Attack_Status.None), s.EnemyPrefab(2, Enemy.Attack_Status.None) };
+        });
+        s.Frame();
+        vending.NO_plus();
+        vending.NO_plus();
+        Assert.Equal(1, vending.NO_E);
+        Rigidbody2D shown = Assert.Single(Object.FindObjectsOfType<Rigidbody2D>(), b => !b.simulated);
+        Assert.Equal(("Enemy_2(Clone)", false), (shown.name, shown.GetComponent<BoxCollider2D>().enabled));
+        Assert.Empty(Enemies());            // the preview's Enemy is switched off
+        vending.Enemies_POP();
+        s.Frame();
+        Enemy live = Assert.Single(Enemies());
+        Assert.Equal((2, 12f), (live.NO_int, live.transform.position.x));
+        Assert.Equal(0, s.GM.enemies_in_stage);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
