@@ -78,12 +78,13 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, includeInactive, list, true);
             return list.ToArray();
         }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        // The object searched from is always searched, active or not; includeInactive decides only for its children.
+        static void Collect<T>(GameObject go, bool includeInactive, List<T> list, bool from = false)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!includeInactive && !from && !go.activeInHierarchy) return;
             list.AddRange(go.Live.OfType<T>());
             foreach (Transform c in go.transform) Collect(c.gameObject, includeInactive, list);
         }
