@@ -148,4 +148,24 @@ public class FlowTests
         Assert.False(UI.ShowLoading || UI.UiObject[16].activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // A save's progress shows on the stage buttons from the start: each world's stages open up to the furthest
+    // reached, the cleared ones greyed.
+    [Fact]
+    public void SavedProgress_OpensAndGreysTheStageButtons()
+    {
+        Boot();
+        GM.Red_max = 2;
+        GM.Red_Clear[0] = GM.Red_Clear[1] = true;
+        GM.Orange_max = 1;
+        GM.PlayerDataSave();
+        Scenes.ResetGame(Application.persistentDataPath);
+        Engine.LoadScene(Scenes.Title);
+        Engine.Frame(Dt);
+        Assert.Equal(new[] { true, true, true, false }, UI.Red_Scene.Take(4).Select(s => s.activeSelf));
+        Assert.Equal(new[] { true, true, false }, UI.Orange_Scene.Take(3).Select(s => s.activeSelf));
+        Color32 grey = new Color32(125, 125, 125, 255), plain = Color.white;
+        Assert.Equal(new[] { grey, grey, plain }, UI.Red_Scene.Take(3).Select(s => (Color32)s.GetComponentInChildren<Image>(true).color));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
