@@ -20,7 +20,8 @@ public class CutsceneTests
         GM.Player_Language = 3;
         NewGame();
         EnterStage(1, 7);
-        Flow.GoToWinsCutscenesScene();                  // what clearing stage 7 calls
+        GM.Stage_Kill = GM.Stage_Target = 1;            // the stage's goal met: won once its first ten seconds pass
+        Assert.True(RunUntil(() => UI.Game_Status == UIManager.G_Status.Win, 12f));
         Assert.True(RunUntil(() => Active == "CutScenes_Red"));
         var lang = Cutscene;
         Assert.True(RunUntil(() => lang.Text_Message.text.Length > 0));

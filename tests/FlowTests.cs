@@ -168,4 +168,25 @@ public class FlowTests
         Assert.Equal(new[] { grey, grey, plain }, UI.Red_Scene.Take(3).Select(s => (Color32)s.GetComponentInChildren<Image>(true).color));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // A won stage's panel leads back to the stage list: the next stage opens, the won one greys, and the pad's
+    // focus is on the stage just played.
+    [Fact]
+    public void WonStage_BackToTheStageList_NextStageOpen()
+    {
+        ReadySpace(gm => gm.World_Country[1] = true);
+        EnterStage(1, 1);
+        Assert.True(RunUntil(() => UI.Game_Status == UIManager.G_Status.Win, 12f));   // no waves: the goal is met
+        Assert.True(UI.UiObject[12].activeSelf);
+        Assert.True(RunUntil(() => UI.UiObject[12].transform.GetChild(2).gameObject.activeSelf, 6f));
+        Assert.True(Saved().Red_Clear[0]);
+
+        PointerHost.Click(UI.GetComponent<UI_focus>().Win_ComeBack.gameObject);
+        Assert.Equal(UIManager.G_Status.StageSelect, UI.Game_Status);
+        Assert.True(UI.UiObject[9].activeSelf && !UI.UiObject[12].activeSelf);
+        Assert.True(UI.Red_Scene[1].activeInHierarchy);
+        Assert.Equal((Color32)new Color32(125, 125, 125, 255), (Color32)UI.Red_Scene[0].GetComponent<Image>().color);
+        Assert.Equal(StageButton(1, 1), EventSystem.current.currentSelectedGameObject);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
