@@ -606,6 +606,18 @@ public static class StageFight
         front.localPosition = new Vector3(0.6f, 0f, 0f);
     }
 
+    /// <summary>
+    /// Playing stage `stage` of the Red world, reached with the stages before it cleared: the select buttons past it
+    /// still locked (shut), the win panel with its two result children.
+    /// </summary>
+    public static void RedStage(this StageScene s, int stage)
+    {
+        (s.GM.Red_now, s.GM.Red_max) = (stage, stage - 1);
+        for (int i = 0; i < 7; i++) s.UI.Red_Scene[i].SetActive(i < stage);
+        GameObject win = s.UI.UiObject[12];
+        while (win.transform.childCount < 3) StageScene.Child(win, "Result_" + win.transform.childCount);
+    }
+
     /// <summary>Runs frames until done holds or max seconds pass; whether it holds.</summary>
     public static bool Until(this StageScene s, Func<bool> done, float max)
     {
