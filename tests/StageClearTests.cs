@@ -46,4 +46,50 @@ public class StageClearTests
         Assert.Equal((0, 0), (s.GM.Stage_Kill, s.GM.minions_in_stage));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // What falls out of the level boundary is counted once, by kind, and removed.
+    [Theory]
+    [InlineData("enemy", 1, 0, -1, 0)]
+    [InlineData("boss", 0, 1, 0, 0)]
+    [InlineData("minion", 0, 0, 0, -1)]
+    public void WhatFallsOutOfTheBoundaryIsCountedOnceByKind(string kind, int kills, int bossKills, int enemies, int minions)
+    {
+        var s = StageFight.Build();
+        StageFight.Boundary(-30f, 30f, -5f, 12f);
+        (s.GM.enemies_in_stage, s.GM.minions_in_stage) = (5, 5);
+        Component unit = kind == "minion"
+            ? StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 10f)
+            : StageFight.Spawn<Enemy>(s.EnemyPrefab(kind == "boss" ? 101 : 1, Enemy.Attack_Status.None), 10f);
+        s.Frame();
+        if (unit is Enemy e) e.HP_f = 0f; else ((Minions)unit).HP_f = 0f;
+        Assert.True(s.Until(() => unit == null, 3f));
+        s.Run(0.5f);
+        Assert.Equal((kills, bossKills, 5 + enemies, 5 + minions), (s.GM.Stage_Kill, s.GM.Stage_Kill_boss, s.GM.enemies_in_stage, s.GM.minions_in_stage));
+        Assert.Equal(kind == "minion" ? 0 : 1, s.GM.Total_KillsEnemy_i);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The player falling out of the boundary stops the camera following, and two seconds later the stage scene is
+    // loaded afresh with the stage's counts cleared.
+    [Fact]
+    public void ThePlayerFallingOutReloadsTheStageWithItsCountsCleared()
+    {
+        FlowScene.ReadySpace(gm => gm.World_Country[1] = true);
+        FlowScene.EnterStage(1, 1);
+        string stage = FlowScene.Active;
+        GameObject spawner = GameObject.Find("spawner_E"), player = new GameObject("Player") { tag = "Player" };
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<BoxCollider2D>();
+        StageFight.Boundary(-30f, 30f, -5f, 12f);
+        (FlowScene.GM.enemies_in_stage, FlowScene.GM.minions_in_stage) = (3, 2);
+
+        Assert.True(FlowScene.RunUntil(() => player == null, 3f));
+        Assert.False(GameObject.FindWithTag("MainCamera").GetComponent<CameraFollow>().enabled);
+        Assert.True(FlowScene.RunUntil(() => spawner == null, 3f));
+        Assert.Equal(stage, FlowScene.Active);
+        Assert.NotNull(GameObject.Find("spawner_E"));
+        Assert.True(GameObject.FindWithTag("MainCamera").GetComponent<CameraFollow>().enabled);
+        Assert.Equal((0, 0), (FlowScene.GM.enemies_in_stage, FlowScene.GM.minions_in_stage));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
