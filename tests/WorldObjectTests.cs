@@ -41,4 +41,75 @@ public class WorldObjectTests
         Assert.Equal((1, 1), (s.GM.minions_in_stage, s.GM.HIDDEN_SkullReborn));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // Who may wake a grave: the player once GameManager.SkullReborn is earned, a minion numbered 11; not at the cap.
+    // The risen minion takes the grave's stats scaled twice by the SkullReborn level (1.4 at level 4).
+    [Theory]
+    [InlineData("player", true, 4, 5, 196f)]
+    [InlineData("player", false, 0, 5, 0f)]
+    [InlineData("minion11", false, 0, 5, 100f)]
+    [InlineData("minion3", false, 0, 5, 0f)]
+    [InlineData("minion11", false, 0, 0, 0f)]
+    public void GravesRiseForTheirWakersBelowTheCap(string waker, bool earned, int lv, int cap, float hp)
+    {
+        var s = StageFight.Build();
+        (s.GM.SkullReborn, s.GM.SkullReborn_LV, s.GM.minions_total) = (earned, lv, cap);
+        SkullReborn grave = StageFight.Spawn<SkullReborn>(s.GravePrefab(s.MinionPrefab(1, Minions.Attack_Status.None)), waker == "player" ? 1f : 10f, -0.5f);
+        if (waker != "player")
+        {
+            Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(waker == "minion11" ? 11 : 3, Minions.Attack_Status.None), 9f);
+            m.MOVE_f = 0f;
+        }
+        s.Frame();
+        grave.transform.position = new Vector3(grave.transform.position.x - 0.5f, -0.5f, 0f);   // slides into touch
+        s.Run(2.1f);
+        grave.transform.GetChild(1).gameObject.SetActive(false);
+        s.Frame(2);
+        Minions risen = Object.FindObjectsOfType<Minions>().SingleOrDefault(x => x.NO_int == 1);
+        Assert.Equal(hp, risen == null ? 0f : risen.HP_Max, 3);
+        Assert.Equal(hp != 0f, grave.RePop_one);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Loot touched by the player: its effect (scaled by ItemEffect), then the whole loot is gone.
+    [Theory]
+    [InlineData(LootItem.ItemType.HpItem, 45f, 20f, 0)]
+    [InlineData(LootItem.ItemType.MpItem, 20f, 45f, 0)]
+    [InlineData(LootItem.ItemType.HpMpItem, 35f, 35f, 0)]
+    [InlineData(LootItem.ItemType.MeatItem, 70f, 20f, 0)]
+    [InlineData(LootItem.ItemType.SoulItem, 20f, 20f, 1)]
+    [InlineData(LootItem.ItemType.CrystalItem, 20f, 20f, 100)]
+    public void LootGivesItsEffectToThePlayerAndIsGone(LootItem.ItemType type, float hp, float mp, int souls)
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.LootPrefab(type);
+        prefab.GetComponentInChildren<LootItem>(true).CrystalItem_i = 3;
+        s.GM.ItemEffect = 0.5f;
+        s.Frame();
+        (s.GM.Player_P.player_HpNow, s.GM.Player_P.player_MpNow) = (20f, 20f);
+        Rigidbody2D loot = StageFight.Spawn<Rigidbody2D>(prefab, 0f, 1f);
+        Assert.True(s.Until(() => loot == null, 1f));
+        Assert.Equal((hp, mp, souls), (s.GM.Player_P.player_HpNow, s.GM.Player_P.player_MpNow, s.GM.Player_P.SoulCount));
+        Assert.Equal(type == LootItem.ItemType.CrystalItem, s.GM.HIDDEN_Crystal_03_Yellow);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Loot falling onto the ground rests there; a crystal already found is gone at start.
+    [Fact]
+    public void LootRestsOnTheGroundAndAFoundCrystalIsGone()
+    {
+        var s = StageFight.Build();
+        s.GM.HIDDEN_Crystal_02_Orange = true;
+        GameObject crystal = s.LootPrefab(LootItem.ItemType.CrystalItem);
+        crystal.GetComponentInChildren<LootItem>(true).CrystalItem_i = 2;
+        Rigidbody2D found = StageFight.Spawn<Rigidbody2D>(crystal, 12f, 3f);
+        Rigidbody2D meat = StageFight.Spawn<Rigidbody2D>(s.LootPrefab(LootItem.ItemType.MeatItem), 10f, 3f);
+        Assert.True(s.Until(() => meat.gravityScale == 0f, 2f));
+        Assert.Equal(RigidbodyConstraints2D.FreezeAll, meat.constraints);
+        float y = meat.transform.position.y;
+        s.Run(0.5f);
+        Assert.Equal(y, meat.transform.position.y);
+        Assert.True(found == null);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
