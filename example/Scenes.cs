@@ -36,6 +36,9 @@ public static class Scenes
         Engine.RegisterScene(ReadySpace, BuildReadySpace);
         foreach (string w in Worlds.Skip(1)) Engine.RegisterScene("CutScenes_" + w, BuildCutScenes);
         Engine.RegisterScene(Ending, BuildEnding);
+        Engine.RegisterScene(StageName(0, 1), BuildStage);
+        for (int w = 1; w < 8; w++)
+            for (int s = 1; s < 8; s++) Engine.RegisterScene(StageName(w, s), BuildStage);
     }
 
     /// <summary>
@@ -501,7 +504,32 @@ public static class Scenes
         }
     }
 
-    // ---- the world cutscenes, the ending and the developer panel (scene flow) ----
+    // ---- the stages, the world cutscenes, the ending and the developer panel (scene flow) ----
+
+    /// <summary>The stage scene a world's stage button loads (world 0: the stronghold's training stage).</summary>
+    public static string StageName(int world, int stage) =>
+        world == 0 ? "04_Stronghold_01" : (9 + world) + "_" + Worlds[world] + "_" + stage.ToString("00");
+
+    /// <summary>
+    /// A stage as the scene flow meets it: its own managers, the EventSystem, the main camera with CameraFollow and
+    /// its targets, and the enemy spawner that the stage's intro starts. Its waves are left empty, so the stage's goal
+    /// is 0 kills: it is won once its first ten seconds have passed.
+    /// </summary>
+    public static void BuildStage()
+    {
+        Managers();
+        SceneBasics();
+        GameObject.FindWithTag("MainCamera").AddComponent<CameraFollow>();
+        new GameObject("Player_Target") { tag = "CameraFollowTarget" };
+        new GameObject("Camera_Target_A");
+        new GameObject("Camera_Target_B");
+        var spawner = new GameObject("spawner_E").AddComponent<Spawner_E>();
+        spawner.Enemies_POP = Spawner_E.POP_Status.PopRule;
+        spawner.IntervalTime_1 = spawner.IntervalTime_2 = spawner.IntervalTime_3 = 1;
+        spawner.IntervalTime_4 = spawner.IntervalTime_5 = spawner.IntervalTime_6 = 1;
+        spawner.enemies = new GameObject[0];
+        Panel("SpawnFX", spawner.transform).gameObject.AddComponent<ParticleSystem>();
+    }
 
     public const string Ending = "05_Ending";
 

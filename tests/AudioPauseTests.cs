@@ -135,7 +135,7 @@ public class AudioPauseTests
             }
         });
         EnterStage(world, stage);
-        Assert.Equal(StageName(world, stage), Active);
+        Assert.Equal(Scenes.StageName(world, stage), Active);
         Assert.Equal(clip, Music.clip.name);
         Assert.True(Music.isPlaying && Music.loop);
         Assert.Empty(Engine.Exceptions);

@@ -7,10 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The game started at its title (example/Scenes.cs), with the stage scenes its stage buttons name, and the
-/// player's moves between scenes: shared by the flow, cutscene, dialogue, pause and audio tests. A stage scene
-/// holds what the flow itself touches: its own copies of the managers, the EventSystem, the main camera with
-/// CameraFollow and its targets, and the enemy spawner that starts once a stage's intro ends.
+/// The game started at its title (example/Scenes.cs), and the player's moves between its scenes: shared by the
+/// flow, cutscene, dialogue, pause and audio tests.
 /// </summary>
 public static class FlowScene
 {
@@ -21,35 +19,12 @@ public static class FlowScene
     public static Game_Scenes Flow => UI.GetComponent<Game_Scenes>();
     public static string Active => SceneManager.GetActiveScene().name;
 
-    /// <summary>The stage scene a world's stage button loads (world 0: the stronghold's training stage).</summary>
-    public static string StageName(int world, int stage) =>
-        world == 0 ? "04_Stronghold_01" : (9 + world) + "_" + Scenes.Worlds[world] + "_" + stage.ToString("00");
-
     /// <summary>A fresh game on a new save folder, booted at the given first scene; runs its first frame.</summary>
     public static void Boot(string first = Scenes.Title)
     {
         Scenes.ResetGame();
-        Engine.RegisterScene(StageName(0, 1), BuildStage);
-        for (int w = 1; w < 8; w++)
-            for (int s = 1; s < 8; s++) Engine.RegisterScene(StageName(w, s), BuildStage);
         Engine.LoadScene(first);
         Engine.Frame(Dt);
-    }
-
-    public static void BuildStage()
-    {
-        Scenes.Managers();
-        Scenes.SceneBasics();
-        GameObject.FindWithTag("MainCamera").AddComponent<CameraFollow>();
-        new GameObject("Player_Target") { tag = "CameraFollowTarget" };
-        new GameObject("Camera_Target_A");
-        new GameObject("Camera_Target_B");
-        var spawner = new GameObject("spawner_E").AddComponent<Spawner_E>();
-        spawner.Enemies_POP = Spawner_E.POP_Status.PopRule;
-        spawner.IntervalTime_1 = spawner.IntervalTime_2 = spawner.IntervalTime_3 = 1;
-        spawner.IntervalTime_4 = spawner.IntervalTime_5 = spawner.IntervalTime_6 = 1;
-        spawner.enemies = new GameObject[0];
-        new GameObject("SpawnFX").transform.SetParent(spawner.transform);
     }
 
     /// <summary>
