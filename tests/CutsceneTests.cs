@@ -12,13 +12,7 @@ public class CutsceneTests
     [Fact]
     public void WorldCutscene_TypesLinesByLanguage_NextAdvances_SavesProgress_LoadsReadySpace()
     {
-        Boot();
-        GM.Skip_Story = GM.Skip_Training = true;
-        GM.World_Country[1] = true;
-        GM.Skip_Red[0] = true;
-        GM.Red_max = 6;
-        GM.Player_Language = 3;
-        NewGame();
+        ReadySpace(gm => { gm.World_Country[1] = gm.Skip_Red[0] = true; gm.Red_max = 6; gm.Player_Language = 3; });
         EnterStage(1, 7);
         GM.Stage_Kill = GM.Stage_Target = 1;            // the stage's goal met: won once its first ten seconds pass
         Assert.True(RunUntil(() => UI.Game_Status == UIManager.G_Status.Win, 12f));
@@ -86,9 +80,7 @@ public class CutsceneTests
     [InlineData(6, new bool[0], new[] { 7 })]
     public void WorldCutscene_UnlocksTheNextWorlds(int world, bool[] yellowGreenBlueDone, int[] opened)
     {
-        Boot();
-        GM.Skip_Story = true;
-        NewGame();
+        ReadySpace();
         bool[] Skip(int w) => (bool[])typeof(GameManager).GetField("Skip_" + Scenes.Worlds[w]).GetValue(GM);
         for (int i = 0; i < yellowGreenBlueDone.Length; i++) Skip(3 + i)[1] = yellowGreenBlueDone[i];
         Skip(world)[0] = true;
@@ -112,10 +104,7 @@ public class CutsceneTests
     [Fact]
     public void LastCutscene_LeadsToTheEnding_CreditsRoll_EndingSaved_BackToTitle()
     {
-        Boot();
-        GM.Skip_Story = true;
-        NewGame();
-        GM.Skip_Violet[0] = true;
+        ReadySpace(gm => gm.Skip_Violet[0] = true);
         UI.WhatWorld = UIManager.StageWorld.Violet;
         Flow.GoToWinsCutscenesScene();
         Assert.True(RunUntil(() => Active == "CutScenes_Violet"));

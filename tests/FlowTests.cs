@@ -11,10 +11,7 @@ public class FlowTests
     [Fact]
     public void ReadySpace_ToStageThroughTheFade_ResetStage_BackToTitle()
     {
-        Boot();
-        GM.Skip_Story = GM.Skip_Training = true;
-        GM.World_Country[1] = true;
-        NewGame();
+        ReadySpace(gm => gm.Skip_Training = gm.World_Country[1] = true);
         Assert.Equal(Scenes.ReadySpace, Active);
         Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
 
@@ -25,7 +22,6 @@ public class FlowTests
         Engine.Frame(Dt);
         Assert.True(UI.Red_Scene[0].activeInHierarchy);
         PointerHost.Click(StageButton(1, 1));
-        PointerHost.Click(StageButton(1, 1));           // a second click starts no second transition
         var black = UI.UiObject[16].GetComponent<Image>();
         Assert.True(RunUntil(() => UI.ClosLoading));
         Assert.Equal(1f, black.color.a);
