@@ -624,7 +624,7 @@ public static class StageFight
         GameObject go = s.Prefab("Wall");
         go.tag = tag;
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        go.AddComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
+        StageScene.Trigger(go, 1f).size = new Vector2(1f, 3f);     // solid once it has stood 0.2 s
         go.AddComponent<AudioSource>();
         Obstacle wall = go.AddComponent<Obstacle>();
         (wall.HP_f, wall.HP_Max, wall.LV_int, wall.deathClips) = (hp, hp, lv, StageScene.Clip("collapse"));

@@ -112,4 +112,106 @@ public class WorldObjectTests
         Assert.True(found == null);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // A thrown barrier landing on the ground raises its wall at the thrower's level (HP x LV_2x); the wall turns
+    // solid 0.2 s after it rises, and a timed wall collapses by itself after its delay, scaled by the same level.
+    [Fact]
+    public void AThrownWallRisesAtItsLevelTurnsSolidAndATimedWallCollapses()
+    {
+        var s = StageFight.Build();
+        GameObject wallPrefab = s.WallPrefab("Obstacle_M", 100f);
+        (wallPrefab.GetComponent<Obstacle>().TimingDestroy, wallPrefab.GetComponent<Obstacle>().StartDestroyTiming) = (true, 1f);
+        GameObject thrown = s.Prefab("Barrier");
+        thrown.AddComponent<Rigidbody2D>();
+        thrown.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+        thrown.AddComponent<Void_Throw>().explosion = wallPrefab;
+        Void_Throw barrier = StageFight.Spawn<Void_Throw>(thrown, 12f, 2f);
+        barrier.Local_LV = 2;
+        Assert.True(s.Until(() => Object.FindObjectOfType<Obstacle>() != null, 2f));
+        Obstacle wall = Object.FindObjectOfType<Obstacle>();
+        s.Frame(2);
+        Assert.True(barrier == null);
+        Assert.Equal((2, 140f, 140f), (wall.LV_int, wall.HP_f, wall.HP_Max));
+        Assert.True(wall.GetComponent<BoxCollider2D>().isTrigger);
+        s.Run(0.25f);
+        Assert.False(wall.GetComponent<BoxCollider2D>().isTrigger);
+        s.Run(1f);
+        Assert.Equal(0f, wall.GetComponent<Rigidbody2D>().gravityScale);
+        s.Run(0.2f);
+        Assert.Equal(10f, wall.GetComponent<Rigidbody2D>().gravityScale);
+        Assert.True(wall.GetComponent<BoxCollider2D>().isTrigger && wall.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(140f, wall.HP_f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static GameObject Bomb(StageScene s, float fuse)
+    {
+        GameObject bomb = s.Prefab("Bomb");
+        void_Bomb b = bomb.AddComponent<void_Bomb>();
+        (b.fuseTime, b.explosion) = (fuse, new[] { s.ExplosionPrefab, s.ExplosionPrefab });
+        return bomb;
+    }
+
+    static int Explosions() => Object.FindObjectsOfType<Transform>().Count(t => t.name == "Explosion(Clone)");
+
+    // A bomb goes off after its fuse, each of its explosions where it lay. A rocket meeting an enemy takes 1 HP and
+    // explodes; one meeting a bomb crate sets the bomb off and takes the crate away.
+    [Fact]
+    public void BombsGoOffOnTheirFuseOrARocketsTouch()
+    {
+        var s = StageFight.Build();
+        void_Bomb bomb = StageFight.Spawn<void_Bomb>(Bomb(s, 1f), 12f);
+        GameObject rocketPrefab = s.Prefab("Rocket");
+        rocketPrefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        StageScene.Trigger(rocketPrefab, 0.4f);
+        rocketPrefab.AddComponent<Rocket>().explosion = s.ExplosionPrefab;
+        GameObject crate = s.Prefab("BombCrate");
+        crate.AddComponent<Animator>();
+        GameObject crateBomb = StageScene.Child(crate, "bomb");
+        crateBomb.tag = "BombPickup";
+        StageScene.Trigger(crateBomb, 1f);
+        crateBomb.AddComponent<void_Bomb>().explosion = new[] { s.ExplosionPrefab };
+        crateBomb.AddComponent<BombPickup>();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 18f);
+        Animator box = StageFight.Spawn<Animator>(crate, 24f, 3f);
+        s.Run(0.9f);
+        Assert.Equal(0, Explosions());
+        s.Run(0.2f);
+        Assert.True(bomb == null);
+        Assert.Equal(2, Explosions());
+
+        foreach (float x in new[] { 16.5f, 22.5f })
+        {
+            Rigidbody2D rocket = StageFight.Spawn<Rigidbody2D>(rocketPrefab, x, 3f - (x < 20f ? 3f : 0f));
+            rocket.velocity = new Vector2(10f, 0f);
+            Assert.True(s.Until(() => rocket == null, 1f));
+        }
+        Assert.Equal(99f, e.HP_f);
+        Assert.True(box == null);
+        Assert.Equal(4, Explosions());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A bomb crate whose bomb touches the ground lands (its Land trigger, the bomb let go with its own body); the
+    // player touching the bomb picks it up.
+    [Fact]
+    public void BombCrateLandsThenThePlayerPicksItUp()
+    {
+        var s = StageFight.Build();
+        GameObject crate = s.Prefab("BombCrate");
+        crate.AddComponent<Animator>();
+        crate.AddComponent<Rigidbody2D>().gravityScale = 0.5f;
+        GameObject bomb = StageScene.Child(crate, "bomb");
+        bomb.tag = "BombPickup";
+        StageScene.Trigger(bomb, 0.5f);
+        bomb.AddComponent<BombPickup>().pickupClip = StageScene.Clip("pickup");
+        Animator box = StageFight.Spawn<Animator>(crate, 3f, 3f);
+        BombPickup pickup = box.GetComponentInChildren<BombPickup>();
+        Assert.True(s.Until(() => box.GetBool("Land"), 3f));
+        Assert.True(pickup.transform.parent == null && pickup.GetComponent<Rigidbody2D>() != null);
+        s.Player.transform.position = pickup.transform.position;     // the player reaches it
+        s.Frame(2);
+        Assert.True(pickup == null && box != null);                  // the bomb, now its own root, is taken
+        Assert.Empty(Engine.Exceptions);
+    }
 }
