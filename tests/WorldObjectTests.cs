@@ -214,4 +214,63 @@ public class WorldObjectTests
         Assert.True(pickup == null && box != null);                  // the bomb, now its own root, is taken
         Assert.Empty(Engine.Exceptions);
     }
+
+    // An air drop lays a bomb every AD seconds (real time) 2.5 apart ahead of the player it finds by name, until it
+    // is gone after two seconds.
+    [Fact]
+    public void AirDropLaysBombsAheadOfThePlayerForTwoSeconds()
+    {
+        var s = StageFight.Build();
+        s.Player.name = "maou";                        // the player's name in the stage scenes
+        GameObject drop = s.Prefab("AirDrop");
+        AirDrop air = drop.AddComponent<AirDrop>();
+        air.Void_Bomb = Bomb(s, 10f);
+        air.AD_1 = air.AD_2 = air.AD_3 = air.AD_4 = air.AD_5 = air.AD_6 = air.AD_7 = air.AD_8 = air.AD_9 = 0.3f;
+        AirDrop live = StageFight.Spawn<AirDrop>(drop, 0f, 6f);
+        s.Run(2.5f);
+        Assert.True(live == null);
+        float[] xs = Object.FindObjectsOfType<void_Bomb>().Select(b => b.transform.position.x).OrderBy(x => x).ToArray();
+        Assert.Equal(new[] { 2.5f, 5f, 7.5f, 10f, 12.5f, 15f }, xs);
+        Assert.All(Object.FindObjectsOfType<void_Bomb>(), b => Assert.Equal(6f, b.transform.position.y));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WorkTogetherHoldsWhileThePlayerStandsInIt()
+    {
+        var s = StageFight.Build();
+        GameObject zone = new GameObject("WorkTogether");
+        StageScene.Trigger(zone, 3f);
+        zone.AddComponent<WorkTogether>();
+        s.Frame(2);
+        Assert.True(s.GM.WorkTogether);
+        s.Player.transform.position = new Vector3(8f, 0f, 0f);
+        s.Frame(2);
+        Assert.False(s.GM.WorkTogether);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The shock wave strikes an enemy for (attack + buff) x level and a wall for 40 more, and each strike adds a combo hit.
+    [Theory]
+    [InlineData("Enemy", 950f)]
+    [InlineData("Obstacle", 110f)]
+    public void ShockWaveStrikesWhatItMeetsAndCountsACombo(string target, float hp)
+    {
+        var s = StageFight.Build();
+        (s.GM.Player_P.player_Attack, s.GM.Buff_Attack, s.GM.Player_P.player_LV) = (20f, 5f, 2);
+        Enemy e = null;
+        Obstacle wall = null;
+        if (target == "Enemy") Engine.Build(() => e = s.CreateEnemy(new Vector3(12f, 0f, 0f)));
+        else wall = StageFight.Spawn<Obstacle>(s.WallPrefab("Obstacle", 200f), 12f);
+        s.Run(0.3f);
+        GameObject wave = s.Prefab("ShockWave");
+        wave.AddComponent<CircleCollider2D>().radius = 1f;
+        StageScene.Child(wave, "ring");
+        wave.AddComponent<AOE_ShockWave>();
+        StageFight.Spawn<AOE_ShockWave>(wave, 11f);
+        s.Frame(2);
+        Assert.Equal(hp, e != null ? e.HP_f : wall.HP_f);
+        Assert.Equal(1, s.UI.Combo_Hit_i);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
