@@ -287,7 +287,7 @@ public class Minion_Melee : MonoBehaviour
 
             if (Use_Pool_FX)
             {
-                var Col_obj = BulletsPool.bulletsPoolInstance.GetPooled_E_Melee_One();
+                var Col_obj = BulletsPool.bulletsPoolInstance.GetPooled_M_Melee_One();
                 Col_obj.SetActive(true);
                 Col_obj.transform.position = this.gameObject.transform.position;
                 Col_obj.transform.eulerAngles = new Vector3(0, 0, Random.Range(0f, 360f));

@@ -159,4 +159,22 @@ public class MinionTests
         Assert.Equal(1, s.Pool.M_Heal_One_Index);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // A shot made with the pool's hit effect leaves its own side's hit where it lands, not an enemy's (an enemy's
+    // pooled hit would strike the minions around it).
+    [Fact]
+    public void AShotsPooledHitEffectIsTheMinionsOwn()
+    {
+        var s = StageFight.Build();
+        s.Pool.M_Ranged_Mud.GetComponent<Minion_Melee>().Use_Pool_FX = true;
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(4, global::Minions.Attack_Status.Ranged), 9f);
+        (m.HP_Max, m.ATK_f) = (50f, 10f);
+        m.GetComponentInChildren<Minions_attackMOD>().Dragging_Time = 1f;
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Assert.True(s.Until(() => e.HP_f < 100f, 2f));
+        Assert.Empty(Object.FindObjectsOfType<Enemy_Melee>());
+        Minion_Melee effect = Assert.Single(Object.FindObjectsOfType<Minion_Melee>(), h => h.name == "M_Melee_One(Clone)");
+        Assert.InRange(effect.transform.position.x, 9.5f, 10.5f);      // on the enemy it struck
+        Assert.Empty(Engine.Exceptions);
+    }
 }
