@@ -12,10 +12,7 @@ public class MinionTests
     public void Job14_DigitKeysSpendMpAndSpawnTheCardsMinion()
     {
         var s = StageFight.Build();
-        var spawner = s.MinionSpawner(-3f, s.MinionPrefab(3, global::Minions.Attack_Status.Melee));
-        CardScene.Put(s.GM, "A", 3, lv: 2, hp: 80, atk: 12, mp: 20);
-        s.SlotCard(0, 3, 2);
-        s.GM.minions_total = 5;
+        var (spawner, _) = s.Summoner(0, 3, mp: 20, total: 5, lv: 2, hp: 80f, atk: 12f);
         s.Frame();
 
         Input.TapKey(KeyCode.Alpha1);
@@ -43,10 +40,7 @@ public class MinionTests
     public void SummonIsRefusedWithoutMpOrAtTheCap(float mp, int total)
     {
         var s = StageFight.Build();
-        s.MinionSpawner(-3f, s.MinionPrefab(3, global::Minions.Attack_Status.Melee));
-        CardScene.Put(s.GM, "A", 3, mp: 20);
-        s.SlotCard(0, 3);
-        s.GM.minions_total = total;
+        s.Summoner(0, 3, mp: 20, total: total);
         s.GM.Player_P.player_MpNow = mp;
         s.Frame();
         Input.TapKey(KeyCode.Alpha1);
@@ -60,10 +54,7 @@ public class MinionTests
     public void Card12SummonsOnceUntilItsMinionFalls()
     {
         var s = StageFight.Build();
-        s.MinionSpawner(-3f, s.MinionPrefab(12, global::Minions.Attack_Status.Melee));
-        CardScene.Put(s.GM, "B", 12, mp: 10);
-        s.SlotCard(1, 12);
-        s.GM.minions_total = 5;
+        s.Summoner(1, 12, mp: 10, total: 5);
         s.Frame();
         Input.TapKey(KeyCode.Alpha2);
         s.Frame();
@@ -86,11 +77,8 @@ public class MinionTests
     public void RightClickWithUseTenSummonsFlippedMinionsUpToTheCapWithTheSummonSound()
     {
         var s = StageFight.Build();
-        s.MinionSpawner(-3f, s.MinionPrefab(5, global::Minions.Attack_Status.Melee));
-        CardScene.Put(s.GM, "A", 5, mp: 5);
-        DragAndDropItem card = s.SlotCard(0, 5);
+        var (_, card) = s.Summoner(0, 5, mp: 5, total: 3);
         s.Audio._AudioList.Add(new AudioManager.AudioInfo { _AudioID = "se_Summon", _AudioClip = StageScene.Clip("se_Summon") });
-        s.GM.minions_total = 3;
         Input.SetKey(KeyCode.LeftShift, true);      // shift held: a pop counts ten
         s.Frame();
         PointerHost.Click(card.gameObject, PointerEventData.InputButton.Right);

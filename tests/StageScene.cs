@@ -677,16 +677,22 @@ public static class StageFight
         return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity).GetComponent<T>();
     }
 
+    // A spawner standing at x, its spawn particles as child 0.
+    static T SpawnerAt<T>(string name, float x) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(name);
+        go.transform.position = new Vector3(x, 0f, 0f);
+        StageScene.Child(go, "SpawnFX").AddComponent<ParticleSystem>();
+        return go.AddComponent<T>();
+    }
+
     /// <summary>The scene's minion spawner ("spawner_M"), its spawn particles as child 0, minions[] by card number.</summary>
     public static Spawner_M MinionSpawner(this StageScene s, float x, params GameObject[] byNumber)
     {
         Spawner_M sp = null;
         Engine.Build(() =>
         {
-            GameObject go = new GameObject("spawner_M");
-            go.transform.position = new Vector3(x, 0f, 0f);
-            StageScene.Child(go, "SpawnFX").AddComponent<ParticleSystem>();
-            sp = go.AddComponent<Spawner_M>();
+            sp = SpawnerAt<Spawner_M>("spawner_M", x);
             sp.minions = new GameObject[13];
             foreach (GameObject prefab in byNumber) sp.minions[prefab.GetComponent<Minions>().NO_int] = prefab;
         });
@@ -723,6 +729,19 @@ public static class StageFight
     }
 
     /// <summary>
+    /// Summoning as a save and the stage hold it: the card of minion `number` in lower slot `slot` (0-4, its stats in
+    /// GameManager's slot), the spawner with that minion's prefab, and minions_total as the cap.
+    /// </summary>
+    public static (Spawner_M spawner, DragAndDropItem card) Summoner(this StageScene s, int slot, int number, int mp, int total, int lv = 0, float hp = 100f, float atk = 10f)
+    {
+        Spawner_M spawner = s.MinionSpawner(-3f, s.MinionPrefab(number, Minions.Attack_Status.Melee));
+        CardScene.Put(s.GM, "ABCDE".Substring(slot, 1), number, lv, hp, atk, mp);
+        DragAndDropItem card = s.SlotCard(slot, number, lv);
+        s.GM.minions_total = total;
+        return (spawner, card);
+    }
+
+    /// <summary>
     /// The stage's wave spawner: spawn particles as child 0, the 30 enemy slots filled (slot i with byType[i] when
     /// given, else the first prefab), waves set by configure before its Awake/Start.
     /// </summary>
@@ -731,10 +750,7 @@ public static class StageFight
         Spawner_E sp = null;
         Engine.Build(() =>
         {
-            GameObject go = new GameObject("Spawner_E");
-            go.transform.position = new Vector3(x, 0f, 0f);
-            StageScene.Child(go, "SpawnFX").AddComponent<ParticleSystem>();
-            sp = go.AddComponent<Spawner_E>();
+            sp = SpawnerAt<Spawner_E>("Spawner_E", x);
             sp.Enemies_POP = Spawner_E.POP_Status.PopRule;
             sp.enemies = new GameObject[30];
             for (int i = 0; i < 30; i++) sp.enemies[i] = i < byType.Length && byType[i] != null ? byType[i] : byType[0];
