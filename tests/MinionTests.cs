@@ -12,16 +12,19 @@ public class MinionTests
     public void Job14_DigitKeysSpendMpAndSpawnTheCardsMinion()
     {
         var s = StageFight.Build();
-        var (spawner, _) = s.Summoner(0, 3, mp: 20, total: 5, lv: 2, hp: 80f, atk: 12f);
+        var (spawner, _) = s.Summoner(0, 3, mp: 20, total: 5, lv: 3, hp: 80f, atk: 12f);
         s.Frame();
 
         Input.TapKey(KeyCode.Alpha1);
         s.Frame();
         Minions m = Assert.Single(Minions());
-        Assert.Equal((80f, 12f, 3f, 2), (m.HP_Max, m.ATK_f, m.MOVE_f, m.LV_int));
+        Assert.Equal((80f, 12f, 3f, 3), (m.HP_Max, m.ATK_f, m.MOVE_f, m.LV_int));
         Assert.Equal(new Vector3(-3f, 1f, 0.5f), m.transform.position);
         Assert.Equal(80f, s.GM.Player_P.player_MpNow);
         Assert.Equal((1, 1), (s.GM.minions_in_stage, s.GM.MainHand_Click));
+        s.Frame();
+        Assert.Equal((80f, 3), (m.HP_f, m.GetComponent<Animator>().GetInteger("Lv")));
+        Assert.Equal(15, m.GetComponentInChildren<Minions_attackMOD>().Fire_LV);    // a level-3 card of minion 3 burns at 15
 
         Input.SetKey(KeyCode.LeftControl, true);
         Input.TapKey(KeyCode.Keypad1);
