@@ -227,7 +227,11 @@ public static class Scenes
         DeveloperPanel(ui, every, lang);
         // Only the kept manager's (the first scene's) card rows carry their scripts: a later scene's copy would wake
         // them before it is gone, and their OnEnable acts on the kept UI_focus.
-        if (UIManager.UI_instance == null) CardParts(ui, focus, lang);
+        if (UIManager.UI_instance == null)
+        {
+            CardParts(ui, focus, lang);
+            MenuParts(ui, focus);
+        }
     }
 
     // The twelve top cards in a scrolled view and the five lower cards: holder (selectable) > cell > card.
@@ -575,6 +579,56 @@ public static class Scenes
         }
         ui.gameObject.AddComponent<PlayerBuff>();
         LevelUpPage(ui, focus, lang);
+    }
+
+    // What the kept manager's menus carry (jobs 26, 27): UI_focus_null on the title menu and the options panel (they
+    // drop the selection when they close), the achievement panel's SteamAchievement with its 50 entries (off-screen),
+    // PageView on the two page arrows, the cage button's Princess_Zone with its room (closed; UI_focus and the lower
+    // cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
+    static void MenuParts(UIManager ui, UI_focus focus)
+    {
+        ui.transform.GetChild(0).gameObject.AddComponent<UI_focus_null>();
+        ui.UiObject[10].AddComponent<UI_focus_null>();
+
+        var panel = ui.UiObject[1];
+        panel.transform.localPosition = new Vector3(0f, -4000f, 0f);
+        var achievements = panel.AddComponent<SteamAchievement>();
+        for (int i = 0; i < 50; i++)
+        {
+            var entry = Add<Image>("Achievement_" + i, panel.transform).gameObject;
+            Add<Image>("Got", entry.transform).enabled = false;
+            Add<Image>("Locked", entry.transform);
+            Text("Name", entry.transform).text = "???";
+            achievements.A_obj[i] = entry;
+        }
+
+        var pages = ui.View_port.transform.GetChild(0).GetComponent<RectTransform>();
+        foreach (var (arrow, to) in new[] { (focus.focus_L_arrow, 0f), (focus.focus_R_arrow, -1200f) })
+        {
+            var page = arrow.gameObject.AddComponent<PageView>();
+            page.UI_Target = pages;
+            page.button_L = focus.focus_L_arrow.gameObject;
+            page.button_R = focus.focus_R_arrow.gameObject;
+            page.LLL = focus.focus_L_arrow;
+            page.RRR = focus.focus_R_arrow;
+            page.MoveTo = to;
+            arrow.onClick.AddListener(page.GotoPos);
+        }
+
+        var cage = Button("Cage_Zone", ui.UiObject[18].transform);
+        var zone = cage.gameObject.AddComponent<Princess_Zone>();
+        zone.Cage_Canvas = cage.gameObject;
+        cage.gameObject.AddComponent<Animator>();
+        zone.Room_Canvas = focus.Room_Canvas = Panel("Room_Canvas", cage.transform, false).gameObject;
+        zone.Red_Room = focus.focus_Room[0];
+        zone.CutScenes_Message = focus.focus_CutScenes;
+        cage.onClick.AddListener(zone.Princess_Room);
+
+        foreach (var tab in new Selectable[] { focus.focus_Toggle_L1, focus.focus_Toggle_L2, focus.focus_Toggle_R1, focus.focus_Toggle_R2 })
+        {
+            tab.navigation = new Navigation { mode = Navigation.Mode.Explicit };
+            tab.gameObject.AddComponent<UseToggle_close_PZone>().P_Zone = zone;
+        }
     }
 
     // holder > cell > (card, LvUp > UP)
