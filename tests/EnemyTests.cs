@@ -200,6 +200,7 @@ public class EnemyTests
     public void BossVolleyHoldsEightPooledRocksThenDropsThem()
     {
         var s = StageFight.Build();
+        Random.InitState(2);   // the volley's random places, fixed so every run takes the same path
         GameObject prefab = s.EnemyPrefab(101, Enemy.Attack_Status.Boss_01);
         GameObject range = StageScene.Child(prefab, "Define_Range");
         Define_Range volley = range.AddComponent<Define_Range>();
