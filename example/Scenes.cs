@@ -49,6 +49,7 @@ public static class Scenes
     public static void ResetGame(string dataPath = null)
     {
         Engine.Reset();
+        UnityEngine.Random.InitState(0);   // the game's random rolls fixed, so every test run takes the same path
         GameManager.instance = null;
         UIManager.UI_instance = null;
         typeof(AudioManager).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -48,6 +48,7 @@ public class StageScene
     public static StageScene Build()
     {
         Engine.Reset();
+        UnityEngine.Random.InitState(0);   // the game's random rolls fixed, so every run takes the same path
         GameManager.instance = null;
         UIManager.UI_instance = null;
         PlayerControl.player_ctrl = null;
