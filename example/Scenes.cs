@@ -36,9 +36,9 @@ public static class Scenes
         Engine.RegisterScene(ReadySpace, BuildReadySpace);
         foreach (string w in Worlds.Skip(1)) Engine.RegisterScene("CutScenes_" + w, BuildCutScenes);
         Engine.RegisterScene(Ending, BuildEnding);
-        Engine.RegisterScene(StageName(0, 1), BuildStage);
+        Engine.RegisterScene(StageName(0, 1), () => BuildStage(0, 1));
         for (int w = 1; w < 8; w++)
-            for (int s = 1; s < 8; s++) Engine.RegisterScene(StageName(w, s), BuildStage);
+            for (int s = 1; s < 8; s++) { int world = w, stage = s; Engine.RegisterScene(StageName(w, s), () => BuildStage(world, stage)); }
     }
 
     /// <summary>
@@ -117,6 +117,11 @@ public static class Scenes
         gm.World_Country = new bool[8];
         gm.TopCard = new bool[12];
         gm.DownCard = new bool[5];
+        gm.Player_P = new GameManager.PlayerParameter
+        {
+            player_LV = 1, player_HpMax = 100, player_HpNow = 100, player_MpMax = 100, player_MpNow = 100,
+            player_Attack = 20, player_Heal = 10, player_Move_Force = 365, player_Move_Speed = 5, player_Jump = 1000,
+        };
         foreach (var f in typeof(GameManager).GetFields().Where(f => f.FieldType == typeof(int[]) && f.GetValue(gm) == null))
             f.SetValue(gm, new int[5]);
     }
@@ -185,9 +190,9 @@ public static class Scenes
         foreach (string w in Worlds.Append("Ending"))
             Set(music, "BGM_" + w + "_Clips", new[] { Clip("BGM_" + w + "_0"), Clip("BGM_" + w + "_1") });
 
-        CardRows(ui, focus, p[0].transform, p[6].transform);
+        CardRows(ui, focus, p[0].transform, Panel("DownCards", p[0].transform));   // the lower row stays shown in play
         Tabs(every, focus, lang, p);
-        Hud(ui, lang, p[6].transform);
+        Hud(ui, lang, p[6].transform, p[0].transform);
         StageSelect(ui, focus, lang, p[9].transform);
         Options(every, focus, scenes, lang, p[10].transform);
         focus.focus_CutScenes = Speakers(lang, "Message_Box", p[15].transform, lang.UI_Next_Message);   // the dialogue box
@@ -275,6 +280,7 @@ public static class Scenes
         cell.in_ABCDE = slot;
         var card = Add<Image>(slot, cell.transform).gameObject;
         var item = card.AddComponent<DragAndDropItem>();
+        card.AddComponent<UI_ClickableObject>();
         Add<Image>("SyouMei_Mark", card.transform);
         item.LV_Text = Text("LV_Text", card.transform);
         item.MP_Text = Text("MP_Text", card.transform);
@@ -315,11 +321,17 @@ public static class Scenes
         focus.Toggle_R2_RT = Add<Image>("RT", toggles[3].transform);
     }
 
-    // The play HUD (UiObject 6): bars and readouts; the developer readouts sit on the GM_MOD panel.
-    static void Hud(UIManager ui, Language_UI lang, Transform hud)
+    // The play HUD: the HP and MP bars on the top panel (UiObject 0, shown in play), the readouts on UiObject 6; the
+    // developer readouts sit on the GM_MOD panel.
+    static void Hud(UIManager ui, Language_UI lang, Transform hud, Transform top)
     {
-        WireNew(ui, hud, "HpBar_Hp_max_temp", "HpBar_Hp_max", "HpBar_Hp_now", "MpBar_Mp_max_temp", "MpBar_Mp_max",
-            "MpBar_Mp_now", "Combo_Text", "world_Text", "E_total_Text", "M_total_Text", "S_T_total_Text", "LvText",
+        var hp = Add<UIHpBar>("HpBar", top);
+        WireNew(ui, hp.transform, "HpBar_Hp_max_temp", "HpBar_Hp_max", "HpBar_Hp_now");
+        (hp.Hp_max_temp, hp.Hp_max, hp.Hp_now) = (ui.HpBar_Hp_max_temp.GetComponent<Image>(), ui.HpBar_Hp_max.GetComponent<Image>(), ui.HpBar_Hp_now.GetComponent<Image>());
+        var mp = Add<UIMpBar>("MpBar", top);
+        WireNew(ui, mp.transform, "MpBar_Mp_max_temp", "MpBar_Mp_max", "MpBar_Mp_now");
+        (mp.Mp_max, mp.Mp_now) = (ui.MpBar_Mp_max.GetComponent<Image>(), ui.MpBar_Mp_now.GetComponent<Image>());
+        WireNew(ui, hud, "Combo_Text", "world_Text", "E_total_Text", "M_total_Text", "S_T_total_Text", "LvText",
             "time_Text", "stage_Text", "HpText", "HpBuff", "HpSec", "HpSecPlus", "MpText", "MpBuff", "MpSec",
             "MpSecPlus", "AtkText", "AtkBuff", "MoveText", "MoveBuff", "MoveForce", "MoveForceBuff", "JumpText",
             "JumpBuff", "ExpText", "ExpBuff", "Soul_Text", "BuffMessage");
@@ -516,24 +528,26 @@ public static class Scenes
         world == 0 ? "04_Stronghold_01" : (9 + world) + "_" + Worlds[world] + "_" + stage.ToString("00");
 
     /// <summary>
-    /// A stage as the scene flow meets it: its own managers, the EventSystem, the main camera with CameraFollow and
-    /// its targets, and the enemy spawner that the stage's intro starts. Its waves are left empty, so the stage's goal
-    /// is 0 kills: it is won once its first ten seconds have passed.
+    /// A stage as the scene flow meets it: its own managers, the EventSystem, the main camera, the stage's content
+    /// (StageScene: ground, player, pool, camera targets), the minion spawner with a prefab for each card's minion,
+    /// the wave spawner that the stage's intro starts, and the level boundary. Its one wave brings three placeholder
+    /// enemies, the stage's goal; from Orange on, stage 7 adds its boss, the boss goal.
     /// </summary>
-    public static void BuildStage()
+    public static void BuildStage(int world, int stage)
     {
         Managers();
         SceneBasics();
-        GameObject.FindWithTag("MainCamera").AddComponent<CameraFollow>();
-        new GameObject("Player_Target") { tag = "CameraFollowTarget" };
-        new GameObject("Camera_Target_A");
-        new GameObject("Camera_Target_B");
-        var spawner = new GameObject("spawner_E").AddComponent<Spawner_E>();
-        spawner.Enemies_POP = Spawner_E.POP_Status.PopRule;
-        spawner.IntervalTime_1 = spawner.IntervalTime_2 = spawner.IntervalTime_3 = 1;
-        spawner.IntervalTime_4 = spawner.IntervalTime_5 = spawner.IntervalTime_6 = 1;
-        spawner.enemies = new GameObject[0];
-        Panel("SpawnFX", spawner.transform).gameObject.AddComponent<ParticleSystem>();
+        var s = StageScene.Create();
+        s.MinionSpawner(-3f, Enumerable.Range(1, 12).Select(n => s.MinionPrefab(n, Minions.Attack_Status.Melee)).ToArray());
+        bool boss = world > 1 && stage == 7;
+        s.WaveSpawner(16f, w =>
+        {
+            w.spawnDelay = 0.5f;
+            (w.EnemiesTypeNo1, w.IntervalTime_1, w.TotalPopTime_1) = (Spawner_E.Enemies_Type.E01_公雞, 1f, 3f);
+            w.IntervalTime_2 = w.IntervalTime_3 = w.IntervalTime_4 = w.IntervalTime_5 = w.IntervalTime_6 = 1f;
+            if (boss) (w.Stage_Boss_i, w.EnemiesTypeNo2, w.IntervalTime_2, w.TotalPopTime_2) = (1, Spawner_E.Enemies_Type.E02_村民, 3f, 3f);
+        }, s.EnemyPrefab(1, Enemy.Attack_Status.Melee), s.EnemyPrefab(101, Enemy.Attack_Status.Melee));
+        StageScene.Boundary(-30f, 30f, -5f, 12f);
     }
 
     public const string Ending = "05_Ending";

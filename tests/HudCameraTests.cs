@@ -9,7 +9,7 @@ public class HudCameraTests
     [Fact]
     public void Job19_BarsShowAndRegenerate_NumbersFloatAndHitsCount()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.GM.HpSecPlus = 2f;
         s.GM.MpSecPlus = 5f;
         s.GM.Player_P.player_HpNow = 50f;
@@ -42,7 +42,7 @@ public class HudCameraTests
     [Fact]
     public void RegenerationStopsAtTheCapThatCountsTheBuffs()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.GM.HpSecPlus = 2f;
         s.GM.HpSecPlus_D_1 = 3f;                                        // a card's regeneration, summed by GameManager
         s.GM.HpMax_D_2 = 10f;                                           // a card's max HP
@@ -65,7 +65,7 @@ public class HudCameraTests
     [InlineData("HUD_HealMana", 0.5f, 0f, 0.6f)]
     public void HealNumbersTakeTheirColourAndFade(string show, float r, float g, float b)
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         typeof(heal_Canvas).GetMethod(show).Invoke(s.PlayerHeal, new object[] { 12.4f });
         s.Run(0.5f);
@@ -79,7 +79,7 @@ public class HudCameraTests
     [Fact]
     public void AilmentNumbersShrinkWhileHitNumbersKeepTheirSize()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         s.PlayerHurt.HUD_damage(5f);
         s.PlayerHurt.HUD_Burning(5f);
@@ -91,7 +91,7 @@ public class HudCameraTests
     [Fact]
     public void Job20_CameraFollowsItsTargetWithinBoundsAndShakes()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         s.Player.transform.position = new Vector3(10f, 2f, 0f);
         s.Frame(20);
@@ -127,7 +127,7 @@ public class HudCameraTests
     [Fact]
     public void CameraJumpShakesAroundItsPlaceThenSettles()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         CameraJump jump = null;
         Engine.Build(() =>
         {

@@ -9,7 +9,7 @@ public class PlayerTests
     [Fact]
     public void Job10_PlayerRunsTurnsJumpsAndCrouches()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         Input.SetAxis("Horizontal", 1f);
         s.Frame(5);
@@ -46,7 +46,7 @@ public class PlayerTests
     [InlineData(10, true)]      // on a floor
     public void JumpNeedsFooting(int layer, bool jumps)
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Player.transform.position = new Vector3(0f, 20f, 0f);
         if (layer != 0)
         {
@@ -74,7 +74,7 @@ public class PlayerTests
     [Fact]
     public void Job11_EnemyHitsBurnAndKillThePlayer_LosePanelAndDefeatDialogueOpen()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame(5);
         Hit(s, 30f, h => h.Fire_LV = 2);
         s.Frame();
@@ -110,7 +110,7 @@ public class PlayerTests
     [InlineData(45, 0.5f)]
     public void DamageShrinksWithLevel_AndASecondHitInsideTheWindowIsIgnored(int level, float share)
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.GM.Player_P.player_LV = level;
         s.GM.Player_P.player_HpMax = s.GM.Player_P.player_HpNow = 1000f;
         s.Run(3f, 0.1f);
@@ -130,7 +130,7 @@ public class PlayerTests
     [InlineData("bleed", 3, 6 * 3f, 0.5f, 0f)]           // Bleeding_LV every 0.25 s from 0.5 s to 2 s: 6 ticks, in red
     public void DamagingAilmentsTickThenEnd(string ailment, int level, float loss, float red, float green)
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         if (ailment == "burn") s.GM.Fire_LV = level;
         else if (ailment == "poison") s.GM.Poison_LV = level;
@@ -149,7 +149,7 @@ public class PlayerTests
     [Fact]
     public void AnImmunePlayerDoesNotBurn()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.GM.No_Burning = true;
         s.Frame();
         s.GM.Fire_LV = 5;
@@ -161,7 +161,7 @@ public class PlayerTests
     [Fact]
     public void FreezeDragAndKnockbackHoldThePlayerThenRelease()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         s.GM.Freez_Time = 2f;
         s.GM.Dragging_Time = 1f;
@@ -187,7 +187,7 @@ public class PlayerTests
     [Fact]
     public void DeathAfterTheStageIsWonOpensNoLosePanel()
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Frame();
         s.UI.Game_Status = UIManager.G_Status.Win;
         s.GM.Player_P.player_HpNow = 0f;

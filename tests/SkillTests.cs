@@ -9,7 +9,7 @@ public class SkillTests
 {
     static StageScene Stage(Skill main, Skill off = Skill.None, Skill head = Skill.None, int level = 1)
     {
-        var s = StageScene.Build();
+        var s = StageFight.Build(true);
         s.Equip(main, off, head, level);
         s.Frame();
         return s;

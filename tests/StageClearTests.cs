@@ -11,7 +11,7 @@ public class StageClearTests
     {
         var s = StageFight.Build();
         s.RedStage(2);
-        StageFight.Boundary(-30f, 30f, -5f, 12f);
+        StageScene.Boundary(-30f, 30f, -5f, 12f);
         GameObject weak = s.EnemyPrefab(1, Enemy.Attack_Status.Melee);
         (weak.GetComponent<Enemy>().HP_f, weak.GetComponent<Enemy>().MOVE_f) = (10f, 3f);
         s.WaveSpawner(16f, w =>
@@ -55,7 +55,7 @@ public class StageClearTests
     public void WhatFallsOutOfTheBoundaryIsCountedOnceByKind(string kind, int kills, int bossKills, int enemies, int minions)
     {
         var s = StageFight.Build();
-        StageFight.Boundary(-30f, 30f, -5f, 12f);
+        StageScene.Boundary(-30f, 30f, -5f, 12f);
         (s.GM.enemies_in_stage, s.GM.minions_in_stage) = (5, 5);
         Component unit = kind == "minion"
             ? StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 10f)
@@ -80,7 +80,7 @@ public class StageClearTests
         GameObject spawner = GameObject.Find("spawner_E"), player = new GameObject("Player") { tag = "Player" };
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<BoxCollider2D>();
-        StageFight.Boundary(-30f, 30f, -5f, 12f);
+        StageScene.Boundary(-30f, 30f, -5f, 12f);
         (FlowScene.GM.enemies_in_stage, FlowScene.GM.minions_in_stage) = (3, 2);
 
         Assert.True(FlowScene.RunUntil(() => player == null, 3f));
