@@ -9,7 +9,11 @@ using UnityEngine.SceneManagement;
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
 //   click <object name>   a click on that active object
 //   wait <seconds>        frames for that long
-// After each line it prints the new log lines, the active scene and UIManager's Game_Status. It ends at the end of
+//   hold <key or button> <seconds>   the key (or input button) held down for that long
+//   axis <name> <value>   an input axis (Horizontal, Vertical, ...) set until set again
+// After each line it prints the new log lines, the active scene and UIManager's Game_Status, and in a stage what the
+// HUD shows (HP, MP, minions, enemies over kills still needed, boss kills, combo) and the minions and enemies in
+// it. It ends at the end of
 // input or on Application.Quit. The save folder (persistentDataPath) is the first argument or the environment
 // variable UNITY_PERSISTENT_DATA_PATH.
 public static class Program
@@ -41,6 +45,20 @@ public static class Program
             {
                 float seconds = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
                 for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
+            }
+            else if (words[0] == "hold" && words.Length == 2 && words[1].Split(' ') is var held && held.Length == 2)
+            {
+                bool isKey = Enum.TryParse(held[0], out KeyCode key) && Enum.IsDefined(typeof(KeyCode), key) && !char.IsDigit(held[0][0]);
+                if (isKey) Input.SetKey(key, true); else Input.SetButton(held[0], true);
+                float seconds = float.Parse(held[1], System.Globalization.CultureInfo.InvariantCulture);
+                for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
+                if (isKey) Input.SetKey(key, false); else Input.SetButton(held[0], false);
+                Step();
+            }
+            else if (words[0] == "axis" && words.Length == 2 && words[1].Split(' ') is var axis && axis.Length == 2)
+            {
+                Input.SetAxis(axis[0], float.Parse(axis[1], System.Globalization.CultureInfo.InvariantCulture));
+                Step();
             }
             else if (words[0] == "click" && words.Length == 2)
             {
@@ -82,6 +100,11 @@ public static class Program
         for (; shown < Debug.Messages.Count; shown++) output.WriteLine("  " + Debug.Messages[shown]);
         string status = UIManager.UI_instance != null ? UIManager.UI_instance.Game_Status.ToString() : "-";
         output.WriteLine("  scene " + SceneManager.GetActiveScene().name + ", Game_Status " + status);
+        UIManager ui = UIManager.UI_instance;
+        if (ui != null && UnityEngine.Object.FindObjectOfType<Spawner_E>() != null)
+            output.WriteLine("  HUD " + ui.HpText.text + " " + ui.MpText.text + " minions " + ui.M_total_Text.text + " enemies/left "
+                + ui.E_total_Text.text + " boss " + ui.S_T_total_Text.text + " combo '" + ui.Combo_Text.text + "'; in the stage "
+                + UnityEngine.Object.FindObjectsOfType<Minions>().Length + " minions, " + UnityEngine.Object.FindObjectsOfType<Enemy>().Length + " enemies");
         return shown;
     }
 }

@@ -103,6 +103,9 @@ public static class Scenes
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
     }
 
+    /// <summary>The starter cards in the slots the story opens: two top cards and lower slots A and B.</summary>
+    static readonly (string slot, int number)[] StarterCards = { ("T_01", 2), ("T_02", 4), ("A", 1), ("B", 3) };
+
     static void BuildGameManager()
     {
         var gm = new GameObject("GameManager").AddComponent<GameManager>();
@@ -122,8 +125,21 @@ public static class Scenes
             player_LV = 1, player_HpMax = 100, player_HpNow = 100, player_MpMax = 100, player_MpNow = 100,
             player_Attack = 20, player_Heal = 10, player_Move_Force = 365, player_Move_Speed = 5, player_Jump = 1000,
         };
+        gm.minions_total = 20;   // the stronghold's first level; later levels raise it by 5
+        gm.enemy_total = 50;
         foreach (var f in typeof(GameManager).GetFields().Where(f => f.FieldType == typeof(int[]) && f.GetValue(gm) == null))
             f.SetValue(gm, new int[5]);
+        foreach (var (slot, number) in StarterCards) PutCard(gm, slot, number);
+    }
+
+    /// <summary>Fills a slot in GameManager as a saved card would be: number, level, stats, MP cost and soul costs 10-50.</summary>
+    public static void PutCard(GameManager gm, string slot, int number, int lv = 0, float hp = 100, float atk = 10, int mp = 20)
+    {
+        string p = slot.Length == 1 ? "Buff_" + slot : slot;
+        void F(string f, object v) => typeof(GameManager).GetField(p + f).SetValue(gm, v);
+        F("_NO", number); F("_LV", lv); F("_HPmax", hp); F("_MPmax", hp / 2); F("_HEAL_f", 1f); F("_ATK", atk);
+        F("_ATK_Force_f", 2f); F("_MOVE", 3f); F("_MP", mp); F("_Up", new[] { 10, 20, 30, 40, 50 });
+        if (slot.Length == 1) typeof(GameManager).GetField(p).SetValue(gm, number != 0);
     }
 
     static void BuildAudioManager()
@@ -281,6 +297,7 @@ public static class Scenes
         var card = Add<Image>(slot, cell.transform).gameObject;
         var item = card.AddComponent<DragAndDropItem>();
         card.AddComponent<UI_ClickableObject>();
+        item.card_number = StarterCards.FirstOrDefault(c => c.slot == slot).number;   // as the scene holds it
         Add<Image>("SyouMei_Mark", card.transform);
         item.LV_Text = Text("LV_Text", card.transform);
         item.MP_Text = Text("MP_Text", card.transform);
@@ -546,8 +563,16 @@ public static class Scenes
             (w.EnemiesTypeNo1, w.IntervalTime_1, w.TotalPopTime_1) = (Spawner_E.Enemies_Type.E01_公雞, 1f, 3f);
             w.IntervalTime_2 = w.IntervalTime_3 = w.IntervalTime_4 = w.IntervalTime_5 = w.IntervalTime_6 = 1f;
             if (boss) (w.Stage_Boss_i, w.EnemiesTypeNo2, w.IntervalTime_2, w.TotalPopTime_2) = (1, Spawner_E.Enemies_Type.E02_村民, 3f, 3f);
-        }, s.EnemyPrefab(1, Enemy.Attack_Status.Melee), s.EnemyPrefab(101, Enemy.Attack_Status.Melee));
+        }, Walker(s.EnemyPrefab(1, Enemy.Attack_Status.Melee)), Walker(s.EnemyPrefab(101, Enemy.Attack_Status.Melee)));
         StageScene.Boundary(-30f, 30f, -5f, 12f);
+    }
+
+    // A wave's enemy walks at the player and hits for 10.
+    static GameObject Walker(GameObject prefab)
+    {
+        var e = prefab.GetComponent<Enemy>();
+        (e.MOVE_f, e.ATK_f) = (2f, 10f);
+        return prefab;
     }
 
     public const string Ending = "05_Ending";

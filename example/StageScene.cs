@@ -118,6 +118,7 @@ public class StageScene
 
         BarrierWallPrefab = Prefab("BarrierWall");
         BarrierWallPrefab.tag = "Obstacle_M";
+        BarrierWallPrefab.AddComponent<Minions>().enabled = false;   // what an Obstacle_M's hitters read; the wall does not act
         BarrierWallPrefab.AddComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
         BarrierWallPrefab.AddComponent<AudioSource>();
         Obstacle wall = BarrierWallPrefab.AddComponent<Obstacle>();
@@ -182,6 +183,7 @@ public class StageScene
         Player = new GameObject("Player") { tag = "Player" };
         PlayerBody = Player.AddComponent<Rigidbody2D>();
         PlayerBody.gravityScale = 0f;          // stands on the ground: the stand-in has no solver to hold it up
+        PlayerBody.drag = 10f;                 // stops when the stick is let go, as the ground's friction would
         Player.AddComponent<CapsuleCollider2D>().size = new Vector2(1f, 2f);
         PlayerAnim = Player.AddComponent<Animator>();
         Player.AddComponent<AudioSource>();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -17,6 +18,8 @@ public static class CardScene
         Engine.Frame();
         var gm = GameManager.instance;
         gm.Skip_Story = true;
+        foreach (string slot in "ABCDE".Select(c => c.ToString()).Concat(Enumerable.Range(1, 12).Select(i => "T_" + i.ToString("00"))))
+            Scenes.PutCard(gm, slot, 0);   // the save holds only the cards the test puts
         save(gm);
         gm.PlayerDataSave();
         gm.CardDataSave();
@@ -51,13 +54,4 @@ public static class CardScene
     /// <summary>The selectable that holds a slot's cell.</summary>
     public static GameObject Holder(string slot) { return Card(slot).transform.parent.parent.gameObject; }
 
-    /// <summary>Fills a slot in GameManager as a saved card would be: number, level, stats, MP cost and soul costs 10-50.</summary>
-    public static void Put(GameManager gm, string slot, int number, int lv = 0, float hp = 100, float atk = 10, int mp = 20)
-    {
-        string p = slot.Length == 1 ? "Buff_" + slot : slot;
-        void F(string f, object v) => typeof(GameManager).GetField(p + f).SetValue(gm, v);
-        F("_NO", number); F("_LV", lv); F("_HPmax", hp); F("_MPmax", hp / 2); F("_HEAL_f", 1f); F("_ATK", atk);
-        F("_ATK_Force_f", 2f); F("_MOVE", 3f); F("_MP", mp); F("_Up", new[] { 10, 20, 30, 40, 50 });
-        if (slot.Length == 1) typeof(GameManager).GetField(p).SetValue(gm, number != 0);
-    }
 }

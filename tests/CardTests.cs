@@ -30,7 +30,7 @@ public class CardTests
     [Fact]
     public void Swap_XAndYMarkTwoCardsAndZSwapsThemIntoTheirSlotsAndSaves()
     {
-        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[0] = true; CardScene.Put(g, "T_01", 3, 1); });
+        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[0] = true; Scenes.PutCard(g, "T_01", 3, 1); });
         DragAndDropItem t01 = CardScene.Card("T_01"), a = CardScene.Card("A");
 
         Press("T_01", KeyCode.X);
@@ -53,7 +53,7 @@ public class CardTests
     [Fact]
     public void Swap_ConfirmWithAnotherObjectSelected_DropsThePick()
     {
-        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.TopCard[1] = true; CardScene.Put(g, "T_01", 3); CardScene.Put(g, "T_02", 5); });
+        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.TopCard[1] = true; Scenes.PutCard(g, "T_01", 3); Scenes.PutCard(g, "T_02", 5); });
         DragAndDropItem t01 = CardScene.Card("T_01"), t02 = CardScene.Card("T_02");
         Press("T_01", KeyCode.X);
         Press("T_02", KeyCode.Y);
@@ -77,8 +77,8 @@ public class CardTests
         var gm = CardScene.ReadySpace(g =>
         {
             g.TopCard[0] = g.DownCard[0] = true;
-            CardScene.Put(g, "T_01", topCard);
-            CardScene.Put(g, "A", 3);
+            Scenes.PutCard(g, "T_01", topCard);
+            Scenes.PutCard(g, "A", 3);
         });
         Press("A", KeyCode.X);
         Press("T_01", KeyCode.Y);
@@ -90,7 +90,7 @@ public class CardTests
     [Fact]
     public void Drag_OntoAnotherCell_SwapsTheCardsSavesAndTheCardTakesClicksAgain()
     {
-        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[2] = true; CardScene.Put(g, "T_01", 4, 2); });
+        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[2] = true; Scenes.PutCard(g, "T_01", 4, 2); });
         DragAndDropItem t01 = CardScene.Card("T_01"), c = CardScene.Card("C");
         DeleteSaves();
 
@@ -108,7 +108,7 @@ public class CardTests
     [Fact]
     public void Drag_ReleasedOffTheCells_ChangesNothingAndTheCardTakesClicksAgain()
     {
-        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = true; CardScene.Put(g, "T_01", 4); });
+        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = true; Scenes.PutCard(g, "T_01", 4); });
         var t01 = CardScene.Card("T_01");
 
         PointerHost.Drag(t01.gameObject, null);
@@ -126,11 +126,11 @@ public class CardTests
             g.DownCard = new[] { true, true, true, true, true };
             g.Player_Language = 1;
             g.Stronghold_LV = 4;
-            CardScene.Put(g, "A", 1);
-            CardScene.Put(g, "B", 2);
-            CardScene.Put(g, "C", 2, 1);
-            CardScene.Put(g, "D", 1, 2);
-            CardScene.Put(g, "E", 3);
+            Scenes.PutCard(g, "A", 1);
+            Scenes.PutCard(g, "B", 2);
+            Scenes.PutCard(g, "C", 2, 1);
+            Scenes.PutCard(g, "D", 1, 2);
+            Scenes.PutCard(g, "E", 3);
         });
         Engine.Frame();
 
@@ -148,7 +148,7 @@ public class CardTests
     [InlineData(3, "JP 11\n")]
     public void CardBuffs_TheTextIsInTheChosenLanguage(int language, string text)
     {
-        CardScene.ReadySpace(g => { g.DownCard[0] = true; g.Player_Language = language; CardScene.Put(g, "A", 1); });
+        CardScene.ReadySpace(g => { g.DownCard[0] = true; g.Player_Language = language; Scenes.PutCard(g, "A", 1); });
         Engine.Frame();
         Assert.Equal(text, UIManager.UI_instance.BuffMessage.text);
     }
@@ -159,7 +159,7 @@ public class CardTests
     [InlineData(4, GameManager.AttackSkill.AoePoisonGas)]
     public void CardBuffs_TheHeadSkillWaitsForTheStrongholdLevel(int stronghold, GameManager.AttackSkill head)
     {
-        var gm = CardScene.ReadySpace(g => { g.DownCard[2] = true; g.Stronghold_LV = stronghold; CardScene.Put(g, "C", 2); });
+        var gm = CardScene.ReadySpace(g => { g.DownCard[2] = true; g.Stronghold_LV = stronghold; Scenes.PutCard(g, "C", 2); });
         Engine.Frame();
         Assert.Equal(head, gm.HeadSkill);
     }
@@ -167,7 +167,7 @@ public class CardTests
     [Fact]
     public void CardBuffs_TheLastCardLeavingAToE_ClearsItsSkillAndShowsTheEmptyText()
     {
-        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[0] = true; g.Player_Language = 1; CardScene.Put(g, "A", 1); });
+        var gm = CardScene.ReadySpace(g => { g.TopCard[0] = g.DownCard[0] = true; g.Player_Language = 1; Scenes.PutCard(g, "A", 1); });
         Assert.Equal(GameManager.AttackSkill.RangedSlime, gm.MainHandSkill);
 
         PointerHost.Drag(CardScene.Card("A").gameObject, CardScene.Card("T_01").gameObject);

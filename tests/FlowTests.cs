@@ -172,7 +172,11 @@ public class FlowTests
     {
         ReadySpace(gm => gm.World_Country[1] = true);
         EnterStage(1, 1);
-        Assert.True(RunUntil(() => UI.Game_Status == UIManager.G_Status.Win, 12f));   // no waves: the goal is met
+        Assert.True(RunUntil(() =>                                                      // the wave's three enemies fall
+        {
+            foreach (var e in Object.FindObjectsOfType<Enemy>()) e.HP_f = 0f;
+            return UI.Game_Status == UIManager.G_Status.Win;
+        }, 15f));
         Assert.True(UI.UiObject[12].activeSelf);
         Assert.True(RunUntil(() => UI.UiObject[12].transform.GetChild(2).gameObject.activeSelf, 6f));
         Assert.True(Saved().Red_Clear[0]);

@@ -13,7 +13,7 @@ public class LevelUpTests
             g.TopCard[0] = true;
             g.Player_P.player_LVMax = 50;
             g.Player_P.player_HpMax = 100;
-            CardScene.Put(g, "T_01", 3, cardLv);
+            Scenes.PutCard(g, "T_01", 3, cardLv);
             save(g);
         });
         PointerHost.Click(UIManager.UI_instance.UiObject[3]);

@@ -11,7 +11,7 @@ public class NavigationTests
     {
         return ReadySpace(g =>
         {
-            CardScene.Put(g, "A", 1); CardScene.Put(g, "B", 2); CardScene.Put(g, "C", 3);
+            Scenes.PutCard(g, "A", 1); Scenes.PutCard(g, "B", 2); Scenes.PutCard(g, "C", 3);
             g.DownCard[0] = g.DownCard[1] = g.DownCard[2] = true;
             g.TopCard[0] = g.TopCard[7] = true;
             more?.Invoke(g);

@@ -10,6 +10,7 @@ public class PlayerTests
     public void Job10_PlayerRunsTurnsJumpsAndCrouches()
     {
         var s = StageFight.Build(true);
+        s.PlayerBody.drag = 0f;                                 // no friction: the speed cap shows exactly
         s.Frame();
         Input.SetAxis("Horizontal", 1f);
         s.Frame(5);

@@ -77,11 +77,9 @@ public class StageClearTests
         FlowScene.ReadySpace(gm => gm.World_Country[1] = true);
         FlowScene.EnterStage(1, 1);
         string stage = FlowScene.Active;
-        GameObject spawner = GameObject.Find("spawner_E"), player = new GameObject("Player") { tag = "Player" };
-        player.AddComponent<Rigidbody2D>();
-        player.AddComponent<BoxCollider2D>();
-        StageScene.Boundary(-30f, 30f, -5f, 12f);
+        GameObject spawner = GameObject.Find("spawner_E"), player = GameObject.FindWithTag("Player");
         (FlowScene.GM.enemies_in_stage, FlowScene.GM.minions_in_stage) = (3, 2);
+        player.transform.position = new Vector3(0f, -8f, 0f);   // below the stage's boundary
 
         Assert.True(FlowScene.RunUntil(() => player == null, 3f));
         Assert.False(GameObject.FindWithTag("MainCamera").GetComponent<CameraFollow>().enabled);

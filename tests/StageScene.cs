@@ -9,7 +9,7 @@ public static class StageFight
 {
     /// <summary>
     /// A fresh game's stage in play: no waves yet (the goal far off), the result, dialogue and cage panels shut as
-    /// the flow leaves them; `practice` places one standing enemy (AtkType None) in front of the player.
+    /// the flow leaves them, the loadout and buffs the test's own (PlayerBuff off); `practice` places one standing enemy (AtkType None) in front of the player.
     /// </summary>
     public static StageScene Build(bool practice = false)
     {
@@ -29,6 +29,7 @@ public static class StageFight
         s.UI.Game_Status = UIManager.G_Status.Playing;
         s.UI.WhatWorld = UIManager.StageWorld.Red;
         s.UI.Cage_room_Open = new float[7] { 900, 900, 900, 900, 900, 900, 900 };
+        s.UI.GetComponent<PlayerBuff>().enabled = false;   // the tests set the loadout and buffs themselves
         for (int i = 7; i < s.UI.UiObject.Length; i++) s.UI.UiObject[i].SetActive(false);
         return s;
     }
@@ -150,7 +151,7 @@ public static class StageFight
     public static (Spawner_M spawner, DragAndDropItem card) Summoner(this StageScene s, int slot, int number, int mp, int total, int lv = 0, float hp = 100f, float atk = 10f)
     {
         Spawner_M spawner = s.MinionSpawner(-3f, s.MinionPrefab(number, Minions.Attack_Status.Melee));
-        CardScene.Put(s.GM, "ABCDE".Substring(slot, 1), number, lv, hp, atk, mp);
+        Scenes.PutCard(s.GM, "ABCDE".Substring(slot, 1), number, lv, hp, atk, mp);
         DragAndDropItem card = s.SlotCard(slot, number, lv);
         s.GM.minions_total = total;
         return (spawner, card);

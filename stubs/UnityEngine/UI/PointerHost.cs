@@ -26,13 +26,13 @@ namespace UnityEngine.EventSystems
             data.eligibleForClick = true;
         }
 
-        /// <summary>A click (press and release) on target: OnPointerDown, then OnPointerClick on the first object from target up that handles it (a Button invokes onClick, a Toggle flips).</summary>
+        /// <summary>A click (press and release) on target: OnPointerDown, then OnPointerClick on the first object from target up that handles it, as uGUI 1.0's input module does even where a parent took the press (a Button invokes onClick, a Toggle flips).</summary>
         public static PointerEventData Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
             var data = NewData(button);
             Press(target, data);
             var clickGo = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-            if (clickGo != null && clickGo == data.pointerPress) ExecuteEvents.Execute(clickGo, data, ExecuteEvents.pointerClickHandler);
+            if (clickGo != null) ExecuteEvents.Execute(clickGo, data, ExecuteEvents.pointerClickHandler);
             return data;
         }
 
