@@ -9,8 +9,8 @@ using UnityEngine.SceneManagement;
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
 //   click <object name>   a click on that active object
 //   wait <seconds>        frames for that long
-//   hold <key or button> <seconds>   the key (or input button) held down for that long
-//   axis <name> <value>   an input axis (Horizontal, Vertical, ...) set until set again
+//   hold <key or button> <seconds>   the key (or input button) held down for that long; the arrow keys also move
+//                         the Horizontal and Vertical axes, as Unity's default input settings bind them
 // After each line it prints the new log lines, the active scene and UIManager's Game_Status, and in a stage what the
 // HUD shows (HP, MP, minions, enemies over kills still needed, boss kills, combo) and the minions and enemies in
 // it. It ends at the end of
@@ -19,6 +19,11 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
     const float Dt = 1f / 60f;
+    static readonly System.Collections.Generic.Dictionary<KeyCode, (string axis, float value)> ArrowAxes = new System.Collections.Generic.Dictionary<KeyCode, (string, float)>
+    {
+        [KeyCode.RightArrow] = ("Horizontal", 1f), [KeyCode.LeftArrow] = ("Horizontal", -1f),
+        [KeyCode.UpArrow] = ("Vertical", 1f), [KeyCode.DownArrow] = ("Vertical", -1f),
+    };
     static float copyrightShown;
 
     public static void Main(string[] args)
@@ -50,14 +55,12 @@ public static class Program
             {
                 bool isKey = Enum.TryParse(held[0], out KeyCode key) && Enum.IsDefined(typeof(KeyCode), key) && !char.IsDigit(held[0][0]);
                 if (isKey) Input.SetKey(key, true); else Input.SetButton(held[0], true);
+                bool isArrow = isKey && ArrowAxes.ContainsKey(key);
+                if (isArrow) Input.SetAxis(ArrowAxes[key].axis, ArrowAxes[key].value);
                 float seconds = float.Parse(held[1], System.Globalization.CultureInfo.InvariantCulture);
                 for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
                 if (isKey) Input.SetKey(key, false); else Input.SetButton(held[0], false);
-                Step();
-            }
-            else if (words[0] == "axis" && words.Length == 2 && words[1].Split(' ') is var axis && axis.Length == 2)
-            {
-                Input.SetAxis(axis[0], float.Parse(axis[1], System.Globalization.CultureInfo.InvariantCulture));
+                if (isArrow) Input.SetAxis(ArrowAxes[key].axis, 0f);
                 Step();
             }
             else if (words[0] == "click" && words.Length == 2)

@@ -389,7 +389,7 @@ public static class Scenes
     static GameObject Stage(Transform zone, int world, int stage, string scene)
     {
         var holder = Panel(Worlds[world] + "_" + stage, zone, false);
-        var button = Button("Stage_Button", holder);
+        var button = Button(scene, holder);   // named after the scene it loads
         var gsb = button.gameObject.AddComponent<Game_Scenes_Button>();
         gsb.WorldName = (UIManager.StageWorld)world;
         gsb.GoToStage = stage;
@@ -557,21 +557,24 @@ public static class Scenes
         var s = StageScene.Create();
         s.MinionSpawner(-3f, Enumerable.Range(1, 12).Select(n => s.MinionPrefab(n, Minions.Attack_Status.Melee)).ToArray());
         bool boss = world > 1 && stage == 7;
+        var byType = new GameObject[26];   // the walker (type 1), the boss (type 2), the two flying types the spawner raises
+        (byType[0], byType[1]) = (Walker(s.EnemyPrefab(1, Enemy.Attack_Status.Melee)), Walker(s.EnemyPrefab(101, Enemy.Attack_Status.Melee)));
+        (byType[9], byType[25]) = (s.EnemyPrefab(10, Enemy.Attack_Status.Melee), s.EnemyPrefab(26, Enemy.Attack_Status.Melee));
         s.WaveSpawner(16f, w =>
         {
             w.spawnDelay = 0.5f;
             (w.EnemiesTypeNo1, w.IntervalTime_1, w.TotalPopTime_1) = (Spawner_E.Enemies_Type.E01_公雞, 1f, 3f);
             w.IntervalTime_2 = w.IntervalTime_3 = w.IntervalTime_4 = w.IntervalTime_5 = w.IntervalTime_6 = 1f;
             if (boss) (w.Stage_Boss_i, w.EnemiesTypeNo2, w.IntervalTime_2, w.TotalPopTime_2) = (1, Spawner_E.Enemies_Type.E02_村民, 3f, 3f);
-        }, Walker(s.EnemyPrefab(1, Enemy.Attack_Status.Melee)), Walker(s.EnemyPrefab(101, Enemy.Attack_Status.Melee)));
+        }, byType);
         StageScene.Boundary(-30f, 30f, -5f, 12f);
     }
 
-    // A wave's enemy walks at the player and hits for 10.
+    // A wave's enemy: 10 HP, walks at the player and hits for 5.
     static GameObject Walker(GameObject prefab)
     {
         var e = prefab.GetComponent<Enemy>();
-        (e.MOVE_f, e.ATK_f) = (2f, 10f);
+        (e.HP_f, e.HP_Max, e.MOVE_f, e.ATK_f) = (10f, 10f, 2f, 5f);
         return prefab;
     }
 

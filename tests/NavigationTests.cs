@@ -121,7 +121,7 @@ public class NavigationTests
     // The first tab's right neighbour is rebuilt for the screen its tab opened.
     [Theory]
     [InlineData(1, "Lv")]
-    [InlineData(2, "Stage_Button")]
+    [InlineData(2, "04_Stronghold_01")]
     [InlineData(3, "US")]
     public void FirstTab_RightLeadsIntoTheOpenScreen(int tab, string expected)
     {

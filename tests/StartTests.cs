@@ -126,4 +126,35 @@ public class StartTests
         for (int i = 0; i < 8; i++) Assert.True(UI.UiObject[i].activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // The start plays a stage from typed lines: a save with the Red world open, the title's new game, the stage list,
+    // Red 1; the player runs, summons the card in slot A with key 1 and fires the hand skill; the wave comes and
+    // hits. Each line's HUD line shows what play changed.
+    [Fact]
+    public void TheStartPlaysAStage_RunSummonFireAndTheWaveComes()
+    {
+        Boot();
+        (GM.Skip_Story, GM.Skip_Training, GM.World_Country[1], GM.DownCard[0]) = (true, true, true, true);
+        GM.PlayerDataSave();
+        string save = Application.persistentDataPath;
+        Scenes.ResetGame(save);
+        var output = new StringWriter();
+        var (stdout, stdin) = (System.Console.Out, System.Console.In);
+        System.Console.SetOut(output);
+        System.Console.SetIn(new StringReader("wait 3\nclick NewGame\nwait 6\nclick UiObject_4\nclick World_Red\nclick 10_Red_01\nwait 6\n"
+            + "hold RightArrow 0.5\nAlpha1\nbutton X\nwait 3\nbutton X\nwait 5\n"));
+        try { Program.Main(new[] { save }); }
+        finally { System.Console.SetOut(stdout); System.Console.SetIn(stdin); }
+
+        string[] lines = output.ToString().Split('\n');
+        string After(string line) => lines[System.Array.IndexOf(lines, "> " + line) + 2];
+        Assert.Contains("ＭＰ：80/100 minions 1/20", After("Alpha1"));       // slot A's card: 20 MP, one minion
+        Assert.Contains("in the stage 1 minions, 3 enemies", After("Alpha1"));
+        Assert.True(GameObject.FindWithTag("Player").transform.position.x > 1f);     // ran right
+        Assert.Contains("ＭＰ：40/100", After("wait 5"));                    // the hand skill's 20 MP, twice
+        Assert.Contains("enemies/left 3/3", After("wait 5"));                // the wave's three came
+        Assert.DoesNotContain("ＨＰ：100/100", After("wait 5"));              // and hit the player
+        Assert.DoesNotContain("Exception", output.ToString());
+        Assert.Empty(Engine.Exceptions);
+    }
 }
