@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 // The start: does the Unity player's part. It loads the first scene, then runs frames from typed lines:
 //   <KeyCode name>        the key pressed for one frame (e.g. Escape, M)
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
-//   click <object name>   a click on that active object
+//   click <object name>   a click on that active object (none reaches one off-screen)
 //   wait <seconds>        frames for that long
 // After each line it prints the new log lines, the active scene and UIManager's Game_Status. It ends at the end of
 // input or on Application.Quit. The save folder (persistentDataPath) is the first argument or the environment

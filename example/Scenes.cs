@@ -551,10 +551,11 @@ public static class Scenes
         show.Maou_anim = Add<Animator>("Maou", show.transform);
     }
 
-    // The developer panel, kept off-screen below the view: jumps to each cutscene and tutorial, EXP and souls.
+    // The developer panel, kept off-screen below the view but in the ending scene's view (its developer mode): jumps to
+    // each cutscene and tutorial, EXP and souls.
     static void DeveloperPanel(UIManager ui, EveryButton every, Language_UI lang)
     {
-        ui.GM_MOD.transform.localPosition = new Vector2(0f, -2000f);
+        ui.GM_MOD.transform.localPosition = new Vector2(0f, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Ending ? 0f : -2000f);
         var gm = ui.GM_MOD.AddComponent<GM_MOD>();
         gm.Flash_FX = lang.Flash_FX;
         for (int i = 0; i <= 8; i++) { int n = i; Button("CutScenes_" + n, ui.GM_MOD.transform, () => gm.CutScenes_(n)); }

@@ -68,7 +68,7 @@ public class FlowTests
         Input.TapKey(KeyCode.M);
         Engine.Frame(Dt);
         Assert.False(GM.GM_MOD_See);
-        Assert.Equal(-2000f, UI.GM_MOD.transform.localPosition.y);
+        Assert.Equal(0f, UI.GM_MOD.transform.localPosition.y);   // where the ending's view holds it
 
         GM.Skip_LvUp = true;
         PointerHost.Click(Scenes.Named("CutScenes_in_UI_10"));
@@ -87,6 +87,23 @@ public class FlowTests
         Assert.Equal("CutScenes_Red", Active);
         Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
         Assert.True(RunUntil(() => Object.FindObjectOfType<Language>().Text_Message.text == "US 1001"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // On the title the developer panel is active but off-screen, so a click on its buttons reaches nothing.
+    [Fact]
+    public void DeveloperPanel_OnTheTitle_OffScreen_TakesNoClick()
+    {
+        Boot();
+        Assert.True(UI.GM_MOD.activeInHierarchy);
+        GM.Skip_LvUp = true;
+        float exp = GM.Player_P.player_EXP;
+        PointerHost.Click(Scenes.Named("CutScenes_in_UI_10"));
+        PointerHost.Click(Scenes.Named("GM_Add_EXP"));
+        Engine.Frame(Dt);
+        Assert.True(GM.Skip_LvUp);
+        Assert.False(UI.UiObject[15].activeSelf);
+        Assert.Equal(exp, GM.Player_P.player_EXP);
         Assert.Empty(Engine.Exceptions);
     }
 

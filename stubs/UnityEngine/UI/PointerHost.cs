@@ -26,10 +26,13 @@ namespace UnityEngine.EventSystems
             data.eligibleForClick = true;
         }
 
-        /// <summary>A click (press and release) on target: OnPointerDown, then OnPointerClick on the first object from target up that handles it (a Button invokes onClick, a Toggle flips).</summary>
+        /// <summary>A click (press and release) on target: OnPointerDown, then OnPointerClick on the first object from target up that handles it (a Button invokes onClick, a Toggle flips). Nothing reaches a target under a canvas whose position lies outside the screen rect around that canvas.</summary>
         public static PointerEventData Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
             var data = NewData(button);
+            var canvas = target.GetComponentInParent<Canvas>();
+            Vector3 d = canvas == null ? Vector3.zero : target.transform.position - canvas.transform.position;
+            if (Mathf.Abs(d.x) > Screen.width / 2f || Mathf.Abs(d.y) > Screen.height / 2f) return data;
             Press(target, data);
             var clickGo = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             if (clickGo != null && clickGo == data.pointerPress) ExecuteEvents.Execute(clickGo, data, ExecuteEvents.pointerClickHandler);
