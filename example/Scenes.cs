@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -55,6 +56,11 @@ public static class Scenes
         typeof(AudioManager).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Application.persistentDataPath = dataPath ?? Directory.CreateTempSubdirectory().FullName;
         Application.systemLanguage = SystemLanguage.English;
+        // CustomButton's statics outlive a scene, as they do in Unity, but not a restart of the game.
+        ((List<CustomButton>)typeof(CustomButton).GetField("buttonList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        CustomButton.tempList.Clear();
+        CustomButton.currentButton = null;
+        CustomButton.isWaitingForKey = false;
         Register();
     }
 
@@ -369,7 +375,9 @@ public static class Scenes
         return holder.gameObject;
     }
 
-    // Options (UiObject 10): resolution and quality, language, delete save behind a warning, back to the title.
+    // Options (UiObject 10): resolution and quality, language, delete save behind a warning, back to the title; on the
+    // kept manager, the volume sliders (AudioOutput on the manager's object, so its Start applies the saved volumes)
+    // and the key bindings (CustomKey).
     static void Options(EveryButton every, UI_focus focus, Game_Scenes scenes, Language_UI lang, Transform panel)
     {
         focus.Option_canvas = panel.gameObject;
@@ -401,6 +409,30 @@ public static class Scenes
         Button("Delete_Yes", warning.transform, every.DeletePlayerData, () => warning.SetActive(false), focus.Warning_Off);
         focus.focus_Warning_NO = Button("Delete_No", warning.transform, () => warning.SetActive(false), focus.Warning_Off);
         focus.focus_To_title = Button("To_Title", panel, scenes.GoToGameTitleScene);
+
+        if (UIManager.UI_instance != null) return;   // a later scene's copy would wake them before it is gone
+        var volume = panel.parent.gameObject.AddComponent<AudioOutput>();
+        volume.audioMixer = new AudioMixer();
+        volume.Slider_Sound = Slider("Slider_Sound", panel, volume.SetMasterVolume);
+        volume.Slider_BGM = Slider("Slider_BGM", panel, volume.SetMusicVolume);
+        volume.Slider_SE = Slider("Slider_SE", panel, volume.SetSoundEffectVolume);
+        var keys = Add<CustomKey>("KeyBinding", panel);
+        foreach (string name in new[] { "resetBtn", "jumpBtn", "getDownBtn", "leftHeadBtn", "rightHeadBtn", "musicSwitchBtn" })
+        {
+            var button = Button(name, keys.transform);
+            Text("Text", button.transform);   // the label CustomKey and CustomButton look for
+            Set(keys, name, button);
+        }
+    }
+
+    // A volume slider in decibels, at full volume until moved.
+    static Slider Slider(string name, Transform parent, UnityAction<float> onChange)
+    {
+        var slider = Add<Slider>(name, parent);
+        slider.minValue = -80;
+        slider.maxValue = 0;
+        slider.onValueChanged.AddListener(onChange);
+        return slider;
     }
 
     // What Language_UI and Language both show a dialogue with: the message box (animated, with its click sound; a
