@@ -15,7 +15,7 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
     const float Dt = 1f / 60f;
-    static float copyrightShown;
+    static float copyrightShown, flashShown;
 
     public static void Main(string[] args)
     {
@@ -62,7 +62,9 @@ public static class Program
         }
     }
 
-    // One frame. The copyright panel's animation reaches its END state after 2 s on screen, as its clip would.
+    // One frame. The copyright panel's animation reaches its END state after 2 s on screen, and the flash (Flash_FX) its
+    // Void state (the screen covered) 1 s after its Flash_Slow trigger, as their clips would (in real time); hidden, the
+    // flash is back in its first state, as an animator starts over.
     static void Step()
     {
         GameObject copyright = UIManager.UI_instance != null ? UIManager.UI_instance.Copyright : null;
@@ -73,6 +75,14 @@ public static class Program
             if (copyrightShown >= 2f && !clip.GetCurrentAnimatorStateInfo(0).IsName("END")) clip.Play("END");
         }
         else copyrightShown = 0;
+        Animator flash = UIManager.UI_instance != null ? UIManager.UI_instance.GetComponent<Language_UI>().Flash_FX : null;
+        if (flash != null && !flash.gameObject.activeInHierarchy) flash.Play("Idle");
+        if (flash != null && flash.gameObject.activeInHierarchy && flash.GetBool("Flash_Slow"))
+        {
+            flashShown += Dt;
+            if (flashShown >= 1f) { flash.ResetTrigger("Flash_Slow"); flash.Play("Void"); }
+        }
+        else flashShown = 0;
         Engine.Frame(Dt);
     }
 

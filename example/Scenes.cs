@@ -209,15 +209,16 @@ public static class Scenes
         lang._07_Loading = Texts("Loading_Text", 1, p[11].transform);
         lang.Loading_Tips = Add<TextMeshProUGUI>("Loading_Tips", p[11].transform);
 
-        // Win, lose and pause: title, result (hidden for the first seconds) and the button back.
+        // Win, lose and pause: title, result (hidden for the first seconds) and the button back (a won stage to the stage
+        // select, a lost one to the ready space; a paused one is reset).
         lang._04_WIN = Texts("Win_Text", 2, p[12].transform);
         Panel("Win_Result", p[12].transform);
         focus.Win_ComeBack = Button("Win_ComeBack", p[12].transform, scenes.WinToSelectStage);
         lang._05_LOSE = Texts("Lose_Text", 2, p[13].transform);
         Panel("Lose_Result", p[13].transform);
-        focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform);
+        focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform, scenes.GoToReadyingScene);
         lang._06_Pause = Texts("Pause_Text", 2, p[14].transform);
-        focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform);
+        focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform, scenes.ResetScene);
 
         ui.P_room = new GameObject[7];
         ui.reciprocal = new Text[7];

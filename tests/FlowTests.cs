@@ -34,7 +34,9 @@ public class FlowTests
         Assert.Equal("BGM_Red_0", UI.stage_music.GetComponent<AudioSource>().clip.name);
 
         var stage = GameObject.Find("spawner_E");
-        Flow.ResetScene();
+        Input.TapKey(KeyCode.Escape);                        // paused, the stage is reset from the pause panel
+        Engine.Frame(Dt);
+        PointerHost.Click(UI.GetComponent<UI_focus>().Pause_ComeBack.gameObject);
         RunUntil(() => false, 1f);
         Assert.Equal(stage, GameObject.Find("spawner_E"));   // held until the flash has covered the screen
         LangUI.Flash_FX.Play("Void");
@@ -43,6 +45,7 @@ public class FlowTests
         Assert.NotEqual(stage, GameObject.Find("spawner_E"));
         Assert.Equal("10_Red_01", Active);
         Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        Assert.False(UI.GamePaused || UI.UiObject[14].activeSelf);
         Assert.True(RunUntil(() => !LangUI.Flash_FX.gameObject.activeSelf, 1f));
 
         Flow.GoToGameTitleScene();
@@ -51,6 +54,23 @@ public class FlowTests
         Assert.Equal(UIManager.G_Status.GameTitle, UI.Game_Status);
         Assert.True(UI.transform.GetChild(0).gameObject.activeSelf);
         Assert.All(UI.UiObject.Take(15).Where((o, i) => i != 1), o => Assert.False(o.activeSelf));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A lost stage's button leads back to the ready space through the fade, the lose panel closed.
+    [Fact]
+    public void LostStage_ComeBackLeadsToTheReadySpace()
+    {
+        ReadySpace(gm => gm.World_Country[1] = true);
+        EnterStage(1, 1);
+        UI.GamePaused = true;                               // as the player's death leaves the stage
+        UI.Game_Status = UIManager.G_Status.Lose;
+        UI.UiObject[13].SetActive(true);
+        PointerHost.Click(UI.GetComponent<UI_focus>().Lose_ComeBack.gameObject);
+        Assert.True(RunUntil(() => Active == Scenes.ReadySpace));
+        Settle();
+        Assert.Equal(UIManager.G_Status.Readying, UI.Game_Status);
+        Assert.False(UI.GamePaused || UI.UiObject[13].activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
