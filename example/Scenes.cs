@@ -697,6 +697,7 @@ public static class Scenes
         lv.UpNeedSoul = Enumerable.Range(1, 10).Select(i => i * 10).ToArray();
         lv.UpNeed_Soul = Text("UpNeed_Soul", page);
         lv.Particle_Obj = Enumerable.Range(0, 3).Select(i => Add<ParticleSystem>("LvUp_FX_" + i, page)).ToArray();
+        foreach (var fx in lv.Particle_Obj) { var main = fx.main; main.loop = false; }   // one burst: LvUp_Player waits for its end
         lv.SE_Clips = Enumerable.Range(0, 3).Select(i => Clip("LvUp_Player_SE_" + i)).ToArray();
         focus.focus_Lv.onClick.AddListener(lv.EXPtoLV);
         focus.focus_Lv.gameObject.AddComponent<LvUpButton_Navigation>();

@@ -117,6 +117,19 @@ public class LevelUpTests
         Assert.Equal((after, total, secret), (gm.Stronghold_LV, gm.minions_total, Scenes.Named("Secret_Room").activeSelf));
     }
 
+    // A stronghold level's effect ends; then the minion cap text and the message show, and the level is saved.
+    [Fact]
+    public void LevelUp_Stronghold_AfterTheEffect_CapTextMessageAndSave()
+    {
+        var gm = LevelUpPage(g => { g.Player_P.player_LV = 10; g.Player_P.SoulCount = 10; });
+        Click("Lv_Stronghold");
+        Engine.Run(11f);
+        Assert.Equal("0/25", UIManager.UI_instance.UiObject[8].GetComponent<LvUp_Player>().Minions_info.text);
+        Assert.Equal(UIManager.UI_instance.GetComponent<Language_UI>().Message_Obj, EventSystem.current.currentSelectedGameObject);
+        Assert.Equal(1, CardScene.Restart().Stronghold_LV);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Each card level costs its LvUpNeedSoul entry and multiplies the stats: x1.2 to level 3, x1.4 to 4, x1.6 to 5.
     [Theory]
     [InlineData(0, 10, 1.2f)]
