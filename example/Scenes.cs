@@ -669,6 +669,7 @@ public static class Scenes
     // holder > cell > (card, LvUp > UP)
     static void CardHolder(GameObject holder)
     {
+        holder.GetComponent<Selectable>().navigation = new Navigation { mode = Navigation.Mode.Explicit };   // the script's links
         holder.AddComponent<AudioSource>();
         var card = holder.GetComponentInChildren<DragAndDropItem>();
         card.gameObject.AddComponent<Animator>();

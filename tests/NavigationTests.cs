@@ -57,6 +57,23 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Pad moves from a card follow the links its navigation script sets: along the lower row, up to the first top card
+    // and along the top row to the next shown card.
+    [Fact]
+    public void Pad_MovesBetweenCardsByTheirLinks()
+    {
+        ReadyWithCards();
+        PadPress();
+        Engine.Frame();
+        Focus.focus_Dcard[0].Select();
+        foreach (var (move, card) in new[] { (MoveDirection.Right, "D_card(B)"), (MoveDirection.Up, "Top_Card_1"), (MoveDirection.Right, "Top_Card_8") })
+        {
+            Assert.True(PointerHost.Move(move));
+            Assert.Equal(card, Selected.name);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // With a pad at Start the title focuses New Game; Options moves focus into the panel once the title menu closes
     // (UI_focus_null), and back to the title the closing options panel hands focus back to New Game.
     [Fact]
