@@ -203,7 +203,6 @@ public static class Scenes
         focus.focus_Lv = Button("Lv", p[8].transform);
         focus.focus_Lv_Stronghold = Button("Lv_Stronghold", p[8].transform);
         focus.focus_Secret_Room = Button("Secret_Room", p[8].transform, every.Secret_Room);
-        focus.focus_Cage = Button("Cage", p[8].transform);
         focus.LvUp_canvas = p[8];
 
         lang._07_Loading = Texts("Loading_Text", 1, p[11].transform);
@@ -618,8 +617,8 @@ public static class Scenes
 
     // What the kept manager's menus carry (jobs 26, 27): UI_focus_null on the title menu and the options panel (they
     // drop the selection when they close), the achievement panel's SteamAchievement with its 50 entries (off-screen),
-    // PageView on the two page arrows, the cage button's Princess_Zone with its room (closed; UI_focus and the lower
-    // cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
+    // PageView on the two page arrows, the cage button's (focus_Cage) Princess_Zone with its room (closed; UI_focus and
+    // the lower cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
     static void MenuParts(UIManager ui, UI_focus focus)
     {
         ui.transform.GetChild(0).gameObject.AddComponent<UI_focus_null>();
@@ -650,7 +649,7 @@ public static class Scenes
             arrow.onClick.AddListener(page.GotoPos);
         }
 
-        var cage = Button("Cage_Zone", ui.UiObject[18].transform);
+        var cage = focus.focus_Cage = Button("Cage_Zone", ui.UiObject[18].transform);
         var zone = cage.gameObject.AddComponent<Princess_Zone>();
         zone.Cage_Canvas = cage.gameObject;
         cage.gameObject.AddComponent<Animator>();

@@ -74,6 +74,19 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Down from the first lower card leads to the cage menu's button, shown once red's cage room is open.
+    [Fact]
+    public void Pad_DownFromTheFirstLowerCard_ReachesTheCageMenu()
+    {
+        ReadyWithCards(g => g.Skip_Red[1] = true);
+        PadPress();
+        Engine.Frame();
+        Focus.focus_Dcard[0].Select();
+        Assert.True(PointerHost.Move(MoveDirection.Down));
+        Assert.Equal(Cage.gameObject, Selected);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // With a pad at Start the title focuses New Game; Options moves focus into the panel once the title menu closes
     // (UI_focus_null), and back to the title the closing options panel hands focus back to New Game.
     [Fact]
