@@ -669,7 +669,7 @@ public static class Scenes
     static void CardHolder(GameObject holder)
     {
         holder.GetComponent<Selectable>().navigation = new Navigation { mode = Navigation.Mode.Explicit };   // the script's links
-        holder.AddComponent<AudioSource>();
+        holder.AddComponent<AudioSource>().clip = Clip("Swap_SE");   // the sound of a swap
         var card = holder.GetComponentInChildren<DragAndDropItem>();
         card.gameObject.AddComponent<Animator>();
         var lv = Add<LvUp_Minions>("LvUp", card.transform.parent);

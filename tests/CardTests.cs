@@ -44,6 +44,7 @@ public class CardTests
         Assert.Equal((true, 3, 1, 10f, 0), (gm.Buff_A, gm.Buff_A_NO, gm.Buff_A_LV, gm.Buff_A_ATK, gm.T_01_NO));
         Assert.False(t01.use_X || a.use_Y);
         Assert.Null(gm.X_obj);
+        Assert.True(CardScene.Holder("T_01").GetComponent<AudioSource>().isPlaying);   // the swap sound
         AssertSaved();
         Assert.Empty(Engine.Exceptions);
         var saved = CardScene.Restart();
