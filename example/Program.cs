@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 // The start: does the Unity player's part. It loads the first scene, then runs frames from typed lines:
 //   <KeyCode name>        the key pressed for one frame (e.g. Escape, M)
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
-//   click <object name>   a click on that active object
+//   click <object name>   a click on that active object (none reaches one off-screen)
 //   wait <seconds>        frames for that long
 //   hold <key or button> <seconds>   the key (or input button) held down for that long; the arrow keys also move
 //                         the Horizontal and Vertical axes, as Unity's default input settings bind them
@@ -24,7 +24,7 @@ public static class Program
         [KeyCode.RightArrow] = ("Horizontal", 1f), [KeyCode.LeftArrow] = ("Horizontal", -1f),
         [KeyCode.UpArrow] = ("Vertical", 1f), [KeyCode.DownArrow] = ("Vertical", -1f),
     };
-    static float copyrightShown;
+    static float copyrightShown, flashShown;
 
     public static void Main(string[] args)
     {
@@ -83,7 +83,9 @@ public static class Program
         }
     }
 
-    // One frame. The copyright panel's animation reaches its END state after 2 s on screen, as its clip would.
+    // One frame. The copyright panel's animation reaches its END state after 2 s on screen, and the flash (Flash_FX) its
+    // Void state (the screen covered) 1 s after its Flash_Slow trigger, as their clips would (in real time); hidden, the
+    // flash is back in its first state, as an animator starts over.
     static void Step()
     {
         GameObject copyright = UIManager.UI_instance != null ? UIManager.UI_instance.Copyright : null;
@@ -94,6 +96,14 @@ public static class Program
             if (copyrightShown >= 2f && !clip.GetCurrentAnimatorStateInfo(0).IsName("END")) clip.Play("END");
         }
         else copyrightShown = 0;
+        Animator flash = UIManager.UI_instance != null ? UIManager.UI_instance.GetComponent<Language_UI>().Flash_FX : null;
+        if (flash != null && !flash.gameObject.activeInHierarchy) flash.Play("Idle");
+        if (flash != null && flash.gameObject.activeInHierarchy && flash.GetBool("Flash_Slow"))
+        {
+            flashShown += Dt;
+            if (flashShown >= 1f) { flash.ResetTrigger("Flash_Slow"); flash.Play("Void"); }
+        }
+        else flashShown = 0;
         Engine.Frame(Dt);
     }
 

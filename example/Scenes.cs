@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -55,6 +56,11 @@ public static class Scenes
         typeof(AudioManager).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Application.persistentDataPath = dataPath ?? Directory.CreateTempSubdirectory().FullName;
         Application.systemLanguage = SystemLanguage.English;
+        // CustomButton's statics outlive a scene, as they do in Unity, but not a restart of the game.
+        ((List<CustomButton>)typeof(CustomButton).GetField("buttonList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        CustomButton.tempList.Clear();
+        CustomButton.currentButton = null;
+        CustomButton.isWaitingForKey = false;
         Register();
     }
 
@@ -218,21 +224,21 @@ public static class Scenes
         focus.focus_Lv = Button("Lv", p[8].transform);
         focus.focus_Lv_Stronghold = Button("Lv_Stronghold", p[8].transform);
         focus.focus_Secret_Room = Button("Secret_Room", p[8].transform, every.Secret_Room);
-        focus.focus_Cage = Button("Cage", p[8].transform);
         focus.LvUp_canvas = p[8];
 
         lang._07_Loading = Texts("Loading_Text", 1, p[11].transform);
         lang.Loading_Tips = Add<TextMeshProUGUI>("Loading_Tips", p[11].transform);
 
-        // Win, lose and pause: title, result (hidden for the first seconds) and the button back.
+        // Win, lose and pause: title, result (hidden for the first seconds) and the button back (a won stage to the stage
+        // select, a lost one to the ready space; a paused one is reset).
         lang._04_WIN = Texts("Win_Text", 2, p[12].transform);
         Panel("Win_Result", p[12].transform);
         focus.Win_ComeBack = Button("Win_ComeBack", p[12].transform, scenes.WinToSelectStage);
         lang._05_LOSE = Texts("Lose_Text", 2, p[13].transform);
         Panel("Lose_Result", p[13].transform);
-        focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform);
+        focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform, scenes.GoToReadyingScene);
         lang._06_Pause = Texts("Pause_Text", 2, p[14].transform);
-        focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform);
+        focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform, scenes.ResetScene);
 
         ui.P_room = new GameObject[7];
         ui.reciprocal = new Text[7];
@@ -398,7 +404,9 @@ public static class Scenes
         return holder.gameObject;
     }
 
-    // Options (UiObject 10): resolution and quality, language, delete save behind a warning, back to the title.
+    // Options (UiObject 10): resolution and quality, language, delete save behind a warning, back to the title; on the
+    // kept manager, the volume sliders (AudioOutput on the manager's object, so its Start applies the saved volumes)
+    // and the key bindings (CustomKey).
     static void Options(EveryButton every, UI_focus focus, Game_Scenes scenes, Language_UI lang, Transform panel)
     {
         focus.Option_canvas = panel.gameObject;
@@ -430,6 +438,30 @@ public static class Scenes
         Button("Delete_Yes", warning.transform, every.DeletePlayerData, () => warning.SetActive(false), focus.Warning_Off);
         focus.focus_Warning_NO = Button("Delete_No", warning.transform, () => warning.SetActive(false), focus.Warning_Off);
         focus.focus_To_title = Button("To_Title", panel, scenes.GoToGameTitleScene);
+
+        if (UIManager.UI_instance != null) return;   // a later scene's copy would wake them before it is gone
+        var volume = panel.parent.gameObject.AddComponent<AudioOutput>();
+        volume.audioMixer = new AudioMixer();
+        volume.Slider_Sound = Slider("Slider_Sound", panel, volume.SetMasterVolume);
+        volume.Slider_BGM = Slider("Slider_BGM", panel, volume.SetMusicVolume);
+        volume.Slider_SE = Slider("Slider_SE", panel, volume.SetSoundEffectVolume);
+        var keys = Add<CustomKey>("KeyBinding", panel);
+        foreach (string name in new[] { "resetBtn", "jumpBtn", "getDownBtn", "leftHeadBtn", "rightHeadBtn", "musicSwitchBtn" })
+        {
+            var button = Button(name, keys.transform);
+            Text("Text", button.transform);   // the label CustomKey and CustomButton look for
+            Set(keys, name, button);
+        }
+    }
+
+    // A volume slider in decibels, at full volume until moved.
+    static Slider Slider(string name, Transform parent, UnityAction<float> onChange)
+    {
+        var slider = Add<Slider>(name, parent);
+        slider.minValue = -80;
+        slider.maxValue = 0;
+        slider.onValueChanged.AddListener(onChange);
+        return slider;
     }
 
     // What Language_UI and Language both show a dialogue with: the message box (animated, with its click sound; a
@@ -593,10 +625,11 @@ public static class Scenes
         show.Maou_anim = Add<Animator>("Maou", show.transform);
     }
 
-    // The developer panel, kept off-screen below the view: jumps to each cutscene and tutorial, EXP and souls.
+    // The developer panel, kept off-screen below the view but in the ending scene's view (its developer mode): jumps to
+    // each cutscene and tutorial, EXP and souls.
     static void DeveloperPanel(UIManager ui, EveryButton every, Language_UI lang)
     {
-        ui.GM_MOD.transform.localPosition = new Vector2(0f, -2000f);
+        ui.GM_MOD.transform.localPosition = new Vector2(0f, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Ending ? 0f : -2000f);
         var gm = ui.GM_MOD.AddComponent<GM_MOD>();
         gm.Flash_FX = lang.Flash_FX;
         for (int i = 0; i <= 8; i++) { int n = i; Button("CutScenes_" + n, ui.GM_MOD.transform, () => gm.CutScenes_(n)); }
@@ -626,8 +659,8 @@ public static class Scenes
 
     // What the kept manager's menus carry (jobs 26, 27): UI_focus_null on the title menu and the options panel (they
     // drop the selection when they close), the achievement panel's SteamAchievement with its 50 entries (off-screen),
-    // PageView on the two page arrows, the cage button's Princess_Zone with its room (closed; UI_focus and the lower
-    // cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
+    // PageView on the two page arrows, the cage button's (focus_Cage) Princess_Zone with its room (closed; UI_focus and
+    // the lower cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
     static void MenuParts(UIManager ui, UI_focus focus)
     {
         ui.transform.GetChild(0).gameObject.AddComponent<UI_focus_null>();
@@ -658,7 +691,7 @@ public static class Scenes
             arrow.onClick.AddListener(page.GotoPos);
         }
 
-        var cage = Button("Cage_Zone", ui.UiObject[18].transform);
+        var cage = focus.focus_Cage = Button("Cage_Zone", ui.UiObject[18].transform);
         var zone = cage.gameObject.AddComponent<Princess_Zone>();
         zone.Cage_Canvas = cage.gameObject;
         cage.gameObject.AddComponent<Animator>();
@@ -677,7 +710,8 @@ public static class Scenes
     // holder > cell > (card, LvUp > UP)
     static void CardHolder(GameObject holder)
     {
-        holder.AddComponent<AudioSource>();
+        holder.GetComponent<Selectable>().navigation = new Navigation { mode = Navigation.Mode.Explicit };   // the script's links
+        holder.AddComponent<AudioSource>().clip = Clip("Swap_SE");   // the sound of a swap
         var card = holder.GetComponentInChildren<DragAndDropItem>();
         card.gameObject.AddComponent<Animator>();
         var lv = Add<LvUp_Minions>("LvUp", card.transform.parent);
@@ -705,6 +739,7 @@ public static class Scenes
         lv.UpNeedSoul = Enumerable.Range(1, 10).Select(i => i * 10).ToArray();
         lv.UpNeed_Soul = Text("UpNeed_Soul", page);
         lv.Particle_Obj = Enumerable.Range(0, 3).Select(i => Add<ParticleSystem>("LvUp_FX_" + i, page)).ToArray();
+        foreach (var fx in lv.Particle_Obj) { var main = fx.main; main.loop = false; }   // one burst: LvUp_Player waits for its end
         lv.SE_Clips = Enumerable.Range(0, 3).Select(i => Clip("LvUp_Player_SE_" + i)).ToArray();
         focus.focus_Lv.onClick.AddListener(lv.EXPtoLV);
         focus.focus_Lv.gameObject.AddComponent<LvUpButton_Navigation>();
