@@ -128,10 +128,10 @@ public class StartTests
     }
 
     // The start plays a stage from typed lines: a save with the Red world open, the title's new game, the stage list,
-    // Red 1; the player runs, summons the card in slot A with key 1 and fires the hand skill; the wave comes and
-    // hits. Each line's HUD line shows what play changed.
+    // Red 1; the player steps back, summons the card in slot A with key 1 twice and fires the hand skill; the wave is
+    // fought until the stage is won, saved and Red 2 opens. Each line's HUD line shows what play changed.
     [Fact]
-    public void TheStartPlaysAStage_RunSummonFireAndTheWaveComes()
+    public void TheStartPlaysAStage_RunSummonFireAndWinTheWave()
     {
         Boot();
         (GM.Skip_Story, GM.Skip_Training, GM.World_Country[1], GM.DownCard[0]) = (true, true, true, true);
@@ -142,7 +142,7 @@ public class StartTests
         var (stdout, stdin) = (System.Console.Out, System.Console.In);
         System.Console.SetOut(output);
         System.Console.SetIn(new StringReader("wait 3\nclick NewGame\nwait 6\nclick UiObject_4\nclick World_Red\nclick 10_Red_01\nwait 6\n"
-            + "hold RightArrow 0.5\nAlpha1\nbutton X\nwait 3\nbutton X\nwait 5\n"));
+            + "hold LeftArrow 0.3\nAlpha1\nbutton X\nwait 2.5\nAlpha1\nwait 12\n"));
         try { Program.Main(new[] { save }); }
         finally { System.Console.SetOut(stdout); System.Console.SetIn(stdin); }
 
@@ -150,10 +150,10 @@ public class StartTests
         string After(string line) => lines[System.Array.IndexOf(lines, "> " + line) + 2];
         Assert.Contains("ＭＰ：80/100 minions 1/20", After("Alpha1"));       // slot A's card: 20 MP, one minion
         Assert.Contains("in the stage 1 minions, 3 enemies", After("Alpha1"));
-        Assert.True(GameObject.FindWithTag("Player").transform.position.x > 1f);     // ran right
-        Assert.Contains("ＭＰ：40/100", After("wait 5"));                    // the hand skill's 20 MP, twice
-        Assert.Contains("enemies/left 3/3", After("wait 5"));                // the wave's three came
-        Assert.DoesNotContain("ＨＰ：100/100", After("wait 5"));              // and hit the player
+        Assert.Contains("ＭＰ：60/100", After("wait 2.5"));                  // the hand skill's 20 MP
+        Assert.Contains("> wait 12\n  scene 10_Red_01, Game_Status Win", output.ToString());
+        Assert.True(GameObject.FindWithTag("Player").transform.position.x < -1f);    // stepped back
+        Assert.True(GM.Red_Clear[0] && UI.Red_Scene[1].activeSelf);
         Assert.DoesNotContain("Exception", output.ToString());
         Assert.Empty(Engine.Exceptions);
     }
