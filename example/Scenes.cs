@@ -579,18 +579,22 @@ public static class Scenes
     /// <summary>
     /// A stage as the scene flow meets it: its own managers, the EventSystem, the main camera, the stage's content
     /// (StageScene: ground, player, pool, camera targets), the minion spawner with a prefab for each card's minion,
-    /// the wave spawner that the stage's intro starts, and the level boundary. Its one wave brings three placeholder
-    /// enemies, the stage's goal; from Orange on, stage 7 adds its boss, the boss goal.
+    /// the wave spawner that the stage's intro starts, the level boundary and a wall in the wave's way. Its one wave
+    /// brings three placeholder enemies, the stage's goal, each leaving a grave; from Orange on, stage 7 adds its boss,
+    /// the boss goal, who drops a heal.
     /// </summary>
     public static void BuildStage(int world, int stage)
     {
         Managers();
         SceneBasics();
         var s = StageScene.Create();
-        s.MinionSpawner(-3f, Enumerable.Range(1, 12).Select(n => s.MinionPrefab(n, Minions.Attack_Status.Melee)).ToArray());
+        var minions = Enumerable.Range(1, 12).Select(n => s.MinionPrefab(n, Minions.Attack_Status.Melee)).ToArray();
+        s.MinionSpawner(-3f, minions);
         bool boss = world > 1 && stage == 7;
         var byType = new GameObject[26];   // the walker (type 1), the boss (type 2), the two flying types the spawner raises
         (byType[0], byType[1]) = (Walker(s.EnemyPrefab(1, Enemy.Attack_Status.Melee)), Walker(s.EnemyPrefab(101, Enemy.Attack_Status.Melee)));
+        byType[0].GetComponent<Enemy>().EnemyGrave = s.GravePrefab(minions[0]);   // a fallen walker's grave raises a minion
+        (byType[1].GetComponent<Enemy>().LootItem, byType[1].GetComponent<Enemy>().GetLootItemProbability) = (new[] { s.LootPrefab(LootItem.ItemType.HpItem) }, new[] { 100 });
         (byType[9], byType[25]) = (s.EnemyPrefab(10, Enemy.Attack_Status.Melee), s.EnemyPrefab(26, Enemy.Attack_Status.Melee));
         s.WaveSpawner(16f, w =>
         {
@@ -600,6 +604,7 @@ public static class Scenes
             if (boss) (w.Stage_Boss_i, w.EnemiesTypeNo2, w.IntervalTime_2, w.TotalPopTime_2) = (1, Spawner_E.Enemies_Type.E02_村民, 3f, 3f);
         }, byType);
         StageScene.Boundary(-30f, 30f, -5f, 12f);
+        UnityEngine.Object.Instantiate(s.WallPrefab("Obstacle", 20f), new Vector3(8f, 0f, 0f), Quaternion.identity);   // the wave breaks it
     }
 
     // A wave's enemy: 10 HP, walks at the player and hits for 5.

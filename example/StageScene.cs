@@ -411,6 +411,50 @@ public class StageScene
         front.localPosition = new Vector3(0.6f, 0f, 0f);
     }
 
+    /// <summary>A wall (Obstacle) prefab: a body held by no gravity until it falls, its solid collider, sound, canvases.</summary>
+    public GameObject WallPrefab(string tag, float hp, int lv = 0)
+    {
+        GameObject go = Prefab("Wall");
+        go.tag = tag;
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Trigger(go, 1f).size = new Vector2(1f, 3f);     // solid once it has stood 0.2 s
+        go.AddComponent<AudioSource>();
+        Obstacle wall = go.AddComponent<Obstacle>();
+        (wall.HP_f, wall.HP_Max, wall.LV_int, wall.deathClips) = (hp, hp, lv, Clip("collapse"));
+        wall.hurt_Obj = Child(go, "hurt_Canvas").AddComponent<hurt_Canvas>();
+        wall.hurt_Obj.hudText = HurtTextPrefab;
+        wall.heal_Obj = Child(go, "heal_Canvas").AddComponent<heal_Canvas>();
+        wall.heal_Obj.HudText = HealTextPrefab;
+        return go;
+    }
+    /// <summary>A grave (SkullReborn) prefab raising `minion`: smoke particles, body and its sprite as children 0-2, a falling trigger body.</summary>
+    public GameObject GravePrefab(GameObject minion)
+    {
+        GameObject go = Prefab("Grave");
+        Child(go, "Pop").AddComponent<ParticleSystem>();
+        Child(go, "body");
+        Child(go, "skull").AddComponent<SpriteRenderer>();
+        go.AddComponent<Rigidbody2D>();
+        Trigger(go, 1f);
+        go.AddComponent<Animator>();
+        go.AddComponent<AudioSource>();
+        SkullReborn grave = go.AddComponent<SkullReborn>();
+        grave.minions = new[] { minion };
+        (grave.HP_Max, grave.MP_Max, grave.HEAL_f, grave.ATK_f, grave.ATK_Force_f, grave.MOVE_f) = (100f, 10f, 5f, 10f, 2f, 1f);
+        return go;
+    }
+    /// <summary>A loot prefab: the falling root body, the LootItem on its trigger child, the seven pick-up sounds.</summary>
+    public GameObject LootPrefab(LootItem.ItemType type)
+    {
+        GameObject go = Prefab("Loot_" + type);
+        go.AddComponent<Rigidbody2D>();
+        GameObject item = Child(go, "item");
+        Trigger(item, 0.5f);
+        LootItem loot = item.AddComponent<LootItem>();
+        (loot.LootItemType, loot.pickupClip) = (type, Clips(7));
+        return go;
+    }
+
     // A spawner standing at x, its spawn particles as child 0.
     static T SpawnerAt<T>(string name, float x) where T : MonoBehaviour
     {

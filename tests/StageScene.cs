@@ -62,61 +62,16 @@ public static class StageFight
 
     /// <summary>
     /// Playing stage `stage` of the Red world, reached with the stages before it cleared: the select buttons past it
-    /// still locked (shut), the win panel with its two result children.
+    /// still locked (shut).
     /// </summary>
     public static void RedStage(this StageScene s, int stage)
     {
         (s.GM.Red_now, s.GM.Red_max) = (stage, stage - 1);
         for (int i = 0; i < 7; i++) s.UI.Red_Scene[i].SetActive(i < stage);
-        GameObject win = s.UI.UiObject[12];
-        while (win.transform.childCount < 3) StageScene.Child(win, "Result_" + win.transform.childCount);
     }
 
-    /// <summary>A wall (Obstacle) prefab: a body held by no gravity until it falls, its solid collider, sound, canvases.</summary>
-    public static GameObject WallPrefab(this StageScene s, string tag, float hp, int lv = 0)
-    {
-        GameObject go = s.Prefab("Wall");
-        go.tag = tag;
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        StageScene.Trigger(go, 1f).size = new Vector2(1f, 3f);     // solid once it has stood 0.2 s
-        go.AddComponent<AudioSource>();
-        Obstacle wall = go.AddComponent<Obstacle>();
-        (wall.HP_f, wall.HP_Max, wall.LV_int, wall.deathClips) = (hp, hp, lv, StageScene.Clip("collapse"));
-        wall.hurt_Obj = StageScene.Child(go, "hurt_Canvas").AddComponent<hurt_Canvas>();
-        wall.hurt_Obj.hudText = s.HurtTextPrefab;
-        wall.heal_Obj = StageScene.Child(go, "heal_Canvas").AddComponent<heal_Canvas>();
-        wall.heal_Obj.HudText = s.HealTextPrefab;
-        return go;
-    }
 
-    /// <summary>A grave (SkullReborn) prefab raising `minion`: smoke particles, body and its sprite as children 0-2, a falling trigger body.</summary>
-    public static GameObject GravePrefab(this StageScene s, GameObject minion)
-    {
-        GameObject go = s.Prefab("Grave");
-        StageScene.Child(go, "Pop").AddComponent<ParticleSystem>();
-        StageScene.Child(go, "body");
-        StageScene.Child(go, "skull").AddComponent<SpriteRenderer>();
-        go.AddComponent<Rigidbody2D>();
-        StageScene.Trigger(go, 1f);
-        go.AddComponent<Animator>();
-        go.AddComponent<AudioSource>();
-        SkullReborn grave = go.AddComponent<SkullReborn>();
-        grave.minions = new[] { minion };
-        (grave.HP_Max, grave.MP_Max, grave.HEAL_f, grave.ATK_f, grave.ATK_Force_f, grave.MOVE_f) = (100f, 10f, 5f, 10f, 2f, 1f);
-        return go;
-    }
 
-    /// <summary>A loot prefab: the falling root body, the LootItem on its trigger child, the seven pick-up sounds.</summary>
-    public static GameObject LootPrefab(this StageScene s, LootItem.ItemType type)
-    {
-        GameObject go = s.Prefab("Loot_" + type);
-        go.AddComponent<Rigidbody2D>();
-        GameObject item = StageScene.Child(go, "item");
-        StageScene.Trigger(item, 0.5f);
-        LootItem loot = item.AddComponent<LootItem>();
-        (loot.LootItemType, loot.pickupClip) = (type, StageScene.Clips(7));
-        return go;
-    }
 
     /// <summary>Runs frames until done holds or max seconds pass; whether it holds.</summary>
     public static bool Until(this StageScene s, Func<bool> done, float max)
