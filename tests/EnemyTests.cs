@@ -224,6 +224,26 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Boss 5's and 6's shots from the pool strike the minion they touch and burst into their explosion.
+    [Theory]
+    [InlineData(5)]
+    [InlineData(6)]
+    public void BossShotsStrikeAMinionAndExplode(int boss)
+    {
+        var s = StageFight.Build();
+        Minions minion = StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f);
+        minion.HP_Max = 100f;
+        s.Frame();
+        GameObject shot = boss == 5 ? s.Pool.GetPooled_Boss_5() : s.Pool.GetPooled_Boss_6();
+        shot.GetComponent<Enemy_Melee>().ATK_f = 30f;
+        shot.transform.position = minion.transform.position;
+        shot.SetActive(true);
+        s.Frame(3);
+        Assert.True(minion.HP_f < 100f);
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // LookBack watches behind the enemy: the player seen there turns it round once.
     [Theory]
     [InlineData(-5f, true)]

@@ -154,6 +154,9 @@ public class SkillTests
         Obstacle wall = Spawned("BarrierWall").GetComponent<Obstacle>();
         Assert.Equal(2, wall.LV_int);
         Assert.Equal(100f * 1.4f, wall.HP_Max, 3);
+        Minions minion = StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.Melee), wall.transform.position.x - 1.5f);
+        (minion.HP_Max, minion.MOVE_f) = (100f, 2f);
+        s.Run(1.5f);                                           // walks into the player's own wall
         Assert.Empty(Engine.Exceptions);
     }
 
