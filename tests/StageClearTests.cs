@@ -69,6 +69,23 @@ public class StageClearTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // RecyclePool counts an enemy entering its zone and removes it; as it goes, its leaving the zone counts again.
+    [Fact]
+    public void RecyclePool_CountsTheEnemyOnEnterAndAgainAsItLeaves()
+    {
+        var s = StageFight.Build();
+        s.GM.enemies_in_stage = 5;
+        GameObject pool = new GameObject("RecyclePool");
+        pool.transform.position = new Vector3(20f, 0f, 0f);
+        StageScene.Trigger(pool, 2f);
+        pool.AddComponent<RecyclePool>();
+        Enemy enemy = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 20f);
+        Assert.True(s.Until(() => enemy == null, 1f));
+        s.Frame();
+        Assert.Equal((2, 3, 2), (s.GM.Stage_Kill, s.GM.enemies_in_stage, s.GM.Total_KillsEnemy_i));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // The player falling out of the boundary stops the camera following, and two seconds later the stage scene is
     // loaded afresh with the stage's counts cleared.
     [Fact]

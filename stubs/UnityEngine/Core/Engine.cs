@@ -107,6 +107,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform) DestroyNow(child.gameObject);
+                Physics2D.Detach(go);
                 // Every script is disabled before any component goes, so OnDisable still finds its siblings.
                 foreach (var b in go.components.OfType<MonoBehaviour>().Where(b => b.onEnabled).ToList()) { b.onEnabled = false; Call(b, "OnDisable"); }
                 foreach (var c in go.components.ToList()) DestroyComponent(c);

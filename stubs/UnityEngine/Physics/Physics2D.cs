@@ -98,6 +98,15 @@ namespace UnityEngine
                 Send(kv.Value, before.TryGetValue(kv.Key, out Pair p) && p.trigger == kv.Value.trigger ? "Stay" : "Enter");
         }
 
+        // Called by the engine as an object is destroyed, before its components go: its colliders' contacts end with
+        // Exit to both sides, as Unity's callbacks on disable send them.
+        internal static void Detach(GameObject go)
+        {
+            var ended = pairs.Where(kv => ReferenceEquals(kv.Value.a.gameObject, go) || ReferenceEquals(kv.Value.b.gameObject, go)).ToList();
+            pairs = pairs.Where(kv => !ended.Contains(kv)).ToDictionary(kv => kv.Key, kv => kv.Value);
+            foreach (var kv in ended) Send(kv.Value, "Exit");
+        }
+
         static long Key(Collider2D a, Collider2D b)
         {
             int x = a.Id, y = b.Id;
