@@ -383,6 +383,7 @@ public class Enemy_Melee : MonoBehaviour
     /// </summary>
     void Player_hurt()
     {
+        if (Knockback_Time != 0) { GM.Knockback_Time = Knockback_Time; }
         if (Dragging_Time != 0) { GM.Dragging_Time = Dragging_Time; } //負面状態
         if (Freez_Time != 0) { GM.Freez_Time = Freez_Time; }
         if (Burning_Time != 0) { GM.Burning_Time = Burning_Time; }

@@ -76,10 +76,10 @@ public class PlayerTests
     {
         var s = StageScene.Build();
         s.Frame(5);
-        Hit(s, 30f, h => h.Fire_LV = 2);
+        Hit(s, 30f, h => (h.Fire_LV, h.Knockback_Time) = (2, 0.5f));
         s.Frame();
         Assert.Equal(100f - 30f * 0.9f - 2f, s.GM.Player_P.player_HpNow, 3);   // level 1 takes 0.9; the first burn tick at once
-        Assert.True(s.GM.Burning);
+        Assert.True(s.GM.Burning && s.GM.Knockback);
         s.Run(6f);
         Assert.False(s.GM.Burning);
         Assert.Equal(73f - 4 * 2f, s.GM.Player_P.player_HpNow, 3);           // ticks at 0, 1, 2 and 3 s
