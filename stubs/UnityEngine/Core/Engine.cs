@@ -45,7 +45,7 @@ namespace UnityEngine
         {
             string name = pendingScene;
             pendingScene = null;
-            foreach (var go in objects.Where(g => !g.destroyed && g.transform.parent == null && !g.keptOnLoad).ToList()) DestroyNow(go);
+            foreach (var go in objects.Where(g => !g.destroyed && g.transform.parent == null && !g.keptOnLoad).ToList()) DestroyNow(go, true);
             activeScene = name;
             activeSceneIndex = SceneIndex(name);
             Time.levelLoadTime = Time.time;
@@ -101,13 +101,14 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float t) { destroyQueue.Add((obj, Time.time + t)); }
 
-        internal static void DestroyNow(Object obj)
+        // unload: the object goes with its scene (a load or a reset), and its contacts end without Exit.
+        internal static void DestroyNow(Object obj, bool unload = false)
         {
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-                Physics2D.Detach(go);
+                foreach (Transform child in go.transform) DestroyNow(child.gameObject, unload);
+                if (!unload) Physics2D.Detach(go);
                 // Every script is disabled before any component goes, so OnDisable still finds its siblings.
                 foreach (var b in go.components.OfType<MonoBehaviour>().Where(b => b.onEnabled).ToList()) { b.onEnabled = false; Call(b, "OnDisable"); }
                 foreach (var c in go.components.ToList()) DestroyComponent(c);
@@ -312,7 +313,7 @@ namespace UnityEngine
         public static void Reset()
         {
             deferDepth = 0; deferred.Clear();
-            foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
+            foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go, true);
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); scenes.Clear();
             pendingScene = null; fixedAccumulator = 0; activeScene = ""; activeSceneIndex = -1;
             Exceptions.Clear();

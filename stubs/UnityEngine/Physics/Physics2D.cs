@@ -98,8 +98,8 @@ namespace UnityEngine
                 Send(kv.Value, before.TryGetValue(kv.Key, out Pair p) && p.trigger == kv.Value.trigger ? "Stay" : "Enter");
         }
 
-        // Called by the engine as an object is destroyed, before its components go: its colliders' contacts end with
-        // Exit to both sides, as Unity's callbacks on disable send them.
+        // Called by the engine as an object is destroyed in play (not with its scene), before its components go: its
+        // colliders' contacts end with Exit to both sides, as Unity's callbacks on disable send them.
         internal static void Detach(GameObject go)
         {
             var ended = pairs.Where(kv => ReferenceEquals(kv.Value.a.gameObject, go) || ReferenceEquals(kv.Value.b.gameObject, go)).ToList();
