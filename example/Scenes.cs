@@ -579,9 +579,9 @@ public static class Scenes
     /// <summary>
     /// A stage as the scene flow meets it: its own managers, the EventSystem, the main camera, the stage's content
     /// (StageScene: ground, player, pool, camera targets), the minion spawner with a prefab for each card's minion,
-    /// the wave spawner that the stage's intro starts, the level boundary and a wall in the wave's way. Its one wave
-    /// brings three placeholder enemies, the stage's goal, each leaving a grave; from Orange on, stage 7 adds its boss,
-    /// the boss goal, who drops a heal.
+    /// the wave spawner that the stage's intro starts and the level boundary. Its one wave brings three placeholder
+    /// enemies, the stage's goal, each leaving a grave; from Orange on, stage 7 adds its boss, the boss goal, who drops
+    /// a heal.
     /// </summary>
     public static void BuildStage(int world, int stage)
     {
@@ -604,7 +604,6 @@ public static class Scenes
             if (boss) (w.Stage_Boss_i, w.EnemiesTypeNo2, w.IntervalTime_2, w.TotalPopTime_2) = (1, Spawner_E.Enemies_Type.E02_村民, 3f, 3f);
         }, byType);
         StageScene.Boundary(-30f, 30f, -5f, 12f);
-        UnityEngine.Object.Instantiate(s.WallPrefab("Obstacle", 20f), new Vector3(8f, 0f, 0f), Quaternion.identity);   // the wave breaks it
     }
 
     // A wave's enemy: 10 HP, walks at the player and hits for 5.

@@ -411,22 +411,6 @@ public class StageScene
         front.localPosition = new Vector3(0.6f, 0f, 0f);
     }
 
-    /// <summary>A wall (Obstacle) prefab: a body held by no gravity until it falls, its solid collider, sound, canvases.</summary>
-    public GameObject WallPrefab(string tag, float hp, int lv = 0)
-    {
-        GameObject go = Prefab("Wall");
-        go.tag = tag;
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        Trigger(go, 1f).size = new Vector2(1f, 3f);     // solid once it has stood 0.2 s
-        go.AddComponent<AudioSource>();
-        Obstacle wall = go.AddComponent<Obstacle>();
-        (wall.HP_f, wall.HP_Max, wall.LV_int, wall.deathClips) = (hp, hp, lv, Clip("collapse"));
-        wall.hurt_Obj = Child(go, "hurt_Canvas").AddComponent<hurt_Canvas>();
-        wall.hurt_Obj.hudText = HurtTextPrefab;
-        wall.heal_Obj = Child(go, "heal_Canvas").AddComponent<heal_Canvas>();
-        wall.heal_Obj.HudText = HealTextPrefab;
-        return go;
-    }
     /// <summary>A grave (SkullReborn) prefab raising `minion`: smoke particles, body and its sprite as children 0-2, a falling trigger body.</summary>
     public GameObject GravePrefab(GameObject minion)
     {

@@ -73,6 +73,23 @@ public static class StageFight
 
 
 
+    /// <summary>A wall (Obstacle) prefab: a body held by no gravity until it falls, its solid collider, sound, canvases.</summary>
+    public static GameObject WallPrefab(this StageScene s, string tag, float hp, int lv = 0)
+    {
+        GameObject go = s.Prefab("Wall");
+        go.tag = tag;
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        StageScene.Trigger(go, 1f).size = new Vector2(1f, 3f);     // solid once it has stood 0.2 s
+        go.AddComponent<AudioSource>();
+        Obstacle wall = go.AddComponent<Obstacle>();
+        (wall.HP_f, wall.HP_Max, wall.LV_int, wall.deathClips) = (hp, hp, lv, StageScene.Clip("collapse"));
+        wall.hurt_Obj = StageScene.Child(go, "hurt_Canvas").AddComponent<hurt_Canvas>();
+        wall.hurt_Obj.hudText = s.HurtTextPrefab;
+        wall.heal_Obj = StageScene.Child(go, "heal_Canvas").AddComponent<heal_Canvas>();
+        wall.heal_Obj.HudText = s.HealTextPrefab;
+        return go;
+    }
+
     /// <summary>Runs frames until done holds or max seconds pass; whether it holds.</summary>
     public static bool Until(this StageScene s, Func<bool> done, float max)
     {
