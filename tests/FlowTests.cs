@@ -202,6 +202,25 @@ public class FlowTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // From Orange on, a world's stage 7 brings its boss: the boss goal is one, and its fall wins the stage and plays
+    // the world's cutscene.
+    [Fact]
+    public void Stage7_FromOrangeOn_ItsBossFallsAndTheWorldCutscenePlays()
+    {
+        ReadySpace(gm => { gm.World_Country[2] = true; gm.Orange_max = 6; gm.Skip_Orange[0] = true; });
+        EnterStage(2, 7);
+        Assert.Equal((4, 1), (GM.Stage_Target, GM.Stage_Target_Boss));
+        Assert.True(RunUntil(() =>
+        {
+            foreach (var e in Object.FindObjectsOfType<Enemy>()) e.HP_f = 0f;
+            return UI.Game_Status == UIManager.G_Status.Win;
+        }, 20f));
+        Assert.Equal(1, GM.Stage_Kill_boss);
+        Assert.True(GM.Orange_Clear[6]);
+        Assert.True(RunUntil(() => Active == "CutScenes_Orange", 15f));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A won stage's panel leads back to the stage list: the next stage opens, the won one greys, and the pad's
     // focus is on the stage just played.
     [Fact]
