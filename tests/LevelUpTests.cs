@@ -49,6 +49,17 @@ public class LevelUpTests
         Assert.Equal((1, 25, 1, 100f * 1.2f), (saved.Stronghold_LV, saved.minions_total, saved.T_01_LV, saved.T_01_HPmax));
     }
 
+    // The lower cards stay shown on the level-up tab, so a lower card's UP takes its souls as a top card's does.
+    [Fact]
+    public void LevelUp_ALowerCardRisesOnTheLevelUpTab()
+    {
+        var gm = LevelUpPage(g => { g.DownCard[0] = true; g.Stronghold_LV = 1; g.Player_P.SoulCount = 10; Scenes.PutCard(g, "A", 3); });
+        Assert.True(CardScene.Up("A").activeInHierarchy);
+        PointerHost.Click(CardScene.Up("A"));
+        Assert.Equal((1, 0), (gm.Buff_A_LV, gm.Player_P.SoulCount));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // One EXP short of the level, of a soul, of the stronghold's or the card's soul cost: nothing is spent and the
     // refusal sound plays.
     [Theory]

@@ -4,12 +4,13 @@ using UnityEngine.UI;
 
 // The stage scene for the stage tests: the stage's managers and content as the host builds them (Scenes.Managers,
 // Scenes.SceneBasics, StageScene.Create), built alone and in play on the Red world. Tests add the spawners, waves,
-// boundary and prefabs they need through StageScene's builders, and world objects through the prefabs below.
+// boundary and prefabs they need through StageScene's builders, and a wall through the prefab below.
 public static class StageFight
 {
     /// <summary>
     /// A fresh game's stage in play: no waves yet (the goal far off), the result, dialogue and cage panels shut as
-    /// the flow leaves them, the loadout and buffs the test's own (PlayerBuff off); `practice` places one standing enemy (AtkType None) in front of the player.
+    /// the flow leaves them, the loadout and buffs the test's own (PlayerBuff off); `practice` places one standing
+    /// enemy (AtkType None) in front of the player.
     /// </summary>
     public static StageScene Build(bool practice = false)
     {
