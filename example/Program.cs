@@ -9,6 +9,7 @@ using UnityEngine.SceneManagement;
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
 //   click <object name>   a click on that active object (none reaches one off-screen)
 //   wait <seconds>        frames for that long
+//   set <object name> <value>   a slider dragged to that value, or a dropdown's option of that index picked
 //   hold <key or button> <seconds>   the key (or input button) held down for that long; the arrow keys also move
 //                         the Horizontal and Vertical axes, as Unity's default input settings bind them
 // After each line it prints the new log lines, the active scene and UIManager's Game_Status, and in a stage what the
@@ -61,6 +62,15 @@ public static class Program
                 for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
                 if (isKey) Input.SetKey(key, false); else Input.SetButton(held[0], false);
                 if (isArrow) Input.SetAxis(ArrowAxes[key].axis, 0f);
+                Step();
+            }
+            else if (words[0] == "set" && words.Length == 2 && words[1].Split(' ') is var set && set.Length == 2)
+            {
+                GameObject target = GameObject.Find(set[0]);
+                float value = float.Parse(set[1], System.Globalization.CultureInfo.InvariantCulture);
+                if (target != null && target.GetComponent<UnityEngine.UI.Slider>() is var slider && slider != null) slider.value = value;
+                else if (target != null && target.GetComponent<UnityEngine.UI.Dropdown>() is var dropdown && dropdown != null) dropdown.value = (int)value;
+                else output.WriteLine("no active slider or dropdown named " + set[0]);
                 Step();
             }
             else if (words[0] == "click" && words.Length == 2)
