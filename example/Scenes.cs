@@ -661,10 +661,11 @@ public static class Scenes
         LevelUpPage(ui, focus, lang);
     }
 
-    // What the kept manager's menus carry (jobs 26, 27): UI_focus_null on the title menu and the options panel (they
+    // What the kept manager's menus carry (jobs 25-27): UI_focus_null on the title menu and the options panel (they
     // drop the selection when they close), the achievement panel's SteamAchievement with its 50 entries (off-screen),
     // PageView on the two page arrows, the cage button's (focus_Cage) Princess_Zone with its room (closed; UI_focus and
-    // the lower cards find the zone above Room_Canvas), and the four tabs' explicit navigation with UseToggle_close_PZone.
+    // the lower cards find the zone above Room_Canvas) and the seven room buttons that open the rooms, and the four
+    // tabs' explicit navigation with UseToggle_close_PZone.
     static void MenuParts(UIManager ui, UI_focus focus)
     {
         ui.transform.GetChild(0).gameObject.AddComponent<UI_focus_null>();
@@ -703,6 +704,11 @@ public static class Scenes
         zone.Red_Room = focus.focus_Room[0];
         zone.CutScenes_Message = focus.focus_CutScenes;
         cage.onClick.AddListener(zone.Princess_Room);
+        for (int i = 0; i < 7; i++)   // each room's button opens its room (Princess_Room_1..7), with its pad links
+        {
+            focus.focus_Room[i].onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), zone, "Princess_Room_" + (i + 1)));
+            focus.focus_Room[i].gameObject.AddComponent<UI_Room_Navigation>().No_ = i;
+        }
 
         foreach (var tab in new Selectable[] { focus.focus_Toggle_L1, focus.focus_Toggle_L2, focus.focus_Toggle_R1, focus.focus_Toggle_R2 })
         {

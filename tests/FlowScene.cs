@@ -27,34 +27,11 @@ public static class FlowScene
         Engine.Frame(Dt);
     }
 
-    /// <summary>
-    /// The cage menu the ready space holds on the kept UIManager: its button with Princess_Zone (the cage canvas
-    /// animated), and each room's button opening its room (Princess_Room_1..7) with UI_Room_Navigation.
-    /// </summary>
+    /// <summary>The cage menu the ready space holds on the kept UIManager (its button's Princess_Zone), after a frame.</summary>
     public static Princess_Zone Cages()
     {
-        Princess_Zone zone = null;
-        Engine.Build(() =>
-        {
-            var focus = UI.GetComponent<UI_focus>();
-            var menu = new GameObject("Cage_Button").AddComponent<Button>();
-            menu.transform.SetParent(UI.UiObject[18].transform, false);
-            menu.gameObject.AddComponent<Animator>();
-            zone = menu.gameObject.AddComponent<Princess_Zone>();
-            zone.Cage_Canvas = menu.gameObject;
-            zone.Room_Canvas = focus.Room_Canvas;
-            zone.CutScenes_Message = focus.focus_CutScenes;
-            zone.Red_Room = focus.focus_Room[0];
-            menu.onClick.AddListener(zone.Princess_Room);
-            for (int i = 0; i < 7; i++)
-            {
-                var room = (UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), zone, "Princess_Room_" + (i + 1));
-                focus.focus_Room[i].onClick.AddListener(room);
-                focus.focus_Room[i].gameObject.AddComponent<UI_Room_Navigation>().No_ = i;
-            }
-        });
         Engine.Frame(Dt);
-        return zone;
+        return UI.GetComponentInChildren<Princess_Zone>(true);
     }
 
     /// <summary>Runs frames until done holds (or the time is up); says whether it holds.</summary>
