@@ -47,19 +47,14 @@ public static class Program
         {
             string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
-            if (words[0] == "wait" && words.Length == 2)
-            {
-                float seconds = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
-                for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
-            }
+            if (words[0] == "wait" && words.Length == 2) Run(words[1]);
             else if (words[0] == "hold" && words.Length == 2 && words[1].Split(' ') is var held && held.Length == 2)
             {
-                bool isKey = Enum.TryParse(held[0], out KeyCode key) && Enum.IsDefined(typeof(KeyCode), key) && !char.IsDigit(held[0][0]);
+                bool isKey = IsKey(held[0], out KeyCode key);
                 if (isKey) Input.SetKey(key, true); else Input.SetButton(held[0], true);
                 bool isArrow = isKey && ArrowAxes.ContainsKey(key);
                 if (isArrow) Input.SetAxis(ArrowAxes[key].axis, ArrowAxes[key].value);
-                float seconds = float.Parse(held[1], System.Globalization.CultureInfo.InvariantCulture);
-                for (float t = 0; t < seconds - 1e-5f && !Application.QuitRequested; t += Dt) Step();
+                Run(held[1]);
                 if (isKey) Input.SetKey(key, false); else Input.SetButton(held[0], false);
                 if (isArrow) Input.SetAxis(ArrowAxes[key].axis, 0f);
                 Step();
@@ -83,7 +78,7 @@ public static class Program
             else
             {
                 string name = words[0] == "button" && words.Length == 2 ? words[1] : line.Trim();
-                if (words[0] != "button" && !char.IsDigit(name[0]) && Enum.TryParse(name, out KeyCode key) && Enum.IsDefined(typeof(KeyCode), key))
+                if (words[0] != "button" && IsKey(name, out KeyCode key))
                     Input.TapKey(key);
                 else
                     Input.TapButton(name);
@@ -91,6 +86,17 @@ public static class Program
             }
             shown = Report(output, line, shown);
         }
+    }
+
+    // A KeyCode's name (a leading digit is a button's name, not a key's number).
+    static bool IsKey(string name, out KeyCode key) =>
+        Enum.TryParse(name, out key) && Enum.IsDefined(typeof(KeyCode), key) && !char.IsDigit(name[0]);
+
+    // Frames for the given seconds (typed), or until quit.
+    static void Run(string seconds)
+    {
+        float s = float.Parse(seconds, System.Globalization.CultureInfo.InvariantCulture);
+        for (float t = 0; t < s - 1e-5f && !Application.QuitRequested; t += Dt) Step();
     }
 
     // One frame. The copyright panel's animation reaches its END state after 2 s on screen, and the flash (Flash_FX) its
