@@ -202,6 +202,7 @@ public static class Scenes
         ui.AddCardFX.gameObject.AddComponent<AudioSource>();
         lang.Mask_Obj = Panel("Mask_Obj", r).gameObject;
         lang.Message_Obj = Panel("Message_Obj", r).gameObject;
+        lang.Mask_Obj.transform.localPosition = lang.Message_Obj.transform.localPosition = new Vector2(0, 3000);   // off-screen until shown
         lang.Message_Obj.AddComponent<Button>();
         Panel("Message_Cage", lang.Message_Obj.transform);
         Panel("Message_Reward", lang.Message_Obj.transform, false);
@@ -229,14 +230,14 @@ public static class Scenes
         lang._07_Loading = Texts("Loading_Text", 1, p[11].transform);
         lang.Loading_Tips = Add<TextMeshProUGUI>("Loading_Tips", p[11].transform);
 
-        // Win, lose and pause: title, result (hidden for the first seconds) and the button back (a won stage to the stage
-        // select, a lost one to the ready space; a paused one is reset).
-        lang._04_WIN = Texts("Win_Text", 2, p[12].transform);
-        Panel("Win_Result", p[12].transform);
+        // Win, lose and pause: title, then the result with its text and the button back (children 1 and 2, hidden for the
+        // first seconds of a win and until a defeat's lines end) - a won stage to the stage select, a lost one to the
+        // ready space; a paused one is reset.
+        lang._04_WIN = new[] { Text("Win_Text_0", p[12].transform), Text("Win_Text_1", Panel("Win_Result", p[12].transform)) };
         focus.Win_ComeBack = Button("Win_ComeBack", p[12].transform, scenes.WinToSelectStage);
-        lang._05_LOSE = Texts("Lose_Text", 2, p[13].transform);
-        Panel("Lose_Result", p[13].transform);
+        lang._05_LOSE = new[] { Text("Lose_Text_0", p[13].transform), Text("Lose_Text_1", Panel("Lose_Result", p[13].transform, false)) };
         focus.Lose_ComeBack = Button("Lose_ComeBack", p[13].transform, scenes.GoToReadyingScene);
+        focus.Lose_ComeBack.gameObject.SetActive(false);
         lang._06_Pause = Texts("Pause_Text", 2, p[14].transform);
         focus.Pause_ComeBack = Button("Pause_ComeBack", p[14].transform, scenes.ResetScene);
 
@@ -381,11 +382,11 @@ public static class Scenes
             world.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), gsb, select));
             Panel("Selected", world.transform, false);
             ui.WorldCountry[w] = world.gameObject;
+            if (w == 0) focus.focus_Stronghold = world;   // the stage tab's default, always shown
             if (w > 0) ui.WorldCountry[w].SetActive(false);
         }
         // Stronghold: 0 is the world map, 1 the training stage; each world has seven stages.
         ui.Stronghold_Scene = new[] { Panel("WorldMap", zones[0].transform).gameObject, Stage(zones[0].transform, 0, 1, "04_Stronghold_01") };
-        focus.focus_Stronghold = ui.Stronghold_Scene[1].GetComponentInChildren<UnityEngine.UI.Button>(true);
         ui.Stronghold_Scene[1].SetActive(true);   // the training stage is always open (nothing in the code unlocks it)
         for (int w = 1; w < 8; w++)
             Set(ui, Worlds[w] + "_Scene", Enumerable.Range(1, 7)
@@ -741,6 +742,7 @@ public static class Scenes
         lv.Flash_FX = lang.Flash_FX;
         lv.Message_Obj = lang.Message_Obj;
         lv.Mask_Obj = lang.Mask_Obj;
+        lang.Message_Obj.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(lv.Off_Message_Obj);   // the level-up's and the cage's message close
         lv.Secret_Obj = focus.focus_Secret_Room.gameObject;
         lv.Secret_Obj.SetActive(false);
         lv.Minions_info = Text("Minions_info", page);

@@ -120,6 +120,7 @@ public class StageScene
         BarrierWallPrefab.tag = "Obstacle_M";
         BarrierWallPrefab.AddComponent<Minions>().enabled = false;   // what an Obstacle_M's hitters read; the wall does not act
         BarrierWallPrefab.AddComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
+        BarrierWallPrefab.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;   // stands, as the units
         BarrierWallPrefab.AddComponent<AudioSource>();
         Obstacle wall = BarrierWallPrefab.AddComponent<Obstacle>();
         wall.HP_f = wall.HP_Max = 100f;

@@ -83,7 +83,7 @@ public class DialogueTests
     }
 
     // At each death the player is told off with the line for that death: one line each for the first ten, then
-    // one of ten at random; the lose panel's result shows when the lines are done.
+    // one of ten at random; the lose panel's result and its button back show when the lines are done.
     [Theory]
     [InlineData(1, "US 50", "serious")]
     [InlineData(7, "US 56", "normal")]
@@ -95,9 +95,9 @@ public class DialogueTests
         GM.Player_P.DeathCount = deaths;
         UI.UiObject[13].SetActive(true);
         LangUI.Message_Player_Lose();                    // what the player's death calls
-        var result = UI.UiObject[13].transform.GetChild(2).gameObject;
-        result.SetActive(false);
-        var lines = ReadDialog(() => result.activeSelf);
+        var comeBack = UI.GetComponent<UI_focus>().Lose_ComeBack.gameObject;   // live only after the lines
+        Assert.False(comeBack.activeSelf);
+        var lines = ReadDialog(() => comeBack.activeSelf);
         Assert.StartsWith(line, lines.Single());
         Assert.False(UI.UiObject[15].activeSelf);
         if (face != "") Assert.True(LangUI.Character_R.GetComponentsInChildren<Animator>(true)[1].GetBool(face));

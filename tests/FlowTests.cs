@@ -66,6 +66,7 @@ public class FlowTests
         UI.GamePaused = true;                               // as the player's death leaves the stage
         UI.Game_Status = UIManager.G_Status.Lose;
         UI.UiObject[13].SetActive(true);
+        UI.GetComponent<UI_focus>().Lose_ComeBack.gameObject.SetActive(true);   // as the defeat's lines leave it
         PointerHost.Click(UI.GetComponent<UI_focus>().Lose_ComeBack.gameObject);
         Assert.True(RunUntil(() => Active == Scenes.ReadySpace));
         Settle();
@@ -234,10 +235,12 @@ public class FlowTests
             return UI.Game_Status == UIManager.G_Status.Win;
         }, 15f));
         Assert.True(UI.UiObject[12].activeSelf);
-        Assert.True(RunUntil(() => UI.UiObject[12].transform.GetChild(2).gameObject.activeSelf, 6f));
+        var comeBack = UI.GetComponent<UI_focus>().Win_ComeBack.gameObject;
+        Assert.False(comeBack.activeInHierarchy);                                       // not for the first five seconds
+        Assert.True(RunUntil(() => comeBack.activeInHierarchy, 6f));
         Assert.True(Saved().Red_Clear[0]);
 
-        PointerHost.Click(UI.GetComponent<UI_focus>().Win_ComeBack.gameObject);
+        PointerHost.Click(comeBack);
         Assert.Equal(UIManager.G_Status.StageSelect, UI.Game_Status);
         Assert.True(UI.UiObject[9].activeSelf && !UI.UiObject[12].activeSelf);
         Assert.True(UI.Red_Scene[1].activeInHierarchy);

@@ -128,15 +128,19 @@ public class LevelUpTests
         Assert.Equal((after, total, secret), (gm.Stronghold_LV, gm.minions_total, Scenes.Named("Secret_Room").activeSelf));
     }
 
-    // A stronghold level's effect ends; then the minion cap text and the message show, and the level is saved.
+    // A stronghold level's effect ends; then the minion cap text and the message show, and the level is saved; a click
+    // on the message closes it and its mask.
     [Fact]
     public void LevelUp_Stronghold_AfterTheEffect_CapTextMessageAndSave()
     {
         var gm = LevelUpPage(g => { g.Player_P.player_LV = 10; g.Player_P.SoulCount = 10; });
+        var lang = UIManager.UI_instance.GetComponent<Language_UI>();
         Click("Lv_Stronghold");
         Engine.Run(11f);
         Assert.Equal("0/25", UIManager.UI_instance.UiObject[8].GetComponent<LvUp_Player>().Minions_info.text);
-        Assert.Equal(UIManager.UI_instance.GetComponent<Language_UI>().Message_Obj, EventSystem.current.currentSelectedGameObject);
+        Assert.Equal(lang.Message_Obj, EventSystem.current.currentSelectedGameObject);
+        PointerHost.Click(lang.Message_Obj);
+        Assert.Equal((3000f, 3000f), (lang.Message_Obj.transform.localPosition.y, lang.Mask_Obj.transform.localPosition.y));
         Assert.Equal(1, CardScene.Restart().Stronghold_LV);
         Assert.Empty(Engine.Exceptions);
     }

@@ -151,7 +151,7 @@ public class NavigationTests
     // The first tab's right neighbour is rebuilt for the screen its tab opened.
     [Theory]
     [InlineData(1, "Lv")]
-    [InlineData(2, "04_Stronghold_01")]
+    [InlineData(2, "World_Stronghold")]
     [InlineData(3, "US")]
     public void FirstTab_RightLeadsIntoTheOpenScreen(int tab, string expected)
     {
@@ -163,6 +163,7 @@ public class NavigationTests
         f.focus_Toggle_L1.Select();
         Engine.Frame();
         Assert.Equal(expected, f.focus_Toggle_L1.navigation.selectOnRight.name);
+        Assert.True(f.focus_Toggle_L1.navigation.selectOnRight.gameObject.activeInHierarchy);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -157,6 +157,10 @@ public class SkillTests
         Minions minion = StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.Melee), wall.transform.position.x - 1.5f);
         (minion.HP_Max, minion.MOVE_f) = (100f, 2f);
         s.Run(1.5f);                                           // walks into the player's own wall
+        Object.Destroy(minion.gameObject);
+        Enemy enemy = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.Melee), wall.transform.position.x + 1.5f);
+        (enemy.HP_Max, enemy.HP_f, enemy.MOVE_f, enemy.ATK_f) = (1000f, 1000f, 2f, 100f);
+        Assert.True(s.Until(() => wall.GetComponent<Rigidbody2D>().gravityScale == 10f, 5f));   // its blows bring the wall down
         Assert.Empty(Engine.Exceptions);
     }
 
