@@ -14,9 +14,9 @@ using UnityEngine.SceneManagement;
 //                         the Horizontal and Vertical axes, as Unity's default input settings bind them
 // After each line it prints the new log lines, the active scene and UIManager's Game_Status, and in a stage what the
 // HUD shows (HP, MP, minions, enemies over kills still needed, boss kills, combo) and the minions and enemies in
-// it. It ends at the end of
-// input or on Application.Quit. The save folder (persistentDataPath) is the first argument or the environment
-// variable UNITY_PERSISTENT_DATA_PATH.
+// it, then each text (UI Text or TMP text) active and on screen (as a click reaches it) that changed or appeared since
+// the last line, as "name: text" with its line breaks shown as \n. It ends at the end of input or on Application.Quit.
+// The save folder (persistentDataPath) is the first argument or the environment variable UNITY_PERSISTENT_DATA_PATH.
 public static class Program
 {
     const float Dt = 1f / 60f;
@@ -26,6 +26,7 @@ public static class Program
         [KeyCode.UpArrow] = ("Vertical", 1f), [KeyCode.DownArrow] = ("Vertical", -1f),
     };
     static float copyrightShown, flashShown;
+    static System.Collections.Generic.Dictionary<UnityEngine.UI.Graphic, string> texts = new System.Collections.Generic.Dictionary<UnityEngine.UI.Graphic, string>();
 
     public static void Main(string[] args)
     {
@@ -134,6 +135,15 @@ public static class Program
             output.WriteLine("  HUD " + ui.HpText.text + " " + ui.MpText.text + " minions " + ui.M_total_Text.text + " enemies/left "
                 + ui.E_total_Text.text + " boss " + ui.S_T_total_Text.text + " combo '" + ui.Combo_Text.text + "'; in the stage "
                 + UnityEngine.Object.FindObjectsOfType<Minions>().Length + " minions, " + UnityEngine.Object.FindObjectsOfType<Enemy>().Length + " enemies");
+        var shownTexts = new System.Collections.Generic.Dictionary<UnityEngine.UI.Graphic, string>();
+        foreach (var graphic in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Graphic>())
+        {
+            string text = graphic is UnityEngine.UI.Text t ? t.text : graphic is TMPro.TMP_Text tmp ? tmp.text : null;
+            if (text == null || !graphic.isActiveAndEnabled || !PointerHost.OnScreen(graphic.gameObject)) continue;
+            shownTexts[graphic] = text;
+            if (!texts.TryGetValue(graphic, out string was) || was != text) output.WriteLine("  " + graphic.name + ": " + text.Replace("\n", "\\n"));
+        }
+        texts = shownTexts;
         return shown;
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -20,6 +21,27 @@ public class StartTests
         Application.systemLanguage = language;
         Engine.LoadScene(Scenes.Title);
         Engine.Frame();
+    }
+
+    // Runs the start (Program.Main) on the save folder (a new one when null) and any further arguments with the typed
+    // lines; what it printed.
+    static string Start(string save, string typed, params string[] more)
+    {
+        Scenes.ResetGame(save);
+        var output = new StringWriter();
+        var (stdout, stdin) = (System.Console.Out, System.Console.In);
+        System.Console.SetOut(output);
+        System.Console.SetIn(new StringReader(typed));
+        try { Program.Main(new[] { Application.persistentDataPath }.Concat(more).ToArray()); }
+        finally { System.Console.SetOut(stdout); System.Console.SetIn(stdin); }
+        return output.ToString();
+    }
+
+    // What the start printed after the (first) typed line.
+    static string Printed(string output, string line)
+    {
+        int from = output.IndexOf("> " + line + "\n") + line.Length + 3, to = output.IndexOf("\n> ", from);
+        return output.Substring(from, (to < 0 ? output.Length : to + 1) - from);
     }
 
     // Clicks New Game and runs until the fade has loaded the next scene and faded back in.
@@ -136,25 +158,32 @@ public class StartTests
         Boot();
         (GM.Skip_Story, GM.Skip_Training, GM.World_Country[1], GM.DownCard[0]) = (true, true, true, true);
         GM.PlayerDataSave();
-        string save = Application.persistentDataPath;
-        Scenes.ResetGame(save);
-        var output = new StringWriter();
-        var (stdout, stdin) = (System.Console.Out, System.Console.In);
-        System.Console.SetOut(output);
-        System.Console.SetIn(new StringReader("wait 3\nclick NewGame\nwait 6\nclick UiObject_4\nclick World_Red\nclick 10_Red_01\nwait 6\n"
-            + "hold LeftArrow 0.3\nAlpha1\nbutton X\nwait 2.5\nAlpha1\nwait 12\n"));
-        try { Program.Main(new[] { save }); }
-        finally { System.Console.SetOut(stdout); System.Console.SetIn(stdin); }
+        string output = Start(Application.persistentDataPath, "wait 3\nclick NewGame\nwait 6\nclick UiObject_4\nclick World_Red\nclick 10_Red_01\nwait 6\n"
+            + "hold LeftArrow 0.3\nAlpha1\nbutton X\nwait 2.5\nAlpha1\nwait 12\n");
 
-        string[] lines = output.ToString().Split('\n');
-        string After(string line) => lines[System.Array.IndexOf(lines, "> " + line) + 2];
+        string After(string line) => Printed(output, line);
         Assert.Contains("ＭＰ：80/100 minions 1/20", After("Alpha1"));       // slot A's card: 20 MP, one minion
         Assert.Contains("in the stage 1 minions, 3 enemies", After("Alpha1"));
         Assert.Contains("ＭＰ：60/100", After("wait 2.5"));                  // the hand skill's 20 MP
-        Assert.Contains("> wait 12\n  scene 10_Red_01, Game_Status Win", output.ToString());
+        Assert.Contains("> wait 12\n  scene 10_Red_01, Game_Status Win", output);
         Assert.True(GameObject.FindWithTag("Player").transform.position.x < -1f);    // stepped back
         Assert.True(GM.Red_Clear[0] && UI.Red_Scene[1].activeSelf);
-        Assert.DoesNotContain("Exception", output.ToString());
+        Assert.DoesNotContain("Exception", output);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // After each line the start prints the texts on screen that changed or appeared: the title's at the start, the
+    // story's message as it is read; not the developer panel's (held below the view), nor an unchanged text again.
+    [Fact]
+    public void TheStartPrintsTheTextsOnScreenThatChanged()
+    {
+        string output = Start(null, "wait 3\nclick NewGame\nwait 5\nclick CutScenes_Message\nwait 1\n");
+
+        Assert.Contains("  NewGame_Text: US 2\n", Printed(output, "(start)"));
+        Assert.Contains("  Text_Message: US 11\n", Printed(output, "wait 5"));
+        Assert.Contains("  Text_Message: US 12\n", Printed(output, "wait 1"));
+        Assert.Single(output.Split('\n'), "  Text_Program: US 10");
+        Assert.DoesNotContain("UI_status:", output);
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -30,13 +30,19 @@ namespace UnityEngine.EventSystems
         public static PointerEventData Click(GameObject target, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
             var data = NewData(button);
-            var canvas = target.GetComponentInParent<Canvas>();
-            Vector3 d = canvas == null ? Vector3.zero : target.transform.position - canvas.transform.position;
-            if (Mathf.Abs(d.x) > Screen.width / 2f || Mathf.Abs(d.y) > Screen.height / 2f) return data;
+            if (!OnScreen(target)) return data;
             Press(target, data);
             var clickGo = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             if (clickGo != null) ExecuteEvents.Execute(clickGo, data, ExecuteEvents.pointerClickHandler);
             return data;
+        }
+
+        /// <summary>Whether target lies on screen: its position inside the screen rect around its canvas (any position without a canvas).</summary>
+        public static bool OnScreen(GameObject target)
+        {
+            var canvas = target.GetComponentInParent<Canvas>();
+            Vector3 d = canvas == null ? Vector3.zero : target.transform.position - canvas.transform.position;
+            return Mathf.Abs(d.x) <= Screen.width / 2f && Mathf.Abs(d.y) <= Screen.height / 2f;
         }
 
         /// <summary>The pointer enters target: OnPointerEnter on target and each of its parents.</summary>
