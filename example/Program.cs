@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
-// The start: does the Unity player's part. It loads the first scene, then runs frames from typed lines:
+// The start: does the Unity player's part. It loads the first scene (the title, or the scene named by the second
+// argument, e.g. 05_Ending for its developer mode), then runs frames from typed lines:
 //   <KeyCode name>        the key pressed for one frame (e.g. Escape, M)
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
 //   click <object name>   a click on that active object (none reaches one off-screen)
@@ -39,7 +40,7 @@ public static class Program
             Application.persistentDataPath = data;
         }
         Scenes.Register();
-        Engine.LoadScene(Scenes.Title);
+        Engine.LoadScene(args.Length > 1 ? args[1] : Scenes.Title);
         Step();
         int shown = Report(output, "(start)", 0);
 

@@ -186,4 +186,16 @@ public class StartTests
         Assert.DoesNotContain("UI_status:", output);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // A second argument names the first scene: the ending starts with the developer panel in view (job 30).
+    [Fact]
+    public void TheStartTakesTheFirstScene_TheEndingsDeveloperPanel()
+    {
+        string output = Start(null, "click GM_Add_EXP\nclick CutScenes_1\n", Scenes.Ending);
+
+        Assert.Contains("scene 05_Ending", Printed(output, "(start)"));
+        Assert.Equal(10000, GM.Player_P.player_EXP);
+        Assert.Contains("scene CutScenes_Red", Printed(output, "click CutScenes_1"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
