@@ -6,7 +6,8 @@ using UnityEngine.SceneManagement;
 
 // The start: does the Unity player's part. It loads the first scene (the title, or the scene named by the second
 // argument, e.g. 05_Ending for its developer mode), then runs frames from typed lines:
-//   <KeyCode name>        the key pressed for one frame (e.g. Escape, M)
+//   <KeyCode name>        the key pressed for one frame (e.g. Escape, M); names joined by + are pressed together
+//                         (e.g. LeftAlt+R)
 //   <button name>         an input button pressed for one frame (e.g. Start, Back); "button X" when it is also a key
 //   click <object name>   a click on that active object (none reaches one off-screen)
 //   wait <seconds>        frames for that long
@@ -80,8 +81,9 @@ public static class Program
             else
             {
                 string name = words[0] == "button" && words.Length == 2 ? words[1] : line.Trim();
-                if (words[0] != "button" && IsKey(name, out KeyCode key))
-                    Input.TapKey(key);
+                string[] keys = name.Split('+');
+                if (words[0] != "button" && Array.TrueForAll(keys, k => IsKey(k, out _)))
+                    foreach (string k in keys) Input.TapKey(Enum.Parse<KeyCode>(k));
                 else
                     Input.TapButton(name);
                 Step();

@@ -198,4 +198,15 @@ public class StartTests
         Assert.Contains("scene CutScenes_Red", Printed(output, "click CutScenes_1"));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // Keys joined by + are pressed together: the options' music switch binding takes LeftAlt+R (job 4).
+    [Fact]
+    public void TheStartPressesAKeyCombination_ABindingTakesIt()
+    {
+        string output = Start(null, "click Option\nclick musicSwitchBtn\nLeftAlt+R\nwait 0.1\n");
+
+        Assert.Contains("  Text: LeftAlt+R\n", Printed(output, "LeftAlt+R"));
+        Assert.Equal(new[] { KeyCode.LeftAlt, KeyCode.R }, Object.FindObjectOfType<CustomKey>().musicSwitch.keyList);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
