@@ -120,7 +120,9 @@ public class StageScene
         BarrierWallPrefab.tag = "Obstacle_M";
         BarrierWallPrefab.AddComponent<Minions>().enabled = false;   // what an Obstacle_M's hitters read; the wall does not act
         BarrierWallPrefab.AddComponent<BoxCollider2D>().size = new Vector2(1f, 3f);
-        BarrierWallPrefab.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;   // stands, as the units
+        Rigidbody2D wallBody = BarrierWallPrefab.AddComponent<Rigidbody2D>();
+        wallBody.gravityScale = 0f;            // stands on the ground, as the player: Obstacle's own gravity 10 drops it when it breaks
+        wallBody.constraints = RigidbodyConstraints2D.FreezeRotation;
         BarrierWallPrefab.AddComponent<AudioSource>();
         Obstacle wall = BarrierWallPrefab.AddComponent<Obstacle>();
         wall.HP_f = wall.HP_Max = 100f;

@@ -160,7 +160,11 @@ public class SkillTests
         Object.Destroy(minion.gameObject);
         Enemy enemy = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.Melee), wall.transform.position.x + 1.5f);
         (enemy.HP_Max, enemy.HP_f, enemy.MOVE_f, enemy.ATK_f) = (1000f, 1000f, 2f, 100f);
+        Vector3 stood = wall.transform.position;
         Assert.True(s.Until(() => wall.GetComponent<Rigidbody2D>().gravityScale == 10f, 5f));   // its blows bring the wall down
+        Assert.True(s.Until(() => wall == null || wall.transform.position.y < stood.y - 3f, 2f));   // the broken wall drops out of reach
+        Assert.True(s.Until(() => enemy.Target_Attack == s.Player.gameObject, 5f));              // and the enemy walks on to the player behind it
+        Assert.True(enemy.transform.position.x < stood.x - 0.5f);
         Assert.Empty(Engine.Exceptions);
     }
 
