@@ -19,6 +19,10 @@ public class PlayerControl : MonoBehaviour
     public bool facingRight = true;
     [HideInInspector]
     public bool jump;
+    // A jump press on a frame that ran no fixed step, kept by Update for the next step; fixedFrame is the last frame
+    // a fixed step ran, so a frame's press is taken once.
+    private bool jumpPress;
+    private int fixedFrame;
     [HideInInspector]
     public bool squat;
     /// <summary>
@@ -270,6 +274,11 @@ public class PlayerControl : MonoBehaviour
         // Checked every frame, but once the component disables itself on death this stops being
         // called.
         HpToZeroToDie();
+        // A jump press on a frame that ran no fixed step is kept for the next step.
+        if (fixedFrame != Time.frameCount && (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Keypad0) || Input.GetButtonDown("A")))
+        {
+            jumpPress = true;
+        }
     }
 
     //四方向射線
@@ -322,15 +331,19 @@ public class PlayerControl : MonoBehaviour
         }
 
         //跳躍
-        if (Input.GetKeyDown(KeyCode.Space) && grounded && HangTime == 0f || Input.GetKeyDown(KeyCode.Keypad0) && grounded && HangTime == 0f || Input.GetButtonDown("A") && grounded && HangTime == 0f)
+        // The frame's first fixed step takes the press; a press from a frame with no step waits in jumpPress.
+        bool jumpDown = jumpPress || fixedFrame != Time.frameCount && (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Keypad0) || Input.GetButtonDown("A"));
+        jumpPress = false;
+        fixedFrame = Time.frameCount;
+        if (jumpDown && grounded && HangTime == 0f)
         {
             jump = true;
         }
-        else if (Input.GetKeyDown(KeyCode.Space) && enemiesunder || Input.GetKeyDown(KeyCode.Keypad0) && enemiesunder || Input.GetButtonDown("A") && enemiesunder)
+        else if (jumpDown && enemiesunder)
         {
             jump = true;
         }
-        else if (Input.GetKeyDown(KeyCode.Space) && InFloor || Input.GetKeyDown(KeyCode.Keypad0) && InFloor || Input.GetButtonDown("A") && InFloor)
+        else if (jumpDown && InFloor)
         {
             jump = true;
         }

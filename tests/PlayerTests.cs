@@ -61,6 +61,21 @@ public class PlayerTests
         Assert.Equal(jumps, s.PlayerBody.velocity.y > 0f);
     }
 
+    [Theory]
+    [InlineData(0.01f)]     // a frame shorter than the fixed step runs none: the press waits for the next step
+    [InlineData(0.04f)]     // a frame of two fixed steps: the first takes the press, the second not again
+    public void AJumpPressJumpsOnce_HoweverManyFixedStepsItsFrameRuns(float frame)
+    {
+        var s = StageFight.Build(true);
+        s.PlayerBody.drag = 0f;
+        s.Player.transform.position = s.Enemy.transform.position + Vector3.up;    // on the enemy: footing at every step
+        s.Frame();
+        Input.TapKey(KeyCode.Space);
+        Engine.Frame(frame);
+        s.Frame();
+        Assert.Equal(1000f * 0.02f, s.PlayerBody.velocity.y, 3);     // one fixed step of player_Jump's force
+    }
+
     /// <summary>An enemy's melee hit from the pool, carrying the given ailment, placed on the player.</summary>
     static Enemy_Melee Hit(StageScene s, float atk, System.Action<Enemy_Melee> ailment = null)
     {
