@@ -38,7 +38,7 @@ public class AOE_BlackHolyLight : MonoBehaviour
         root_anim = transform.root.GetComponent<Animator>();
 
         // Setup runs only when the buff C slot number is 6 or 12. The cooldown starts full, so the
-        // skill is ready at once and the indicator lights on the first step.
+        // skill is ready at once and the indicator lights on the first frame.
         if (GM.Buff_C_NO == 6 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
@@ -77,10 +77,10 @@ public class AOE_BlackHolyLight : MonoBehaviour
             Local_Lv_Multiple = GM.LV_5x;
         }
     }
-    void FixedUpdate()
+    void Update()
     {
-        // Inside FixedUpdate, Time.deltaTime returns the fixed step, so the cooldown counts in
-        // seconds of game time.
+        // Runs every frame, so a one-frame button press is never missed; Time.deltaTime is the
+        // frame's time, so the cooldown counts in seconds of game time.
         Skill_Cd += Time.deltaTime;
         float Get_Ver = Input.GetAxisRaw("Vertical");
 

@@ -81,7 +81,7 @@ public class AOE_Meteor : MonoBehaviour
             Local_Lv_Multiple = GM.LV_5x;
         }
     }
-    void FixedUpdate()
+    void Update()
     {
         Skill_Cd += Time.deltaTime;
         float Get_Ver = Input.GetAxisRaw("Vertical");

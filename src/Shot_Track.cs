@@ -64,9 +64,9 @@ public class Shot_Track : MonoBehaviour
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
-        // This runs in FixedUpdate, so deltaTime here is the fixed step.
+        // Runs every frame, so a one-frame button press is never missed; deltaTime is the frame's time.
         Skill_Cd += Time.deltaTime;
 
         float Ver = Input.GetAxisRaw("Vertical");

@@ -334,6 +334,19 @@ public class SkillTests
         Assert.Equal(1, s.GM.Aoe_Skill_3);
     }
 
+    [Theory]
+    [InlineData(Skill.AoeBlackHolyLight)]
+    [InlineData(Skill.AoeMeteor)]
+    [InlineData(Skill.AoeEyeLaser)]
+    public void HeadSkillCastsOnAFrameThatRunsNoFixedStep(Skill head)
+    {
+        var s = Stage(Skill.None, head: head);
+        Input.SetAxis("Vertical", 1f);
+        Input.TapButton("X");
+        Engine.Frame(0.01f);                                            // shorter than the fixed step: none runs
+        Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);
+    }
+
     [Fact]
     public void BlackHolyLightHealsTheMinionsInItsArea()
     {
