@@ -37,15 +37,15 @@ public class AOE_BlackHolyLight : MonoBehaviour
         //動畫設定
         root_anim = transform.root.GetComponent<Animator>();
 
-        // Setup runs only when the buff C slot number is 6 or 12. The cooldown starts full, so the
-        // skill is ready at once and the indicator lights on the first frame.
+        // The cooldown shows on slot C's image. Level setup runs only when the buff C slot number
+        // is 6 or 12. The cooldown then starts full, so the skill is ready at once and the
+        // indicator lights on the first frame.
+        buff_image_AB = UIManager.UI_instance.buff_C;
         if (GM.Buff_C_NO == 6 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
 
             LV_Multiple();
-
-            buff_image_AB = UIManager.UI_instance.buff_C;
 
             Skill_Cd = Skill_CdTime;      
         }

@@ -42,15 +42,14 @@ public class AOE_Meteor : MonoBehaviour
         root_anim = transform.root.GetComponent<Animator>();
         attack_anim = GetComponent<Animator>();
 
-        // Setup runs only when the buff C slot number is 8 or 12. The full cooldown makes the
-        // first cast available at once.
+        // The cooldown shows on slot C's image. Level setup runs only when the buff C slot number
+        // is 8 or 12. The full cooldown makes the first cast available at once.
+        buff_image_AB = UIManager.UI_instance.buff_C;
         if (GM.Buff_C_NO == 8 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
 
             LV_Multiple();
-
-            buff_image_AB = UIManager.UI_instance.buff_C;
 
             Skill_Cd = Skill_CdTime;
         }

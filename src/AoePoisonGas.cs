@@ -41,14 +41,14 @@ public class AoePoisonGas : MonoBehaviour
         root_anim = transform.root.GetComponent<Animator>();
         attack_anim = GetComponent<Animator>();
 
-        // Setup runs only when the buff C slot number is 2 or 12.
+        // The cooldown shows on slot C's image. Level setup runs only when the buff C slot number
+        // is 2 or 12.
+        buff_image_AB = UIManager.UI_instance.buff_C;
         if (GM.Buff_C_NO == 2 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
 
             LV_Multiple();
-
-            buff_image_AB = UIManager.UI_instance.buff_C;
 
             Skill_Cd = Skill_CdTime;
         }

@@ -29,13 +29,13 @@ public class Shot_Track : MonoBehaviour
         root_anim = transform.root.GetComponent<Animator>();
         attack_anim = GetComponent<Animator>();
 
-        // Only slot C is checked; if it does not hold skill 4 or 12, buff_image_AB is null and
-        // Skill_Cd starts at 0.
+        // The cooldown shows on slot C's image. Only slot C is checked; if it does not hold skill
+        // 4 or 12, the level is not read and Skill_Cd starts at 0.
+        buff_image_AB = UIManager.UI_instance.buff_C;
         if (GM.Buff_C_NO == 4 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
             LV_Multiple();
-            buff_image_AB = UIManager.UI_instance.buff_C;
             Skill_Cd = Skill_CdTime;
         }
     }

@@ -347,6 +347,24 @@ public class SkillTests
         Assert.Equal(70f, s.GM.Player_P.player_MpNow, 3);
     }
 
+    [Theory]
+    [InlineData(Skill.AoePoisonGas)]
+    [InlineData(Skill.AoeEyeLaser)]
+    [InlineData(Skill.AoeBlackHolyLight)]
+    [InlineData(Skill.AoeMeteor)]
+    public void AHeadSkillLeftOnUnderAnotherSlotCCardShowsItsCooldown(Skill head)
+    {
+        // card 10 in slot C below the stronghold level of its own head skill: PlayerBuff leaves the earlier one on
+        var s = StageFight.Build(true);
+        s.Equip(Skill.None, head: head);
+        s.GM.Buff_C_NO = 10;
+        s.Frame();
+        Assert.Equal(0.5f, s.UI.buff_C.color.a);                        // grey: cooling down from 0
+        s.Run(5.1f);
+        Assert.Equal(1f, s.UI.buff_C.color.a);                          // orange: ready
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void BlackHolyLightHealsTheMinionsInItsArea()
     {
