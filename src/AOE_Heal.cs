@@ -29,8 +29,8 @@ public class AOE_Heal : MonoBehaviour
         // Realtime wait, so the heal lands 1 second after entry whatever the time scale. If this
         // object is destroyed first, the coroutine stops with it.
         yield return new WaitForSecondsRealtime(1);
-        // Minions whose HP_heal is 0 receive nothing.
-        if (heal_col.GetComponent<Minions>().HP_heal != 0)
+        // Minions whose HP_heal is 0, or that were destroyed during the wait, receive nothing.
+        if (heal_col != null && heal_col.GetComponent<Minions>().HP_heal != 0)
         {
             heal_col.GetComponent<Minions>().HP_f += HEAL_f;
 

@@ -107,8 +107,6 @@ public class AoePoisonGas : MonoBehaviour
                                 ThrowForce += 1 / 1f;
                             else
                                 ThrowForce = 0;
-
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -118,7 +116,6 @@ public class AoePoisonGas : MonoBehaviour
                                     ThrowForce += 1 / 1f;
                                 else
                                     ThrowForce = 0;
-                                GM.UseSkill_in_stage += 1;
                             }
                             else
                             {
