@@ -23,14 +23,13 @@ public class AOE_BlackHole : MonoBehaviour
         SEAudioSource = GetComponent<AudioSource>();      //音效物件
         root_anim = transform.root.GetComponent<Animator>();
         
-        // Setup only runs when the equipped buff number is 10 or 12; otherwise Local_LV, the
-        // multiplier and buff_image_AB stay unset, and Update's cooldown branch dereferences
-        // buff_image_AB.
+        // The cooldown shows on slot C's image. Level setup only runs when the equipped buff
+        // number is 10 or 12; otherwise Local_LV and the multiplier stay unset.
+        buff_image_AB = UIManager.UI_instance.buff_C;
         if (GM.Buff_C_NO == 10 || GM.Buff_C_NO == 12)
         {
             Local_LV = GM.Buff_C_LV;
             LV_Multiple();      //傷害等級
-            buff_image_AB = UIManager.UI_instance.buff_C;
             // Starting the cooldown already full means the skill is ready the first frame instead
             // of waiting 4 seconds.
             Skill_Cd = Skill_CdTime;    //自身的技能時間 

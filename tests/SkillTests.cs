@@ -348,16 +348,17 @@ public class SkillTests
     }
 
     [Theory]
-    [InlineData(Skill.AoePoisonGas)]
-    [InlineData(Skill.AoeEyeLaser)]
-    [InlineData(Skill.AoeBlackHolyLight)]
-    [InlineData(Skill.AoeMeteor)]
-    public void AHeadSkillLeftOnUnderAnotherSlotCCardShowsItsCooldown(Skill head)
+    [InlineData(Skill.AoePoisonGas, 10)]
+    [InlineData(Skill.AoeEyeLaser, 10)]
+    [InlineData(Skill.AoeBlackHolyLight, 10)]
+    [InlineData(Skill.AoeMeteor, 10)]
+    [InlineData(Skill.AoeBlackHole, 2)]
+    public void AHeadSkillLeftOnUnderAnotherSlotCCardShowsItsCooldown(Skill head, int card)
     {
-        // card 10 in slot C below the stronghold level of its own head skill: PlayerBuff leaves the earlier one on
+        // another card in slot C below the stronghold level of its own head skill: PlayerBuff leaves the earlier one on
         var s = StageFight.Build(true);
         s.Equip(Skill.None, head: head);
-        s.GM.Buff_C_NO = 10;
+        s.GM.Buff_C_NO = card;
         s.Frame();
         Assert.Equal(0.5f, s.UI.buff_C.color.a);                        // grey: cooling down from 0
         s.Run(5.1f);
