@@ -83,7 +83,7 @@ public class Melee_Claw : MonoBehaviour {
         transform.localEulerAngles = new Vector3(0f,0f,Rota);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         Skill_Cd += Time.deltaTime;
         float key_V = Input.GetAxisRaw("Vertical");

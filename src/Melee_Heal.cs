@@ -62,7 +62,7 @@ public class Melee_Heal : MonoBehaviour {
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         Skill_Cd += Time.deltaTime;
         float key_V = Input.GetAxisRaw("Vertical");

@@ -54,7 +54,7 @@ public class Ranged7DeadlySins : MonoBehaviour
         attack_anim = GetComponent<Animator>();
 
         // Buff ids 10 or 12 select the slot, and slot A is checked first. If neither matches,
-        // buff_image_AB stays null and the cooldown display in FixedUpdate dereferences it.
+        // buff_image_AB stays null and the cooldown display in Update dereferences it.
         if (GM.Buff_A_NO == 10 || GM.Buff_A_NO == 12)
         {
             Local_LV = GM.Buff_A_LV;
@@ -116,11 +116,9 @@ public class Ranged7DeadlySins : MonoBehaviour
         }
     }
 
-    // FixedUpdate is called once per physics step
-    void FixedUpdate()
+    // Update is called once per frame
+    void Update()
     {
-        // Inside FixedUpdate, Time.deltaTime returns the fixed step, so the cooldown advances in
-        // physics time.
         Skill_Cd += Time.deltaTime;
 
         float VerticalAxis = Input.GetAxisRaw("Vertical");

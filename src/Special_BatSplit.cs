@@ -83,7 +83,7 @@ public class Special_BatSplit : MonoBehaviour
         }
     }
         
-    void FixedUpdate()
+    void Update()
     {
         Skill_Cd += Time.deltaTime;
 
@@ -102,7 +102,7 @@ public class Special_BatSplit : MonoBehaviour
                         if (GM.Player_P.player_MpNow >= GM.Buff_A_MP * GM.Buff_MpUse * GM.MainHandSkill_UseMp)
                         {
                             // The coroutine resets Skill_Cd only after its first yield, but mana
-                            // is taken in this same step, so a second cast cannot happen before
+                            // is taken in this same frame, so a second cast cannot happen before
                             // the reset.
                             StartCoroutine(BatSplitTime());
                             GM.Player_P.player_MpNow -= GM.Buff_A_MP * GM.Buff_MpUse * GM.MainHandSkill_UseMp;

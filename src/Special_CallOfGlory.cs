@@ -34,7 +34,7 @@ public class Special_CallOfGlory : MonoBehaviour {
         attack_anim = GetComponent<Animator>();
 
         // Buff numbers 11 and 12 enable this skill; slot A wins when both slots match. If neither
-        // matches, buff_image_AB stays null and FixedUpdate will fail on it.
+        // matches, buff_image_AB stays null and Update will fail on it.
         if (GM.Buff_A_NO == 11 || GM.Buff_A_NO == 12){
             Local_LV = GM.Buff_A_LV;
             LV_Multiple();
@@ -64,7 +64,7 @@ public class Special_CallOfGlory : MonoBehaviour {
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         // The cooldown counts up from the 3 s set in Start, so the skill is ready on the first
         // frame.

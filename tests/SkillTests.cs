@@ -113,6 +113,22 @@ public class SkillTests
     }
 
     [Theory]
+    [InlineData(Skill.MeleeClaw, "X")]
+    [InlineData(Skill.Ranged7DeadlySins, "Mouse_L")]
+    [InlineData(Skill.SpecialBatSplit, "X")]
+    [InlineData(Skill.SpecialCallOfGlory, "X")]
+    [InlineData(Skill.MeleeHeal, "Y")]
+    public void TappedSkillsCastOnAPressBetweenFixedSteps(Skill skill, string button)
+    {
+        var s = button == "Y" ? Stage(Skill.None, skill) : Stage(skill);
+        Input.TapButton(button);
+        Engine.Frame(0.01f);                                     // a short frame: no fixed step runs in it
+        s.Frame();
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(1, s.GM.UseSkill_in_stage);
+    }
+
+    [Theory]
     [InlineData(1, "Slime", 40, 21, 5f, 0f)]           // thrown 0.4 s after the release
     [InlineData(5, "Barrier", 40, 2, 5f, 0f)]          // at once
     [InlineData(7, "Swirl", 120, 21, 10f, 0f)]         // speed 1 + charge / 10, capped at 10
@@ -203,13 +219,13 @@ public class SkillTests
         var s = Stage(Skill.MeleeClaw);
         Animator claw = s.Skills[2].GetComponent<Animator>();
         s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
-        s.Skills[2].GetComponent<Collider2D>().enabled = true;   // the swing's frames turn the hitbox on
         var hits = new int[4];
         for (int i = 0; i < 4; i++)
         {
             Input.TapButton("Mouse_L");
             s.Frame();
             hits[i] = claw.GetInteger("Hit");
+            s.Skills[2].GetComponent<Collider2D>().enabled = true;   // the swing's frames turn the hitbox on
             s.Frame(3);
         }
         Assert.Equal(new[] { 2, 3, 1, 2 }, hits);                // the first cut starts the combo that keeps the count
