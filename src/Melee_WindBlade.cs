@@ -149,9 +149,6 @@ public class Melee_WindBlade : MonoBehaviour
                             // Vertical > 0.
                             ThrowForce = 0;
                         }
-
-                        // 技能使用次數
-                        GM.UseSkill_in_stage += 1;
                     }
                     else
                     {
@@ -247,9 +244,6 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0;
                         }
-
-                        // 技能使用次數
-                        GM.UseSkill_in_stage += 1;
                     }
                     else
                     {

@@ -137,9 +137,6 @@ public class Ranged_Barrier : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-
-                            // 技能使用次數
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -203,9 +200,6 @@ public class Ranged_Barrier : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-
-                            // 技能使用次數
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {

@@ -126,9 +126,6 @@ public class Ranged_Catapult : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            // This counter rises every frame the button is held, not once per
-                            // throw.
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -175,6 +172,7 @@ public class Ranged_Catapult : MonoBehaviour
                             // In a combo the throw fires with no MP check and no MP spent.
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage += 1;
                         }
                     }
                 }
@@ -194,7 +192,6 @@ public class Ranged_Catapult : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -233,6 +230,7 @@ public class Ranged_Catapult : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage += 1;
                         }
                     }
                 }

@@ -123,7 +123,6 @@ public class Ranged_Fireball : MonoBehaviour {
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -182,7 +181,6 @@ public class Ranged_Fireball : MonoBehaviour {
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {

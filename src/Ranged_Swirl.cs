@@ -121,9 +121,6 @@ public class Ranged_Swirl : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            // This counter rises on every frame the button is held with enough
-                            // mana, not once per throw.
-                            GM.UseSkill_in_stage++;
                         }
                         else
                         {
@@ -169,6 +166,7 @@ public class Ranged_Swirl : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage++;
                         }
                     }
 
@@ -189,7 +187,6 @@ public class Ranged_Swirl : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage++;
                         }
                         else
                         {
@@ -229,6 +226,7 @@ public class Ranged_Swirl : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage++;
                         }
                     }
                 }

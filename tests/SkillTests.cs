@@ -145,6 +145,27 @@ public class SkillTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Theory]
+    [InlineData(Skill.MeleeWindBlade, "X", false)]
+    [InlineData(Skill.MeleeWindBlade, "Y", true)]
+    [InlineData(Skill.RangedBarrier, "X", false)]
+    [InlineData(Skill.RangedBarrier, "Y", false)]
+    [InlineData(Skill.RangedSwirl, "X", false)]
+    [InlineData(Skill.RangedSwirl, "Y", true)]          // inside a combo the throw is free, and still one use
+    public void ChargedSkillsCountOneUsePerRelease(Skill skill, string button, bool combo)
+    {
+        var s = button == "Y" ? Stage(Skill.None, skill) : Stage(skill);
+        if (combo)
+        {
+            s.UI.addCombo();
+            s.UI.Combo_Time();
+            s.Frame();
+        }
+        Charge(s, button, 30);
+        Assert.Equal(combo ? 100f : 90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(1, s.GM.UseSkill_in_stage);
+    }
+
     [Fact]
     public void SlimeLandsInThreePuddlesThatSlowAndPoisonTheEnemy()
     {
