@@ -67,9 +67,6 @@ public class Catapult_Rock : MonoBehaviour {
 
             OnExplode();
             Destroy(gameObject);
-            // Runs even when the gravityScale check failed, so every enemy hit gets pushed at
-            // least once, and twice when the check passed.
-            Addaforce(col.transform);
 
         }else if (col.gameObject.tag == "Obstacle") {
             col.gameObject.GetComponent<Obstacle>().HP_f -= ATK_f;

@@ -63,11 +63,8 @@ public class Shot_Object : MonoBehaviour
                 col.gameObject.GetComponent<Enemy>().Knockback_Time = ATK_Force_f * 0.01f;// player currently knock back time.
             }
 
-            // A push is applied after Destroy because destruction happens only at the end of the
-            // frame; this adds a second push to gravity-1 targets.
             OnExplode();
             Destroy(gameObject);
-            Addaforce(col.transform);
         }
         else if (col.gameObject.tag == "Obstacle")
         {

@@ -234,6 +234,24 @@ public class SkillTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Theory]
+    [InlineData("Rock", 1f, 1f)]                      // half a unit to the enemy x force 100, over one 0.02 s step
+    [InlineData("Rock", 0f, 0f)]                      // a body off gravity 1 takes no push
+    [InlineData("Fireball", 1f, 1f)]
+    [InlineData("Fireball", 0f, 0f)]
+    public void ThrownShotsPushOnlyGravityOneEnemies_Once(string prefab, float gravity, float vx)
+    {
+        var s = Stage(Skill.None);
+        s.Enemy.R2D.gravityScale = gravity;
+        GameObject shot = StageFight.Spawn<Transform>(prefab == "Rock" ? s.RockPrefab : s.FireballPrefab, s.Enemy.transform.position.x - 0.5f).gameObject;
+        if (prefab == "Rock") (shot.GetComponent<Catapult_Rock>().ATK_f, shot.GetComponent<Catapult_Rock>().ATK_Force_f) = (10f, 100f);
+        else (shot.GetComponent<Shot_Object>().ATK_f, shot.GetComponent<Shot_Object>().ATK_Force_f) = (10f, 100f);
+        s.Frame(2);
+        Assert.Equal(990f, s.Enemy.HP_f, 3);
+        Assert.Equal(vx, s.Enemy.R2D.velocity.x, 3);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void ClawSwingsAThreeHitComboAndItsHitboxCuts()
     {
