@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +14,7 @@ public class Sin_7 : MonoBehaviour
     public Ranged7DeadlySins R7DS;
 
     private float NotContinuous_time = 0.5f;
-    private float HourMeter = 0;
+    private Dictionary<Collider2D, float> HourMeter = new Dictionary<Collider2D, float>();
 
     void Start()
     {
@@ -35,13 +36,13 @@ public class Sin_7 : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D col)
     {
-        // One timer is shared by all overlapping colliders, since OnTriggerStay2D runs per
-        // collider, so several targets advance it faster and only the one present at the tick is
-        // hit.
-        HourMeter += Time.deltaTime;
-        if (HourMeter > NotContinuous_time)
+        // OnTriggerStay2D runs per collider, so each overlapping collider keeps its own timer and
+        // every target is hit each 0.5 s it stays.
+        HourMeter.TryGetValue(col, out float stayed);
+        HourMeter[col] = stayed + Time.deltaTime;
+        if (HourMeter[col] > NotContinuous_time)
         {
-            HourMeter = 0;
+            HourMeter[col] = 0;
 
             if (col.tag == "Obstacle")
             {

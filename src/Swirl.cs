@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +15,7 @@ public class Swirl : MonoBehaviour {
     [HideInInspector]
     float ATK_f = 1f;
     float NotContinuous_time = 0.25f;
-    float HourMeter = 0f;
+    Dictionary<Collider2D, float> HourMeter = new Dictionary<Collider2D, float>();
 
     private void Start()
     {
@@ -63,13 +64,13 @@ public class Swirl : MonoBehaviour {
 
     private void OnTriggerStay2D(Collider2D col)
     {
-        // The timer is shared by every collider inside, so with several targets only the one whose
-        // stay pushes it past 0.25 s is hit on that tick.
-        HourMeter += Time.deltaTime;
+        // Each collider inside keeps its own timer, so every target is hit each 0.25 s it stays.
+        HourMeter.TryGetValue(col, out float stayed);
+        HourMeter[col] = stayed + Time.deltaTime;
 
-        if (HourMeter > NotContinuous_time)
+        if (HourMeter[col] > NotContinuous_time)
         {
-            HourMeter = 0f;
+            HourMeter[col] = 0f;
 
             if (col.gameObject.tag == "Enemy" || col.gameObject.tag == "Obstacle_E")
             {

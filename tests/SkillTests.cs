@@ -220,6 +220,19 @@ public class SkillTests
     }
 
     [Fact]
+    public void SwirlCutsTwoEnemiesStandingTogetherAlike()
+    {
+        var s = Stage(Skill.RangedSwirl, level: 2);
+        s.Enemy.transform.position = new Vector3(3f, 0f, 0f);
+        Enemy other = null;
+        Engine.Build(() => other = s.CreateEnemy(new Vector3(3f, 0f, 0f)));
+        Charge(s, "X", 10);
+        s.Run(2.2f);
+        Assert.True(s.Enemy.HP_f < 1000f);
+        Assert.Equal(s.Enemy.HP_f, other.HP_f, 3);               // each on its own quarter-second clock
+    }
+
+    [Fact]
     public void CatapultRockHitsTheEnemyFromTheFront()
     {
         var s = Stage(Skill.RangedCatapult);
@@ -332,6 +345,19 @@ public class SkillTests
         Assert.Equal(0, sins.combo_count_now);                    // the seventh press starts over
         Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);         // presses inside the combo are free
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SevenSinsZoneHurtsEachEnemyOfACrowdEveryHalfSecond()
+    {
+        var s = Stage(Skill.Ranged7DeadlySins);
+        s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
+        var crowd = new[] { s.Enemy, null, null, null };
+        Engine.Build(() => { for (int i = 1; i < 4; i++) crowd[i] = s.CreateEnemy(new Vector3(2f, 0f, 0f)); });
+        Input.TapButton("X");
+        s.Frame();
+        s.Run(1.1f);                                             // the zone also lies on the ground
+        Assert.All(crowd, e => Assert.Equal(1000f - 2 * 3f, e.HP_f, 3));   // twice each, 1 + combo count + level
     }
 
     [Fact]
