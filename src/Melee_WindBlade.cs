@@ -158,8 +158,11 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                         
                     }
@@ -251,8 +254,11 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
                 }

@@ -144,8 +144,11 @@ public class Ranged_Barrier : MonoBehaviour
                             // a combo.
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
 
@@ -205,8 +208,11 @@ public class Ranged_Barrier : MonoBehaviour
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
 

@@ -133,8 +133,11 @@ public class Ranged_Catapult : MonoBehaviour
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -198,8 +201,11 @@ public class Ranged_Catapult : MonoBehaviour
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }

@@ -129,8 +129,11 @@ public class Ranged_Fireball : MonoBehaviour {
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -187,8 +190,11 @@ public class Ranged_Fireball : MonoBehaviour {
                             // The off hand plays the MP warning even during a combo; the main hand
                             // does not.
                             ThrowForce = 0;
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
                     if (Input.GetButtonUp("Y") && get_up_BtnY <= 0 || Input.GetButtonUp("Mouse_R") && get_up_BtnY <= 0)
