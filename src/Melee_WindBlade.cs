@@ -149,9 +149,6 @@ public class Melee_WindBlade : MonoBehaviour
                             // Vertical > 0.
                             ThrowForce = 0;
                         }
-
-                        // 技能使用次數
-                        GM.UseSkill_in_stage += 1;
                     }
                     else
                     {
@@ -161,8 +158,11 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                         
                     }
@@ -247,9 +247,6 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0;
                         }
-
-                        // 技能使用次數
-                        GM.UseSkill_in_stage += 1;
                     }
                     else
                     {
@@ -257,8 +254,11 @@ public class Melee_WindBlade : MonoBehaviour
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
                 }

@@ -137,9 +137,6 @@ public class Ranged_Barrier : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-
-                            // 技能使用次數
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -147,8 +144,11 @@ public class Ranged_Barrier : MonoBehaviour
                             // a combo.
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
 
@@ -203,16 +203,16 @@ public class Ranged_Barrier : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-
-                            // 技能使用次數
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
                             ThrowForce = 0.0f;
 
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
 

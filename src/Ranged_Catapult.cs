@@ -126,9 +126,6 @@ public class Ranged_Catapult : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            // This counter rises every frame the button is held, not once per
-                            // throw.
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
@@ -136,8 +133,11 @@ public class Ranged_Catapult : MonoBehaviour
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -175,6 +175,7 @@ public class Ranged_Catapult : MonoBehaviour
                             // In a combo the throw fires with no MP check and no MP spent.
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage += 1;
                         }
                     }
                 }
@@ -194,15 +195,17 @@ public class Ranged_Catapult : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -233,6 +236,7 @@ public class Ranged_Catapult : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage += 1;
                         }
                     }
                 }

@@ -123,15 +123,17 @@ public class Ranged_Fireball : MonoBehaviour {
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -182,15 +184,17 @@ public class Ranged_Fireball : MonoBehaviour {
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage += 1;
                         }
                         else
                         {
                             // The off hand plays the MP warning even during a combo; the main hand
                             // does not.
                             ThrowForce = 0;
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
                     if (Input.GetButtonUp("Y") && get_up_BtnY <= 0 || Input.GetButtonUp("Mouse_R") && get_up_BtnY <= 0)

@@ -121,9 +121,6 @@ public class Ranged_Swirl : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            // This counter rises on every frame the button is held with enough
-                            // mana, not once per throw.
-                            GM.UseSkill_in_stage++;
                         }
                         else
                         {
@@ -132,8 +129,11 @@ public class Ranged_Swirl : MonoBehaviour
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -169,6 +169,7 @@ public class Ranged_Swirl : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage++;
                         }
                     }
 
@@ -189,15 +190,17 @@ public class Ranged_Swirl : MonoBehaviour
                             {
                                 ThrowForce = 0;
                             }
-                            GM.UseSkill_in_stage++;
                         }
                         else
                         {
                             if (UIManager.UI_instance.is_combo == false)
                             {
                                 ThrowForce = 0;
-                                SEAudioSource.clip = se_LackMp;
-                                SEAudioSource.Play();
+                                if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                                {
+                                    SEAudioSource.clip = se_LackMp;
+                                    SEAudioSource.Play();
+                                }
                             }
                         }
                     }
@@ -229,6 +232,7 @@ public class Ranged_Swirl : MonoBehaviour
                         {
                             StartCoroutine(ShotBulletTime());
                             ThrowForce = 0;
+                            GM.UseSkill_in_stage++;
                         }
                     }
                 }

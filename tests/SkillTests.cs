@@ -113,6 +113,22 @@ public class SkillTests
     }
 
     [Theory]
+    [InlineData(Skill.MeleeClaw, "X")]
+    [InlineData(Skill.Ranged7DeadlySins, "Mouse_L")]
+    [InlineData(Skill.SpecialBatSplit, "X")]
+    [InlineData(Skill.SpecialCallOfGlory, "X")]
+    [InlineData(Skill.MeleeHeal, "Y")]
+    public void TappedSkillsCastOnAPressBetweenFixedSteps(Skill skill, string button)
+    {
+        var s = button == "Y" ? Stage(Skill.None, skill) : Stage(skill);
+        Input.TapButton(button);
+        Engine.Frame(0.01f);                                     // a short frame: no fixed step runs in it
+        s.Frame();
+        Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(1, s.GM.UseSkill_in_stage);
+    }
+
+    [Theory]
     [InlineData(1, "Slime", 40, 21, 5f, 0f)]           // thrown 0.4 s after the release
     [InlineData(5, "Barrier", 40, 2, 5f, 0f)]          // at once
     [InlineData(7, "Swirl", 120, 21, 10f, 0f)]         // speed 1 + charge / 10, capped at 10
@@ -127,6 +143,27 @@ public class SkillTests
         Assert.Equal(vx, thrown.velocity.x, 1);
         Assert.Equal(vy, thrown.velocity.y, 0);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(Skill.MeleeWindBlade, "X", false)]
+    [InlineData(Skill.MeleeWindBlade, "Y", true)]
+    [InlineData(Skill.RangedBarrier, "X", false)]
+    [InlineData(Skill.RangedBarrier, "Y", false)]
+    [InlineData(Skill.RangedSwirl, "X", false)]
+    [InlineData(Skill.RangedSwirl, "Y", true)]          // inside a combo the throw is free, and still one use
+    public void ChargedSkillsCountOneUsePerRelease(Skill skill, string button, bool combo)
+    {
+        var s = button == "Y" ? Stage(Skill.None, skill) : Stage(skill);
+        if (combo)
+        {
+            s.UI.addCombo();
+            s.UI.Combo_Time();
+            s.Frame();
+        }
+        Charge(s, button, 30);
+        Assert.Equal(combo ? 100f : 90f, s.GM.Player_P.player_MpNow, 3);
+        Assert.Equal(1, s.GM.UseSkill_in_stage);
     }
 
     [Fact]
@@ -183,6 +220,19 @@ public class SkillTests
     }
 
     [Fact]
+    public void SwirlCutsTwoEnemiesStandingTogetherAlike()
+    {
+        var s = Stage(Skill.RangedSwirl, level: 2);
+        s.Enemy.transform.position = new Vector3(3f, 0f, 0f);
+        Enemy other = null;
+        Engine.Build(() => other = s.CreateEnemy(new Vector3(3f, 0f, 0f)));
+        Charge(s, "X", 10);
+        s.Run(2.2f);
+        Assert.True(s.Enemy.HP_f < 1000f);
+        Assert.Equal(s.Enemy.HP_f, other.HP_f, 3);               // each on its own quarter-second clock
+    }
+
+    [Fact]
     public void CatapultRockHitsTheEnemyFromTheFront()
     {
         var s = Stage(Skill.RangedCatapult);
@@ -197,19 +247,37 @@ public class SkillTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Theory]
+    [InlineData("Rock", 1f, 1f)]                      // half a unit to the enemy x force 100, over one 0.02 s step
+    [InlineData("Rock", 0f, 0f)]                      // a body off gravity 1 takes no push
+    [InlineData("Fireball", 1f, 1f)]
+    [InlineData("Fireball", 0f, 0f)]
+    public void ThrownShotsPushOnlyGravityOneEnemies_Once(string prefab, float gravity, float vx)
+    {
+        var s = Stage(Skill.None);
+        s.Enemy.R2D.gravityScale = gravity;
+        GameObject shot = StageFight.Spawn<Transform>(prefab == "Rock" ? s.RockPrefab : s.FireballPrefab, s.Enemy.transform.position.x - 0.5f).gameObject;
+        if (prefab == "Rock") (shot.GetComponent<Catapult_Rock>().ATK_f, shot.GetComponent<Catapult_Rock>().ATK_Force_f) = (10f, 100f);
+        else (shot.GetComponent<Shot_Object>().ATK_f, shot.GetComponent<Shot_Object>().ATK_Force_f) = (10f, 100f);
+        s.Frame(2);
+        Assert.Equal(990f, s.Enemy.HP_f, 3);
+        Assert.Equal(vx, s.Enemy.R2D.velocity.x, 3);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void ClawSwingsAThreeHitComboAndItsHitboxCuts()
     {
         var s = Stage(Skill.MeleeClaw);
         Animator claw = s.Skills[2].GetComponent<Animator>();
         s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
-        s.Skills[2].GetComponent<Collider2D>().enabled = true;   // the swing's frames turn the hitbox on
         var hits = new int[4];
         for (int i = 0; i < 4; i++)
         {
             Input.TapButton("Mouse_L");
             s.Frame();
             hits[i] = claw.GetInteger("Hit");
+            s.Skills[2].GetComponent<Collider2D>().enabled = true;   // the swing's frames turn the hitbox on
             s.Frame(3);
         }
         Assert.Equal(new[] { 2, 3, 1, 2 }, hits);                // the first cut starts the combo that keeps the count
@@ -277,6 +345,19 @@ public class SkillTests
         Assert.Equal(0, sins.combo_count_now);                    // the seventh press starts over
         Assert.Equal(90f, s.GM.Player_P.player_MpNow, 3);         // presses inside the combo are free
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SevenSinsZoneHurtsEachEnemyOfACrowdEveryHalfSecond()
+    {
+        var s = Stage(Skill.Ranged7DeadlySins);
+        s.Enemy.transform.position = new Vector3(2f, 0f, 0f);
+        var crowd = new[] { s.Enemy, null, null, null };
+        Engine.Build(() => { for (int i = 1; i < 4; i++) crowd[i] = s.CreateEnemy(new Vector3(2f, 0f, 0f)); });
+        Input.TapButton("X");
+        s.Frame();
+        s.Run(1.1f);                                             // the zone also lies on the ground
+        Assert.All(crowd, e => Assert.Equal(1000f - 2 * 3f, e.HP_f, 3));   // twice each, 1 + combo count + level
     }
 
     [Fact]
