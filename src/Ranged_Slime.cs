@@ -118,8 +118,11 @@ public class Ranged_Slime : MonoBehaviour {
                         else
                         {
                             ThrowForce = 0;
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                     }
                     // && binds tighter than ||, so each button is tied to its own not-up check.
@@ -166,8 +169,11 @@ public class Ranged_Slime : MonoBehaviour {
                         else
                         {
                             ThrowForce = 0;
-                            SEAudioSource.clip = se_LackMp;
-                            SEAudioSource.Play();
+                            if (SEAudioSource.clip != se_LackMp || !SEAudioSource.isPlaying)
+                            {
+                                SEAudioSource.clip = se_LackMp;
+                                SEAudioSource.Play();
+                            }
                         }
                             
                     }
