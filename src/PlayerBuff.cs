@@ -655,8 +655,8 @@ public class PlayerBuff : MonoBehaviour
 
         if (GM.Buff_E_NO == 5)
         {
-            // Unlike the other E handlers, this skips its body when the Buff_E flag is off,
-            // leaving HpSecPlus_E_5 at its last value.
+            // Unlike the other E handlers, this skips its body when the Buff_E flag is off, and
+            // the regen is cleared then.
             if (GM.Buff_E == true)
             {
                 if (GM.Buff_E_LV == 0) ShowHpSecPlus_E = 5f;
@@ -677,6 +677,7 @@ public class PlayerBuff : MonoBehaviour
                 Language_Update();
                 temp_E = Csv_Language.TYPE + ShowHpSecPlus_E.ToString("0.0");
             }
+            else GM.HpSecPlus_E_5 = 0f;
         }
         else GM.HpSecPlus_E_5 = 0f;
     }
@@ -1213,8 +1214,7 @@ public class PlayerBuff : MonoBehaviour
         }
         else
         {
-            // Only the flag is cleared here. MpMax_C_11 is not reset when the slot changes.
-            GM.Stage_E_PlusMpMax = false;
+            GM.MpMax_C_11 = 0; GM.Stage_E_PlusMpMax = false;
         }
 
         if (GM.Buff_D_NO == 11)
@@ -1250,8 +1250,7 @@ public class PlayerBuff : MonoBehaviour
         }
         else
         {
-            // As with slot C, HpMax_D_11 keeps its last value after the slot changes.
-            GM.Stage_E_PlusHpMax = false;
+            GM.HpMax_D_11 = 0; GM.Stage_E_PlusHpMax = false;
         }
 
 

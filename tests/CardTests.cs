@@ -165,6 +165,42 @@ public class CardTests
         Assert.Equal(head, gm.HeadSkill);
     }
 
+    // Card 11's max MP (C) and max HP (D) per counted enemy end with the card leaving its slot.
+    [Fact]
+    public void CardBuffs_Card11LeavingCAndD_TakesItsPerEnemyMaxWithIt()
+    {
+        var gm = CardScene.ReadySpace(g =>
+        {
+            g.TopCard[0] = g.TopCard[1] = g.DownCard[2] = g.DownCard[3] = true;
+            Scenes.PutCard(g, "C", 11);
+            Scenes.PutCard(g, "D", 11);
+        });
+        gm.enemies_in_stage = 5;
+        Engine.Frame();
+        Engine.Frame();
+        Assert.True(gm.Buff_MpMax > 0 && gm.Buff_HpMax > 0);
+
+        PointerHost.Drag(CardScene.Card("C").gameObject, CardScene.Card("T_01").gameObject);
+        PointerHost.Drag(CardScene.Card("D").gameObject, CardScene.Card("T_02").gameObject);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Equal((0f, 0f), (gm.Buff_MpMax, gm.Buff_HpMax));
+    }
+
+    // Card 5 in E with its flag off (as UIManager.prior_data leaves it) gives no standing regen.
+    [Fact]
+    public void CardBuffs_Card5InEWithItsFlagOff_GivesNoRegen()
+    {
+        var gm = CardScene.ReadySpace(g => { g.DownCard[4] = true; Scenes.PutCard(g, "E", 5); });
+        Engine.Frame();
+        Assert.Equal(5f, gm.HpSecPlus_E_5);
+
+        gm.Buff_E = false;
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Equal((0f, 0f), (gm.HpSecPlus_E_5, gm.Buff_HpSecPlus));
+    }
+
     [Fact]
     public void CardBuffs_TheLastCardLeavingAToE_ClearsItsSkillAndShowsTheEmptyText()
     {
