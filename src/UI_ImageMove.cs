@@ -54,9 +54,9 @@ public class UI_ImageMove : MonoBehaviour
     {
         for (int i = 0; i < m_RectTransform.Length; i++)
         {
-            // Each step is speed times seconds since start, so the drift speeds up over time:
-            // speed 0.005 at 100 s moves 0.5 per frame.
-            m_XAxis[i] += speed[i] * Time.time;
+            // Each step is speed times the frame's seconds, so the drift is steady: speed 0.005
+            // moves 0.005 per second.
+            m_XAxis[i] += speed[i] * Time.deltaTime;
             m_RectTransform[i].anchoredPosition = new Vector2(m_XAxis[i], m_YAxis[i]);
 
             // Tested after the position is applied, so an image is drawn once at 960 or beyond

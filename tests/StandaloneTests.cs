@@ -205,9 +205,10 @@ public class StandaloneTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 31: UI_ImageMove switches on the images it drew over 50, drifts them by speed x time and wraps at 960.
+    // Job 31: UI_ImageMove switches on the images it drew over 50, drifts them by speed per second, as steady after
+    // 100 s as at the start, and wraps at 960.
     [Fact]
-    public void UIImageMove_ShowsDrawnImages_DriftsAndWraps()
+    public void UIImageMove_ShowsDrawnImages_DriftsSteadilyAndWraps()
     {
         Engine.Reset();
         Random.InitState(3);
@@ -231,14 +232,18 @@ public class StandaloneTests
         RectTransform rt = move.m_RectTransform[0];
         float x = rt.anchoredPosition.x;
         Engine.Frame();
-        Assert.Equal(x + move.speed[0] * Time.time, rt.anchoredPosition.x, 3);
+        Assert.Equal(x + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
         Assert.Equal(move.m_YAxis[0], rt.anchoredPosition.y);
+        Engine.Run(100f);
+        x = rt.anchoredPosition.x;
+        Engine.Frame();
+        Assert.Equal(x + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
 
         move.m_XAxis[0] = 960f;
         Engine.Frame();
         Assert.True(rt.anchoredPosition.x >= 960f);
         Engine.Frame();
-        Assert.Equal(-960f + move.speed[0] * Time.time, rt.anchoredPosition.x, 3);
+        Assert.Equal(-960f + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
         Assert.Empty(Engine.Exceptions);
     }
 
