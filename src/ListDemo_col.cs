@@ -82,7 +82,7 @@ public class ListDemo_col : MonoBehaviour
                     if (EnemyList.Contains(lowHpEnemy))
                     {
                         // Leaving by the current target empties the whole list, including enemies
-                        // still inside; others leaving change nothing.
+                        // still inside; another leaving is taken off the list.
                         EnemyList.Clear();
 
                         if (EnemyList.Count == 0)
@@ -93,6 +93,7 @@ public class ListDemo_col : MonoBehaviour
                     }
 
                 }
+                else EnemyList.Remove(col.transform.gameObject);
             }
             else
             {

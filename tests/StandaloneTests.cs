@@ -146,10 +146,10 @@ public class StandaloneTests
         return go;
     }
 
-    // Job 31: ListDemo_col keeps enemies and obstacles inside its trigger; the first one is the target, and the
-    // target leaving empties the list.
+    // Job 31: ListDemo_col keeps enemies and obstacles inside its trigger; the first one is the target, another
+    // leaving is taken off the list (its later destroy throws nothing), and the target leaving empties the list.
     [Fact]
-    public void ListDemoCol_FirstEnteredIsTarget_TargetLeavingClearsList()
+    public void ListDemoCol_FirstEnteredIsTarget_OtherLeavingIsDropped_TargetLeavingClearsList()
     {
         Engine.Reset();
         GameObject e1 = null, e2 = null, wall = null;
@@ -168,7 +168,9 @@ public class StandaloneTests
 
         e2.transform.position = new Vector3(10, 0, 0);
         Engine.Frame(0.02f);
-        Assert.Equal(3, col.EnemyList.Count);
+        Assert.Equal(new[] { e1, wall }, col.EnemyList);
+        UnityEngine.Object.Destroy(e2);
+        Engine.Frame(0.02f);
 
         e1.transform.position = new Vector3(10, 0, 0);
         Engine.Frame(0.02f);
