@@ -64,13 +64,18 @@ public class ListDemo : MonoBehaviour
 
     public void RemoveAt()
     {
-        // Throws ArgumentOutOfRangeException when the list is empty.
-        myList.RemoveAt(0);
+        // An empty list is left as it is.
+        if (myList.Count > 0)
+        {
+            myList.RemoveAt(0);
+        }
     }
 
     public void RemoveLast()
     {
-        // On an empty list the index is -1, which throws.
-        myList.RemoveAt(myList.Count - 1);
+        if (myList.Count > 0)
+        {
+            myList.RemoveAt(myList.Count - 1);
+        }
     }
 }

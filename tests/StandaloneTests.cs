@@ -134,7 +134,8 @@ public class StandaloneTests
         demo.Clear();
         Engine.Frame();
         Assert.Equal("", demo.t.text);
-        Assert.Throws<ArgumentOutOfRangeException>(() => demo.RemoveAt());
+        demo.RemoveAt();
+        demo.RemoveLast();
         Assert.Empty(Engine.Exceptions);
     }
 
