@@ -492,9 +492,9 @@ public class UI_focus : MonoBehaviour
                 }
             }
 
-            // Dcard_obj holds null for cards inactive at the last snapshot, so this read throws if
-            // the index lands on such a slot.
-            if (Dcard_obj[LB_Next_RB].activeSelf == true)
+            // Dcard_obj holds null for cards inactive at the last snapshot; an index landing on such
+            // a slot selects nothing.
+            if (Dcard_obj[LB_Next_RB] != null && Dcard_obj[LB_Next_RB].activeSelf == true)
             {
                 focus_Dcard[LB_Next_RB].Select();
             }
@@ -513,7 +513,7 @@ public class UI_focus : MonoBehaviour
                     LB_Next_RB = 0;
                 }
             }
-            if (Dcard_obj[LB_Next_RB].activeSelf == true)
+            if (Dcard_obj[LB_Next_RB] != null && Dcard_obj[LB_Next_RB].activeSelf == true)
             {
                 focus_Dcard[LB_Next_RB].Select();
             }

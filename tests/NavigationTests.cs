@@ -185,6 +185,23 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Playing with the first lower card hidden: a bumper landing on its place leaves the shown card selected.
+    [Fact]
+    public void Playing_BumpersPassTheHiddenFirstCard()
+    {
+        ReadyWithCards(g => g.DownCard[0] = false);
+        Stage();
+        PadPress();
+        Focus.focus_Dcard[1].Select();
+        foreach (var (button, card) in new[] { ("RB", "B"), ("RB", "C"), ("RB", "C"), ("RB", "B"), ("LB", "B"), ("LB", "C") })
+        {
+            Input.TapButton(button);
+            Engine.Frame();
+            Assert.Equal("D_card(" + card + ")", Selected.name);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // The page arrows move the card row, swap which arrow shows and take the focus; the right stick pins the bar.
     [Fact]
     public void PageArrows_TurnThePage_StickPinsTheBar()
