@@ -582,14 +582,15 @@ public class UI_focus : MonoBehaviour
         }
         else if (SceneManager.GetActiveScene().name == "02_CutScenes")
         {
-            // The message window is looked up by tag on every call; this throws if no object with
-            // that tag exists.
-            Story_Message_Windows = GameObject.FindGameObjectWithTag("Message_Windows").GetComponent<Button>();
-            if (Story_Message_Windows.gameObject.activeInHierarchy)
+            // The message window is looked up by tag on every call. The lookup finds active objects
+            // only, so a hidden window gives none and the first card is chosen instead.
+            GameObject message_Windows = GameObject.FindGameObjectWithTag("Message_Windows");
+            Story_Message_Windows = message_Windows != null ? message_Windows.GetComponent<Button>() : null;
+            if (Story_Message_Windows != null && Story_Message_Windows.gameObject.activeInHierarchy)
             {
                 Story_Message_Windows.Select();
             }
-            else if (Tcard_obj[0].activeSelf)
+            else if (Tcard_obj[0] != null && Tcard_obj[0].activeSelf)
             {
                 focus_Tcard[0].Select();
             }

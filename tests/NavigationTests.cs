@@ -126,6 +126,28 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The story has shown the first cards; with its message window hidden, the pad falls back to the first top card.
+    [Fact]
+    public void StoryCutscene_MessageWindowHidden_PadFallsBackToTheFirstCard()
+    {
+        Title();
+        PointerHost.Click(Scenes.Named("NewGame"));
+        for (int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != Scenes.CutScenes; i++)
+            Engine.Frame();
+        GameObject message = Object.FindObjectOfType<Language>().CutScenes_Message;
+        for (int i = 0; i < 60 && !GameManager.instance.TopCard[0]; i++)
+        {
+            PointerHost.Click(message);
+            Engine.Run(1f);
+        }
+        message.SetActive(false);
+        PadPress();
+        EventSystem.current.SetSelectedGameObject(null);
+        Engine.Frame();
+        Assert.Equal("Top_Card_1", Selected.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Nothing selected with the pad in use: each screen and state takes its own default.
     [Theory]
     [InlineData(false, UIManager.G_Status.LevelUp, "UiObject_3")]
