@@ -126,6 +126,28 @@ public class NavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The story has shown the first cards; with its message window hidden, the pad falls back to the first top card.
+    [Fact]
+    public void StoryCutscene_MessageWindowHidden_PadFallsBackToTheFirstCard()
+    {
+        Title();
+        PointerHost.Click(Scenes.Named("NewGame"));
+        for (int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != Scenes.CutScenes; i++)
+            Engine.Frame();
+        GameObject message = Object.FindObjectOfType<Language>().CutScenes_Message;
+        for (int i = 0; i < 60 && !GameManager.instance.TopCard[0]; i++)
+        {
+            PointerHost.Click(message);
+            Engine.Run(1f);
+        }
+        message.SetActive(false);
+        PadPress();
+        EventSystem.current.SetSelectedGameObject(null);
+        Engine.Frame();
+        Assert.Equal("Top_Card_1", Selected.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Nothing selected with the pad in use: each screen and state takes its own default.
     [Theory]
     [InlineData(false, UIManager.G_Status.LevelUp, "UiObject_3")]
@@ -177,6 +199,23 @@ public class NavigationTests
         Engine.Frame();
         Assert.Equal("D_card(A)", Selected.name);
         foreach (var (button, card) in new[] { ("RB", "B"), ("RB", "C"), ("RB", "A"), ("LB", "C") })
+        {
+            Input.TapButton(button);
+            Engine.Frame();
+            Assert.Equal("D_card(" + card + ")", Selected.name);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Playing with the first lower card hidden: a bumper landing on its place leaves the shown card selected.
+    [Fact]
+    public void Playing_BumpersPassTheHiddenFirstCard()
+    {
+        ReadyWithCards(g => g.DownCard[0] = false);
+        Stage();
+        PadPress();
+        Focus.focus_Dcard[1].Select();
+        foreach (var (button, card) in new[] { ("RB", "B"), ("RB", "C"), ("RB", "C"), ("RB", "B"), ("LB", "B"), ("LB", "C") })
         {
             Input.TapButton(button);
             Engine.Frame();

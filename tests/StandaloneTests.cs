@@ -134,7 +134,8 @@ public class StandaloneTests
         demo.Clear();
         Engine.Frame();
         Assert.Equal("", demo.t.text);
-        Assert.Throws<ArgumentOutOfRangeException>(() => demo.RemoveAt());
+        demo.RemoveAt();
+        demo.RemoveLast();
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -146,10 +147,10 @@ public class StandaloneTests
         return go;
     }
 
-    // Job 31: ListDemo_col keeps enemies and obstacles inside its trigger; the first one is the target, and the
-    // target leaving empties the list.
+    // Job 31: ListDemo_col keeps enemies and obstacles inside its trigger; the first one is the target, another
+    // leaving is taken off the list (its later destroy throws nothing), and the target leaving empties the list.
     [Fact]
-    public void ListDemoCol_FirstEnteredIsTarget_TargetLeavingClearsList()
+    public void ListDemoCol_FirstEnteredIsTarget_OtherLeavingIsDropped_TargetLeavingClearsList()
     {
         Engine.Reset();
         GameObject e1 = null, e2 = null, wall = null;
@@ -168,7 +169,9 @@ public class StandaloneTests
 
         e2.transform.position = new Vector3(10, 0, 0);
         Engine.Frame(0.02f);
-        Assert.Equal(3, col.EnemyList.Count);
+        Assert.Equal(new[] { e1, wall }, col.EnemyList);
+        UnityEngine.Object.Destroy(e2);
+        Engine.Frame(0.02f);
 
         e1.transform.position = new Vector3(10, 0, 0);
         Engine.Frame(0.02f);
@@ -205,9 +208,10 @@ public class StandaloneTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 31: UI_ImageMove switches on the images it drew over 50, drifts them by speed x time and wraps at 960.
+    // Job 31: UI_ImageMove switches on the images it drew over 50, drifts them by speed per second, as steady after
+    // 100 s as at the start, and wraps at 960.
     [Fact]
-    public void UIImageMove_ShowsDrawnImages_DriftsAndWraps()
+    public void UIImageMove_ShowsDrawnImages_DriftsSteadilyAndWraps()
     {
         Engine.Reset();
         Random.InitState(3);
@@ -231,14 +235,18 @@ public class StandaloneTests
         RectTransform rt = move.m_RectTransform[0];
         float x = rt.anchoredPosition.x;
         Engine.Frame();
-        Assert.Equal(x + move.speed[0] * Time.time, rt.anchoredPosition.x, 3);
+        Assert.Equal(x + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
         Assert.Equal(move.m_YAxis[0], rt.anchoredPosition.y);
+        Engine.Run(100f);
+        x = rt.anchoredPosition.x;
+        Engine.Frame();
+        Assert.Equal(x + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
 
         move.m_XAxis[0] = 960f;
         Engine.Frame();
         Assert.True(rt.anchoredPosition.x >= 960f);
         Engine.Frame();
-        Assert.Equal(-960f + move.speed[0] * Time.time, rt.anchoredPosition.x, 3);
+        Assert.Equal(-960f + move.speed[0] * Time.deltaTime, rt.anchoredPosition.x, 3);
         Assert.Empty(Engine.Exceptions);
     }
 
