@@ -304,10 +304,11 @@ public class Minions : MonoBehaviour
                     //如果治療表存在物件
                     if (HealList.Count > 0)
                     {
-                        //移除名單第一位
-                        HealList.RemoveAt(0);
+                        //移除名單中的此物件,治療名單第一位
+                        HealList.Remove(t);
+                        if (HealList.Count > 0) { Target_Heal = HealList[0]; }
                     }
-                    else
+                    else if (Target_Attack == null)
                     {
                         //未偵測到治療目標//如果攻擊目標為null,解除攻擊目標
                         Target_Attack = null;
@@ -860,7 +861,7 @@ public class Minions : MonoBehaviour
             #endregion
         }
         //是否HP過低
-        if (HP_f > 1)
+        if (HP_f <= 1 && !dead)
         {
             if (damagedMinions != null)
             {

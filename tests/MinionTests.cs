@@ -115,6 +115,44 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A full-health ally standing against a fighting minion has nothing to be healed: the minion keeps its target
+    // and fights where it stands, instead of walking on through the enemy.
+    [Fact]
+    public void AFullHealthAllyAgainstAFightingMinionLeavesItFighting()
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 9f);
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Minions ally = StageFight.Spawn<Minions>(s.MinionPrefab(5, global::Minions.Attack_Status.Melee), 8.5f);
+        (m.HP_Max, m.ATK_f, m.MOVE_f, ally.HP_Max, ally.MOVE_f) = (50f, 20f, 3f, 50f, 0f);
+        Assert.True(s.Until(() => e.HP_f < 100f, 3f));
+        Assert.True(m.attacking && !m.moving && m.Target_Attack == e.gameObject);
+        Assert.InRange(m.transform.position.x, 9f, 9.1f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The damaged look is for low health: not at full health; at the last point of health; the dead sprite once fallen.
+    [Fact]
+    public void TheDamagedSpriteShowsOnlyAtLowHealth()
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.MinionPrefab(1, global::Minions.Attack_Status.Melee);
+        (Sprite damaged, Sprite dead) = (Sprite.Placeholder("damaged"), Sprite.Placeholder("dead"));
+        (prefab.GetComponent<Minions>().damagedMinions, prefab.GetComponent<Minions>().deadMinions) = (damaged, dead);
+        Minions m = StageFight.Spawn<Minions>(prefab, 6f);
+        (m.HP_Max, m.MOVE_f) = (50f, 0f);
+        SpriteRenderer body = m.transform.GetChild(1).GetComponent<SpriteRenderer>();
+        s.Frame(3);
+        Assert.Null(body.sprite);
+        m.HP_f = 0.5f;
+        s.Frame();
+        Assert.Same(damaged, body.sprite);
+        m.HP_f = 0f;
+        s.Frame(3);
+        Assert.Same(dead, body.sprite);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory]
     [InlineData(global::Minions.Attack_Status.Melee)]
     [InlineData(global::Minions.Attack_Status.Ranged)]
