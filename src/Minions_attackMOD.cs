@@ -128,7 +128,8 @@ public class Minions_attackMOD : MonoBehaviour
     }
     /// <summary>
     /// Picks the projectile from the first non-zero effect time. The order is knockback, dragging,
-    /// freeze, burning, poisoning, bleeding, so an earlier effect wins when several are set.
+    /// freeze, burning, poisoning, bleeding, so an earlier effect wins when several are set; with
+    /// none set it is the rock.
     /// </summary>
     IEnumerator Ranged_FX()
     {
@@ -137,8 +138,7 @@ public class Minions_attackMOD : MonoBehaviour
             AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Attack", false);
-        // If every effect time is zero, HitInstance is not reassigned and keeps its previous
-        // object.
+        // If every effect time is zero, the plain rock is thrown.
         if(Knockback_Time != 0)
             HitInstance = BulletsPool.bulletsPoolInstance.GetPooled_M_Ranged_Rock();
         else if (Dragging_Time != 0)
@@ -151,6 +151,8 @@ public class Minions_attackMOD : MonoBehaviour
             HitInstance = BulletsPool.bulletsPoolInstance.GetPooled_M_Ranged_Poison();
         else if (Bleeding_Time != 0)
             HitInstance = BulletsPool.bulletsPoolInstance.GetPooled_M_Ranged_Bleed();
+        else
+            HitInstance = BulletsPool.bulletsPoolInstance.GetPooled_M_Ranged_Rock();
 
         M_rrr_s();
     }

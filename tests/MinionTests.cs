@@ -171,6 +171,20 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A ranged minion with no ailment set throws a plain shot (the pool's rock), one per attack.
+    [Fact]
+    public void ARangedMinionWithNoAilmentThrowsAPlainShotEachAttack()
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(2, global::Minions.Attack_Status.Ranged), 9f);
+        (m.HP_Max, m.ATK_f) = (50f, 25f);
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Assert.True(s.Until(() => e.HP_f <= 50f, 3f));
+        Assert.Equal(50f, e.HP_f);
+        Assert.False(e.Knockback || e.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void HealerHealsTheHurtMinionItTouchesThroughThePool()
     {
