@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A heal or poison effect on minions. It heals Target_Heal when it first starts and every time it
-/// is re-enabled, then acts on minions that touch its trigger.
+/// A heal or poison effect on minions. It heals Target_Heal every time it is enabled, then acts on
+/// minions that touch its trigger.
 /// </summary>
 public class Minion_Heal : MonoBehaviour
 {
@@ -13,15 +13,13 @@ public class Minion_Heal : MonoBehaviour
     public GameObject Target_Heal;
     float FX_time;
     /// <summary>
-    /// Start and OnEnable both run on the first activation, so Target_Heal gets healed twice at
-    /// that point.
+    /// OnEnable runs on the first activation too, so it alone heals Target_Heal as the effect shows.
     /// </summary>
-    private void Start() { healHp(Target_Heal); }
     void OnEnable() { healHp(Target_Heal); }
     void OnTriggerEnter2D(Collider2D col)
     {
-        // This check only covers a null array. An empty array still throws on index 0.
-        if (SE_Clips != null)
+        // An unset or empty array plays nothing.
+        if (SE_Clips != null && SE_Clips.Length > 0)
         {
             AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 6);
         }

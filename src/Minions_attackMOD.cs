@@ -325,7 +325,6 @@ public class Minions_attackMOD : MonoBehaviour
     {
         if(HitInstance != null)
         {
-            HitInstance.SetActive(true);
             HitInstance.transform.position = new Vector2(this.Minions_script.gameObject.transform.position.x + pos_x, this.Minions_script.gameObject.transform.position.y + pos_y);
         }
         Minion_Heal Minions_Heal_script = HitInstance.GetComponent<Minion_Heal>();
@@ -337,6 +336,8 @@ public class Minions_attackMOD : MonoBehaviour
         // Target_Heal is copied only for single-target heals. Zone heals leave it unassigned.
         if (Minions_script.Zone_Heal == false)
             Minions_Heal_script.Target_Heal = Minions_script.Target_Heal;
+        // Shown once set up, so its OnEnable heals this target.
+        HitInstance.SetActive(true);
     }
     /// <summary>
     /// In FixedUpdate, Time.deltaTime returns the fixed step. The timer keeps counting while idle,

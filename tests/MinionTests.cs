@@ -203,6 +203,29 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Each pooled heal heals the minion it is cast on, once as it starts and once at its touch, with no sound clips
+    // set (the inspector's empty list): a reused effect heals its new target, not the one it healed before.
+    [Fact]
+    public void EachPooledHealHealsTheTargetItIsCastOn()
+    {
+        var s = StageFight.Build();
+        s.Pool.M_Heal_One.GetComponent<Minion_Heal>().SE_Clips = new AudioClip[0];
+        Minions healer = StageFight.Spawn<Minions>(s.MinionPrefab(6, global::Minions.Attack_Status.Heal), 9f);
+        (healer.HP_Max, healer.HEAL_f, healer.MOVE_f) = (50f, 15f, 0f);
+        Minions a = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 10f);
+        Minions b = StageFight.Spawn<Minions>(s.MinionPrefab(2, global::Minions.Attack_Status.Melee), 8f);
+        (a.HP_Max, a.MOVE_f, b.HP_Max, b.MOVE_f) = (50f, 0f, 50f, 0f);
+        s.Frame();
+        a.HP_f = 25f;
+        Assert.True(s.Until(() => a.HP_f == 50f, 2f));     // the first effect, on a
+        s.Frame(25);
+        b.HP_f = 1f;
+        Assert.True(s.Until(() => b.HP_f > 31f, 3f));      // the second effect on b, then the first again
+        s.Frame(5);
+        Assert.Equal(50f, b.HP_f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A shot made with the pool's hit effect leaves its own side's hit where it lands, not an enemy's (an enemy's
     // pooled hit would strike the minions around it).
     [Fact]
