@@ -37,7 +37,7 @@ public class Minion_Melee : MonoBehaviour
         // so a pooled reuse starts fresh.
         action_one = false; Penetrate_Unit = 0;
         GetComponent<BoxCollider2D>().enabled = true;
-        if (GetComponent<Rigidbody2D>() != null) { GetComponent<Rigidbody2D>().gravityScale = 0; }
+        if (GetComponent<Rigidbody2D>() != null) { GetComponent<Rigidbody2D>().gravityScale = 0; GetComponent<Rigidbody2D>().simulated = true; }
         if (GetComponent<Trajectory>() != null) { GetComponent<Trajectory>().enabled = true; }
     }
     /// <summary>
@@ -205,11 +205,11 @@ public class Minion_Melee : MonoBehaviour
     }
     /// <summary>
     /// Picks a clip by NO_int. SE_Clips must reach index 8 for types 3 and 8. NO_int 10 and other
-    /// unlisted values play nothing.
+    /// unlisted values, or an empty array, play nothing.
     /// </summary>
     void SE_pop()//音效
     {
-        if (SE_Clips != null)
+        if (SE_Clips != null && SE_Clips.Length > 0)
         {
             //1:"拳拳到肉聲" 
             if (NO_int == 1) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], Random_i); }
