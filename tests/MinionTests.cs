@@ -115,6 +115,44 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A full-health ally standing against a fighting minion has nothing to be healed: the minion keeps its target
+    // and fights where it stands, instead of walking on through the enemy.
+    [Fact]
+    public void AFullHealthAllyAgainstAFightingMinionLeavesItFighting()
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 9f);
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Minions ally = StageFight.Spawn<Minions>(s.MinionPrefab(5, global::Minions.Attack_Status.Melee), 8.5f);
+        (m.HP_Max, m.ATK_f, m.MOVE_f, ally.HP_Max, ally.MOVE_f) = (50f, 20f, 3f, 50f, 0f);
+        Assert.True(s.Until(() => e.HP_f < 100f, 3f));
+        Assert.True(m.attacking && !m.moving && m.Target_Attack == e.gameObject);
+        Assert.InRange(m.transform.position.x, 9f, 9.1f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The damaged look is for low health: not at full health; at the last point of health; the dead sprite once fallen.
+    [Fact]
+    public void TheDamagedSpriteShowsOnlyAtLowHealth()
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.MinionPrefab(1, global::Minions.Attack_Status.Melee);
+        (Sprite damaged, Sprite dead) = (Sprite.Placeholder("damaged"), Sprite.Placeholder("dead"));
+        (prefab.GetComponent<Minions>().damagedMinions, prefab.GetComponent<Minions>().deadMinions) = (damaged, dead);
+        Minions m = StageFight.Spawn<Minions>(prefab, 6f);
+        (m.HP_Max, m.MOVE_f) = (50f, 0f);
+        SpriteRenderer body = m.transform.GetChild(1).GetComponent<SpriteRenderer>();
+        s.Frame(3);
+        Assert.Null(body.sprite);
+        m.HP_f = 0.5f;
+        s.Frame();
+        Assert.Same(damaged, body.sprite);
+        m.HP_f = 0f;
+        s.Frame(3);
+        Assert.Same(dead, body.sprite);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory]
     [InlineData(global::Minions.Attack_Status.Melee)]
     [InlineData(global::Minions.Attack_Status.Ranged)]
@@ -133,6 +171,20 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A ranged minion with no ailment set throws a plain shot (the pool's rock), one per attack.
+    [Fact]
+    public void ARangedMinionWithNoAilmentThrowsAPlainShotEachAttack()
+    {
+        var s = StageFight.Build();
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(2, global::Minions.Attack_Status.Ranged), 9f);
+        (m.HP_Max, m.ATK_f) = (50f, 25f);
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        Assert.True(s.Until(() => e.HP_f <= 50f, 3f));
+        Assert.Equal(50f, e.HP_f);
+        Assert.False(e.Knockback || e.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void HealerHealsTheHurtMinionItTouchesThroughThePool()
     {
@@ -148,6 +200,29 @@ public class MinionTests
         Assert.True(healer.healing && healer.Target_Heal == hurt.gameObject);
         Assert.Equal(40f, hurt.HP_f);     // the effect heals as it starts and again as it touches its target
         Assert.Equal(1, s.Pool.M_Heal_One_Index);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Each pooled heal heals the minion it is cast on, once as it starts and once at its touch, with no sound clips
+    // set (the inspector's empty list): a reused effect heals its new target, not the one it healed before.
+    [Fact]
+    public void EachPooledHealHealsTheTargetItIsCastOn()
+    {
+        var s = StageFight.Build();
+        s.Pool.M_Heal_One.GetComponent<Minion_Heal>().SE_Clips = new AudioClip[0];
+        Minions healer = StageFight.Spawn<Minions>(s.MinionPrefab(6, global::Minions.Attack_Status.Heal), 9f);
+        (healer.HP_Max, healer.HEAL_f, healer.MOVE_f) = (50f, 15f, 0f);
+        Minions a = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.Melee), 10f);
+        Minions b = StageFight.Spawn<Minions>(s.MinionPrefab(2, global::Minions.Attack_Status.Melee), 8f);
+        (a.HP_Max, a.MOVE_f, b.HP_Max, b.MOVE_f) = (50f, 0f, 50f, 0f);
+        s.Frame();
+        a.HP_f = 25f;
+        Assert.True(s.Until(() => a.HP_f == 50f, 2f));     // the first effect, on a
+        s.Frame(25);
+        b.HP_f = 1f;
+        Assert.True(s.Until(() => b.HP_f > 31f, 3f));      // the second effect on b, then the first again
+        s.Frame(5);
+        Assert.Equal(50f, b.HP_f);
         Assert.Empty(Engine.Exceptions);
     }
 
