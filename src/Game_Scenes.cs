@@ -268,6 +268,10 @@ public class Game_Scenes : MonoBehaviour
         // Waiting lets the new scene become active before its name is checked. Realtime waits
         // still run when the game is paused with timeScale at 0.
         yield return new WaitForSecondsRealtime(1f);
+        // Playing is set before the dialogs, so the training dialog's Cutscenes status stands
+        // until the dialog itself sets Playing.
+        UI_M.Game_Status = UIManager.G_Status.Playing;
+        UI_M.UI_Status();
         if (!GM.Skip_Training)
         {
             // The training dialog appears only on the first base stage until Skip_Training is set.
@@ -286,8 +290,6 @@ public class Game_Scenes : MonoBehaviour
             }
         }
 
-        UI_M.Game_Status = UIManager.G_Status.Playing;
-        UI_M.UI_Status();
         StartBattle_Dialog();
         UI_M.UiObject[11].SetActive(true);
         GM.PlayerDataSave();

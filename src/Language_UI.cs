@@ -751,6 +751,9 @@ public class Language_UI : MonoBehaviour
         _CutScenes_Share_2(); // Cutscenes Close
 
         yield return new WaitForSecondsRealtime(Sec_a);
+        // Play resumes before Share_3, so a controller's focus returns to the card bar.
+        UIManager.UI_instance.Game_Status = UIManager.G_Status.Playing;
+        UIManager.UI_instance.UI_Status();
         _CutScenes_Share_3(); // Player Can Play
 
         yield return new WaitForSecondsRealtime(Sec_b);
@@ -762,7 +765,6 @@ public class Language_UI : MonoBehaviour
 
         GameManager.instance.PlayerDataSave();
         UIManager.UI_instance.GamePaused = false;
-        UIManager.UI_instance.Game_Status = UIManager.G_Status.Playing;
         UIManager.UI_instance.UiObject[15].SetActive(false);
 
     }

@@ -25,9 +25,28 @@ public class DialogueTests
         Assert.Equal("US 100", LangUI.Text_Name_R.text);
         Assert.True(RunUntil(() => !UI.UiObject[15].activeSelf, 1f));
         Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        if (pad) Assert.Equal(UI.GetComponent<UI_focus>().focus_Dcard[0].gameObject, EventSystem.current.currentSelectedGameObject);
         Assert.True(UI.WorldCountry[1].transform.GetChild(0).gameObject.activeSelf);
         var saved = Saved();
         Assert.True(saved.Skip_Training && saved.World_Country[1]);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // While the trainer speaks the stage waits in Cutscenes, so Escape does not pause it; after the lines play
+    // resumes with the enemy readout shown.
+    [Fact]
+    public void Training_WhileTheTrainerSpeaks_TheStageWaits()
+    {
+        ReadySpace();
+        EnterStage(0, 1);
+        Assert.Equal(UIManager.G_Status.Cutscenes, UI.Game_Status);
+        Input.TapKey(KeyCode.Escape);
+        Engine.Frame(Dt);
+        Assert.False(UI.GamePaused || UI.UiObject[14].activeSelf);
+        ReadDialog(() => GM.Skip_Training);
+        Assert.True(RunUntil(() => !UI.UiObject[15].activeSelf, 1f));
+        Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        Assert.Equal(40f, UI.M_E_show.transform.localPosition.y);
         Assert.Empty(Engine.Exceptions);
     }
 
