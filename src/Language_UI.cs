@@ -354,11 +354,11 @@ public class Language_UI : MonoBehaviour
 
     public void Message_stage_07()
     {
-        UIManager.UI_instance.UiObject[15].SetActive(true);
         if (UI_M.WhatWorld == UIManager.StageWorld.Red)
         {
             if (GameManager.instance.Skip_Red[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Red_07");
             }
         }
@@ -367,6 +367,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Orange[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Orange_07");
             }
         }
@@ -375,6 +376,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Yellow[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Yellow_07");
             }
         }
@@ -383,6 +385,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Green[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Green_07");
             }
         }
@@ -391,6 +394,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Blue[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Blue_07");
             }
         }
@@ -399,6 +403,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Indigo[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Indigo_07");
             }
         }
@@ -407,6 +412,7 @@ public class Language_UI : MonoBehaviour
         {
             if (GameManager.instance.Skip_Violet[0] == false)
             {
+                UIManager.UI_instance.UiObject[15].SetActive(true);
                 StartCoroutine("Dialog_Show_Violet_07");
             }
         }

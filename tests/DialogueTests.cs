@@ -80,6 +80,18 @@ public class DialogueTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Once a world's stage-7 intro was seen, a call for it starts nothing and leaves the dialog window closed.
+    [Fact]
+    public void Stage7_IntroSeen_TheDialogWindowStaysClosed()
+    {
+        ReadySpace(gm => { gm.World_Country[1] = true; gm.Red_max = 6; gm.Skip_Red[0] = true; });
+        EnterStage(1, 7);
+        Assert.Equal(UIManager.G_Status.Playing, UI.Game_Status);
+        LangUI.Message_stage_07();
+        Assert.False(UI.UiObject[15].activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Back in the ready space after red stage 2 the mystery card's lesson plays, and straight after it the money
     // card's once red stage 4 is cleared too; the ready space's music starts only after the second.
     [Fact]
