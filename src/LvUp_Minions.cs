@@ -296,7 +296,8 @@ public class LvUp_Minions : MonoBehaviour
                 {
                     if (UI_M.Player_Use_Controller)
                     {
-                        if (Input.GetButtonDown("A"))
+                        // A works only while UP is shown, so the player-level gate holds for pads too.
+                        if (Input.GetButtonDown("A") && UP_object.activeSelf)
                         {
                             LvUp();
                         }

@@ -161,6 +161,21 @@ public class LevelUpTests
         Assert.Equal(10f * multiplier, gm.T_01_ATK, 3);
     }
 
+    // On a pad, A on a selected card levels it as UP does, and only while UP is shown: a level-3 card waits for
+    // player level 40.
+    [Theory]
+    [InlineData(39, 3, 100)]
+    [InlineData(40, 4, 60)]
+    public void LevelUp_MinionCard_PadA_KeepsThePlayerLevelGate(int playerLevel, int cardLevel, int souls)
+    {
+        var gm = LevelUpPage(g => { g.Player_P.player_LV = playerLevel; g.Player_P.SoulCount = 100; }, 3);
+        UIManager.UI_instance.Player_Use_Controller = true;
+        EventSystem.current.SetSelectedGameObject(CardScene.Holder("T_01"));
+        Engine.Frame();
+        MiscScene.PadPress();
+        Assert.Equal((cardLevel, souls), (CardScene.Card("T_01").card_LV, gm.Player_P.SoulCount));
+    }
+
     // The UP button shows for card levels 0-2; level 3 needs player level 40, level 4 needs 50.
     [Theory]
     [InlineData(2, 1, true)]
