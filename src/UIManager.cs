@@ -3192,7 +3192,7 @@ public class UIManager : MonoBehaviour
         GM.T_12_LV = Set_T_12.card_LV;
         GM.T_12_MP = Set_T_12.card_MP_int;
         T_12i.sprite = Set_T_12.minions_NO[GM.T_12_NO];
-        GM.T_11_Up = Set_T_12.LvUpNeedSoul;
+        GM.T_12_Up = Set_T_12.LvUpNeedSoul;
 
         //下排
         GM.Buff_A = false;

@@ -40,6 +40,21 @@ public class SaveTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // prior_data stores each top slot's level-up costs from its own card, so slots 11 and 12 keep theirs.
+    [Fact]
+    public void PriorData_StoresEachSlotsOwnLevelUpCosts()
+    {
+        var gm = CardScene.ReadySpace(g =>
+        {
+            g.TopCard[10] = g.TopCard[11] = true;
+            (g.T_11_Up, g.T_12_Up) = (new[] { 1, 2, 3, 4, 5 }, new[] { 6, 7, 8, 9, 10 });
+        });
+        UIManager.UI_instance.prior_data();
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, gm.T_11_Up);
+        Assert.Equal(new[] { 6, 7, 8, 9, 10 }, gm.T_12_Up);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void EveryFieldOfBothFilesRoundTrips()
     {
