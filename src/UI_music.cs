@@ -126,8 +126,7 @@ public class UI_music : MonoBehaviour
     }
 
     /// <summary>
-    /// Holds the boss-stage clip back until Camera_Tab_AB turns false, then sets only clip and
-    /// loop.
+    /// Holds the boss-stage clip back until Camera_Tab_AB turns false, then fades it in.
     /// </summary>
     IEnumerator Stage_MovieEnd_PlayBGM(AudioClip BGM_ABC)
     {
@@ -137,6 +136,7 @@ public class UI_music : MonoBehaviour
 
         root_audio.clip = BGM_ABC;
         root_audio.loop = true;
+        StartCoroutine(AudioToShow(root_audio));
     }
 
     /// <summary>

@@ -141,6 +141,25 @@ public class AudioPauseTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The camera left on its stage view (Keypad 9) in an earlier stage: a seventh stage's boss track waits, silent,
+    // for the camera to come back to the player (Keypad 7), then fades in.
+    [Fact]
+    public void Music_Stage7_WaitsForTheCamera_ThenFadesIn()
+    {
+        ReadySpace(gm => { gm.World_Country[1] = gm.World_Country[2] = true; gm.Red_max = 6; gm.Skip_Red[0] = true; });
+        EnterStage(2, 1);
+        Input.TapKey(KeyCode.Keypad9);
+        Engine.Frame(Dt);
+        Flow.GoToReadyingScene();
+        Settle();
+        EnterStage(1, 7);
+        Assert.True(Music.volume < 0.05f);
+        Input.TapKey(KeyCode.Keypad7);
+        Assert.True(RunUntil(() => Music.volume == 127 / 255f, 8f));
+        Assert.True(Music.clip.name == "BGM_Red_1" && Music.isPlaying && Music.loop);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Sounds played by the stage go out on their channel at most once per channel interval (none in the first
     // tenth of a second), at a random pitch where the channel asks for one.
     [Fact]
