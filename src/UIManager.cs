@@ -2069,18 +2069,27 @@ public class UIManager : MonoBehaviour
         if (GM.Violet_Clear[6] == true)
         {
             //只用小兵過關
+            int zero_M = 0, zero_Skill = 0;
             for (int i = 0; i < 7; i++)
             {
-                // For each stage position i, both flags look at that same position across all
-                // seven worlds. A flag is set as soon as one position has zero in every world.
+                // For each stage position i, both counts look at that same position across all
+                // seven worlds. A flag is set only when all seven positions are zero in every world.
                 if (GM.M_Stage_1[i] == 0 && GM.M_Stage_2[i] == 0 && GM.M_Stage_3[i] == 0 && GM.M_Stage_4[i] == 0 && GM.M_Stage_5[i] == 0 && GM.M_Stage_6[i] == 0 && GM.M_Stage_7[i] == 0)
                 {
-                    GM.only_Maou_Clear = true;
+                    zero_M++;
                 }
                 if (GM.Use_Skill_1[i] == 0 && GM.Use_Skill_2[i] == 0 && GM.Use_Skill_3[i] == 0 && GM.Use_Skill_4[i] == 0 && GM.Use_Skill_5[i] == 0 && GM.Use_Skill_6[i] == 0 && GM.Use_Skill_7[i] == 0)
                 {
-                    GM.only_Minions_Clear = true;
+                    zero_Skill++;
                 }
+            }
+            if (zero_M == 7)
+            {
+                GM.only_Maou_Clear = true;
+            }
+            if (zero_Skill == 7)
+            {
+                GM.only_Minions_Clear = true;
             }
         }
     }

@@ -222,6 +222,29 @@ public class FlowTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Winning the last violet stage records "only the boss" (no minions) only if every stage of every world was won
+    // without minions; one stage number without them in every world is not enough.
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(2, false)]
+    public void Stage7_Violet_OnlyBossRecord_NeedsEveryStageWithoutMinions(int minionsInStages1To6, bool onlyBoss)
+    {
+        ReadySpace(gm =>
+        {
+            (gm.World_Country[7], gm.Violet_max, gm.Skip_Violet[0]) = (true, 6, true);
+            foreach (var world in new[] { gm.M_Stage_1, gm.M_Stage_2, gm.M_Stage_3, gm.M_Stage_4, gm.M_Stage_5, gm.M_Stage_6, gm.M_Stage_7 })
+                for (int i = 0; i < 6; i++) world[i] = minionsInStages1To6;
+        });
+        EnterStage(7, 7);
+        Assert.True(RunUntil(() =>
+        {
+            foreach (var e in Object.FindObjectsOfType<Enemy>()) e.HP_f = 0f;
+            return UI.Game_Status == UIManager.G_Status.Win;
+        }, 20f));
+        Assert.Equal(onlyBoss, GM.only_Maou_Clear);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A won stage's panel leads back to the stage list: the next stage opens, the won one greys, and the pad's
     // focus is on the stage just played.
     [Fact]
