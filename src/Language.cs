@@ -486,6 +486,8 @@ public class Language : MonoBehaviour
         // from position 0.
         words = myText.text;
         myText.text = "";
+        timer = 0f;
+        currentPos = 0;
         isActive = true;
         PTMB_words = Text_Program.text;
         // The CSV stores line breaks as the two characters backslash and n. Without this
