@@ -31,9 +31,9 @@ public class Use_Controller : MonoBehaviour
         UI_M = UIManager.UI_instance;
 
         Controller_Names = Input.GetJoystickNames();
-        // GetJoystickNames can keep an empty string for a disconnected pad, so any non-zero length
+        // GetJoystickNames can keep an empty string for a disconnected pad, so only a named entry
         // counts as a detected controller.
-        if(Controller_Names.Length != 0)
+        if(Array.Exists(Controller_Names, name => name != ""))
         {
             //컨트롤러 인식!
             UIManager.UI_instance.Player_Use_Controller = true;
