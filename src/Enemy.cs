@@ -714,8 +714,8 @@ public class Enemy : MonoBehaviour
             }
         }
 
-        // Any health above 1 switches the body to the damaged sprite. This includes full health.
-        if (HP_f > 1 && damagedEnemy != null)
+        // A hurt unit (below full health, above 1) switches the body to the damaged sprite.
+        if (HP_f > 1 && HP_f < HP_Max && damagedEnemy != null)
         {
             bodyren.sprite = damagedEnemy;
         }

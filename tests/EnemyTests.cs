@@ -177,6 +177,23 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The damaged body sprite shows once the enemy is hurt, not at full health.
+    [Fact]
+    public void TheDamagedSpriteShowsOnlyOnceTheEnemyIsHurt()
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.EnemyPrefab(1, Enemy.Attack_Status.None);
+        prefab.GetComponent<Enemy>().damagedEnemy = Sprite.Placeholder("damaged");
+        Enemy e = StageFight.Spawn<Enemy>(prefab, 10f);
+        SpriteRenderer body = e.transform.Find("body").GetComponent<SpriteRenderer>();
+        s.Frame(3);
+        Assert.NotEqual("damaged", body.sprite?.name);
+        e.HP_f = 60f;
+        s.Frame(2);
+        Assert.Equal("damaged", body.sprite.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // In random mode the spawner picks from its list every spawnTime after spawnDelay until enemy_total is reached.
     [Fact]
     public void RandomModeSpawnsOnItsTimerUpToTheEnemyTotal()
