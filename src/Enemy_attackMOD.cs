@@ -137,11 +137,10 @@ public class Enemy_attackMOD : MonoBehaviour {
                 }
 
                 HitInstance_s[i].transform.eulerAngles = new Vector3(0, 0, Random.Range(0f, 360f));
-            }
 
-            // This runs even when the pool returned nothing, so an empty pool makes GetComponent
-            // fail here.
-            Get_E_script(HitInstance_s[i].GetComponent<Enemy_Melee>());
+                // Inside the check, so a hit the pool could not give is skipped.
+                Get_E_script(HitInstance_s[i].GetComponent<Enemy_Melee>());
+            }
 
             // A 0.025 second gap between hits makes them appear in sequence instead of all at
             // once.
@@ -195,7 +194,10 @@ public class Enemy_attackMOD : MonoBehaviour {
             }
 
             // If every ailment time is zero, no branch assigns this slot and it keeps the
-            // projectile from the previous attack.
+            // projectile from the previous attack; a slot still empty (the first attack, or a pool
+            // that had none free) fires nothing.
+            if (HitInstance_s[i] == null) continue;
+
             HitInstance_s[i].SetActive(true);
 
             // Five projectiles stack one unit apart in Y, from the enemy's height up to 4 units
@@ -324,7 +326,10 @@ public class Enemy_attackMOD : MonoBehaviour {
         // The pooled melee hit stays active only 0.2 seconds before going back to the pool.
         yield return new WaitForSeconds(0.2f);
 
-        HitInstance.SetActive(false);
+        if (HitInstance != null)
+        {
+            HitInstance.SetActive(false);
+        }
     }
 
     private void E_mmm()
@@ -336,11 +341,10 @@ public class Enemy_attackMOD : MonoBehaviour {
             HitInstance.transform.position = gameObject.transform.position;
 
             HitInstance.transform.eulerAngles = new Vector3(0, 0, Random.Range(0f, 360f));
-        }
 
-        // This is outside the null check, so a null from the pool fails here rather than being
-        // skipped.
-        Get_E_script(HitInstance.GetComponent<Enemy_Melee>());
+            // Inside the null check, so a null from the pool is skipped.
+            Get_E_script(HitInstance.GetComponent<Enemy_Melee>());
+        }
     }
 
     // 遠程攻擊.
@@ -536,11 +540,17 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         E_hhh();
 
+        // Its own effect is kept here: an attack in a hybrid mode may set HitInstance meanwhile.
+        GameObject Heal_Instance = HitInstance;
+
         // The heal effect stays active for one full attack interval and goes back to the pool as
         // the next cast can start.
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f);
 
-        HitInstance.SetActive(false);
+        if (Heal_Instance != null)
+        {
+            Heal_Instance.SetActive(false);
+        }
     }
 
     IEnumerator Heal_Zone_FX()
@@ -560,9 +570,14 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         E_hhh();
 
+        GameObject Heal_Instance = HitInstance;
+
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f);
 
-        HitInstance.SetActive(false);
+        if (Heal_Instance != null)
+        {
+            Heal_Instance.SetActive(false);
+        }
     }
 
     private void E_hhh()
@@ -573,23 +588,23 @@ public class Enemy_attackMOD : MonoBehaviour {
 
             HitInstance.transform.position = new Vector2(gameObject.transform.position.x + pos_x,
                 gameObject.transform.position.y + pos_y);
-        }
 
-        // Also outside the null check, so an empty heal pool fails here.
-        Enemy_Heal HS = HitInstance.GetComponent<Enemy_Heal>();
+            // Also inside the null check, so an empty heal pool is skipped.
+            Enemy_Heal HS = HitInstance.GetComponent<Enemy_Heal>();
 
-        HS.Infection = Enemy_script.Poisoning;
+            HS.Infection = Enemy_script.Poisoning;
 
-        HS.HEAL_f = Enemy_script.HEAL_f;
+            HS.HEAL_f = Enemy_script.HEAL_f;
 
-        HS.ATK_Speed_f = Enemy_script.ATK_Speed_f;
+            HS.ATK_Speed_f = Enemy_script.ATK_Speed_f;
 
-        HS.Zone_Heal = Enemy_script.Zone_Heal;
+            HS.Zone_Heal = Enemy_script.Zone_Heal;
 
-        // Zone heals keep no single target; only a targeted heal gets Target_Heal.
-        if (Enemy_script.Zone_Heal == false)
-        {
-            HS.Target_Heal = Enemy_script.Target_Heal;
+            // Zone heals keep no single target; only a targeted heal gets Target_Heal.
+            if (Enemy_script.Zone_Heal == false)
+            {
+                HS.Target_Heal = Enemy_script.Target_Heal;
+            }
         }
     }
 

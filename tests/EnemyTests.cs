@@ -86,6 +86,28 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // With a locked pool that holds no copies, an attack or heal sends nothing, as does Boss 4's volley with no
+    // ailment to pick its shot; nothing throws and the target is untouched.
+    [Theory]
+    [InlineData(Enemy.Attack_Status.Melee)]
+    [InlineData(Enemy.Attack_Status.Boss_03)]
+    [InlineData(Enemy.Attack_Status.Boss_04)]
+    [InlineData(Enemy.Attack_Status.Heal)]
+    public void AnAttackThePoolCannotServeSendsNothing(Enemy.Attack_Status type)
+    {
+        var s = StageFight.Build();
+        (s.Pool.pooledAmount, s.Pool.lockPoolSize) = (0, true);
+        StageFight.Spawn<Enemy>(s.EnemyPrefab(2, type), 10f).ATK_f = 15f;
+        Enemy ally = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 9f);
+        Minions m = type == Enemy.Attack_Status.Heal ? null : StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f);
+        if (m != null) m.HP_Max = 50f;
+        s.Frame();
+        ally.HP_f = 40f;
+        s.Run(2.5f);
+        Assert.Equal(m != null ? 50f : 40f, m != null ? m.HP_f : ally.HP_f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A healer heals the hurt enemy it touches through the pool; while the healer is poisoned its heal hurts.
     [Theory]
     [InlineData(false, 70f)]
@@ -104,6 +126,25 @@ public class EnemyTests
         s.Frame(5);
         Assert.True(healer.healing && healer.Target_Heal == hurt.gameObject);
         Assert.Equal(hp, hurt.HP_f);     // the effect acts as it starts and again as it touches its target
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A hybrid healer whose shot is loosed as its heal effect ends (at 30 frames a second) puts that effect away
+    // and keeps the shot flying.
+    [Fact]
+    public void AHybridHealersShotLoosedAsItsHealEndsKeepsFlying()
+    {
+        var s = StageFight.Build();
+        Enemy healer = StageFight.Spawn<Enemy>(s.EnemyPrefab(6, Enemy.Attack_Status.Heal_Ranged), 10f);
+        healer.GetComponentInChildren<Enemy_attackMOD>().Freez_Time = 0.1f;
+        Enemy hurt = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 9f);
+        s.Frame();
+        hurt.HP_f = 50f;
+        Assert.True(s.Until(() => healer.GetComponent<Animator>().GetBool("Heal"), 2f));
+        StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 10.5f).HP_Max = 100f;
+        s.Run(1.6f, 1f / 30f);
+        Assert.Empty(Object.FindObjectsOfType<Enemy_Heal>());
+        Assert.Single(Object.FindObjectsOfType<Trajectory>());
         Assert.Empty(Engine.Exceptions);
     }
 
