@@ -23,17 +23,17 @@ public class Enemy_Heal : MonoBehaviour
     void Start()
     {
         UIManager.UI_instance.ColorPart(gameObject);
-        // Start and OnEnable both apply the heal, so the first activation of a fresh object heals
-        // Target_Heal twice, and every later re-enable from a pool heals it once.
+        // The heal is applied here once, when the caller has set Target_Heal; each enable only
+        // restarts the effect's timer.
         healHp(Target_Heal);
     }
     private void OnEnable()
     {
-        healHp(Target_Heal);
+        FX_time = 0;
     }
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if(SE_Clips != null)
+        if(SE_Clips != null && SE_Clips.Length > 0)
         {
             AudioManager.Singleton.LocalPlayAduio(SE_Clips[0],13);
         }
@@ -72,12 +72,11 @@ public class Enemy_Heal : MonoBehaviour
             }
             else if(!Heal_one)
             {
-                // The flag is set before the tag check, so the first non-target collider of any
-                // tag uses up the single heal.
-                Heal_one = true;
+                // Only an enemy uses up the single heal.
                 Enemy enemy = col.gameObject.GetComponent<Enemy>();
                 if (col.gameObject.tag == "Enemy")
                 {
+                    Heal_one = true;
                     if (Infection == false)
                     {
                         if (enemy.HP_heal != 0)
@@ -95,10 +94,9 @@ public class Enemy_Heal : MonoBehaviour
             }
         }
     }
-    private void OnTriggerExit2D(Collider2D col)
+    private void Update()
     {
-        // Time accumulates once per exit event rather than per frame, so the object deactivates
-        // only after enough exits add up past ATK_Speed_f.
+        // Time accumulates every frame, so the object deactivates once ATK_Speed_f has passed.
         FX_time += Time.deltaTime; //攻擊特效生成時間
         if (FX_time > ATK_Speed_f)
         {

@@ -129,6 +129,32 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A pooled heal effect first enabled with its target set heals it once, away from it, and puts itself away
+    // after its time; a single heal is spent on an enemy only, not on the player touching it first, and an
+    // empty sound list (an inspector left blank) is no fault.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void APooledHealEffectHealsOnceAndItsSingleHealIsAnEnemys(bool single)
+    {
+        var s = StageFight.Build();
+        Enemy hurt = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 10f);
+        s.Frame();
+        hurt.HP_f = 40f;
+        GameObject fx = s.Pool.GetPooled_E_Heal_One();
+        Enemy_Heal heal = fx.GetComponent<Enemy_Heal>();
+        (heal.SE_Clips, heal.HEAL_f, heal.ATK_Speed_f) = (new AudioClip[0], 15f, single ? 5f : 0.5f);
+        if (!single) (heal.Target_Heal, fx.transform.position) = (hurt.gameObject, new Vector3(20f, 0f, 0f));
+        fx.SetActive(true);            // a single heal at the player's feet (x = 0)
+        s.Frame(2);
+        if (single) fx.transform.position = hurt.transform.position;
+        s.Frame(2);
+        Assert.Equal(55f, hurt.HP_f);
+        s.Run(0.6f);
+        Assert.Equal(single, fx.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A hybrid healer whose shot is loosed as its heal effect ends (at 30 frames a second) puts that effect away
     // and keeps the shot flying.
     [Fact]
