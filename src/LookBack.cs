@@ -106,7 +106,8 @@ public class LookBack : MonoBehaviour
             return;
         }
 
-        if (Vector2.Dot(m_Target.position - transform.position, m_SpriteForward) > 0)
+        // Only a target behind the sprite's forward turns it round to face the target.
+        if (Vector2.Dot(m_Target.position - transform.position, m_SpriteForward) < 0)
         {
             // -forward.x rounds to -1 or 1, which SetFacingData accepts.
             SetFacingData(Mathf.RoundToInt(-m_SpriteForward.x));

@@ -328,18 +328,20 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // LookBack watches behind the enemy: the player seen there turns it round once.
+    // LookBack's sprite faces as the enemy does (left: a right-facing sprite flipped). Its cone turned behind
+    // (viewDirection 180) sees the player there and turns the enemy round once; a player seen in front keeps it so.
     [Theory]
-    [InlineData(-5f, true)]
-    [InlineData(-15f, false)]     // beyond viewDistance
-    public void LookBackTurnsTheEnemyToThePlayerSeenBehindIt(float x, bool turns)
+    [InlineData(-5f, 180f, true)]
+    [InlineData(-15f, 180f, false)]     // beyond viewDistance
+    [InlineData(5f, 0f, false)]         // seen in front
+    public void LookBackTurnsTheEnemyToThePlayerSeenBehindIt(float x, float viewDirection, bool turns)
     {
         var s = StageFight.Build();
         GameObject prefab = s.EnemyPrefab(5, Enemy.Attack_Status.None);
         GameObject eye = StageScene.Child(prefab, "LookBack");
-        eye.AddComponent<SpriteRenderer>();
+        eye.AddComponent<SpriteRenderer>().flipX = true;
         LookBack look = eye.AddComponent<LookBack>();
-        (look.Enemy_script, look.viewFov, look.viewDistance) = (prefab.GetComponent<Enemy>(), 90f, 10f);
+        (look.Enemy_script, look.viewDirection, look.viewFov, look.viewDistance) = (prefab.GetComponent<Enemy>(), viewDirection, 90f, 10f);
         Enemy e = StageFight.Spawn<Enemy>(prefab, x);
         s.Frame(10);
         Assert.Equal(turns, e.SEEK_right);
