@@ -77,8 +77,7 @@ public class SkullReborn : MonoBehaviour
 
         R2D = GetComponent<Rigidbody2D>();
 
-        // Stats get scaled once here and again before each spawn, so a level 2 minion gets HP_Max
-        // times 1.2 twice, 1.44 of the inspector value.
+        // Stats get scaled once here, so a level 2 minion gets HP_Max times 1.2.
         Pop_LV();
     }
 
@@ -268,8 +267,6 @@ public class SkullReborn : MonoBehaviour
 
             minion.LV_int = GameManager.instance.SkullReborn_LV;
 
-            Pop_LV();
-
             minion.HP_Max = HP_Max;
 
             minion.MP_Max = MP_Max;
@@ -314,8 +311,6 @@ public class SkullReborn : MonoBehaviour
             minion.Flip();
 
             minion.LV_int = GameManager.instance.SkullReborn_LV;
-
-            Pop_LV();
 
             minion.HP_Max = HP_Max;
 

@@ -43,9 +43,9 @@ public class WorldObjectTests
     }
 
     // Who may wake a grave: the player once GameManager.SkullReborn is earned, a minion numbered 11; not at the cap.
-    // The risen minion takes the grave's stats scaled twice by the SkullReborn level (1.4 at level 4).
+    // The risen minion takes the grave's stats scaled once by the SkullReborn level (1.4 at level 4).
     [Theory]
-    [InlineData("player", true, 4, 5, 196f)]
+    [InlineData("player", true, 4, 5, 140f)]
     [InlineData("player", false, 0, 5, 0f)]
     [InlineData("minion11", false, 0, 5, 100f)]
     [InlineData("minion3", false, 0, 5, 0f)]
