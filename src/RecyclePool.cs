@@ -31,32 +31,4 @@ public class RecyclePool : MonoBehaviour
             col.gameObject.SetActive(false);
         }
     }
-
-    /// <summary>
-    /// Exit applies the same counting as enter, so an enemy that leaves the zone is counted again.
-    /// </summary>
-    private void OnTriggerExit2D(Collider2D col)
-    {
-        if (col.gameObject.tag == "Enemy")
-        {
-            Enemy enemy_Obj = col.gameObject.GetComponent<Enemy>();
-
-            if (enemy_Obj.NO_int > 100 && enemy_Obj.NO_int < 110)
-            {
-                GameManager.instance.Stage_Kill_boss++;
-            }
-            else
-            {
-                GameManager.instance.enemies_in_stage--;
-                GameManager.instance.Stage_Kill++;
-            }
-
-            GameManager.instance.Total_KillsEnemy_i++;
-            Destroy(col.gameObject);
-        }
-        else
-        {
-            col.gameObject.SetActive(false);
-        }
-    }
 }

@@ -69,9 +69,9 @@ public class StageClearTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // RecyclePool counts an enemy entering its zone and removes it; as it goes, its leaving the zone counts again.
+    // RecyclePool counts an enemy entering its zone once and removes it; its leaving the zone as it goes counts nothing.
     [Fact]
-    public void RecyclePool_CountsTheEnemyOnEnterAndAgainAsItLeaves()
+    public void RecyclePool_CountsTheEnemyOnceAndRemovesIt()
     {
         var s = StageFight.Build();
         s.GM.enemies_in_stage = 5;
@@ -82,7 +82,7 @@ public class StageClearTests
         Enemy enemy = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 20f);
         Assert.True(s.Until(() => enemy == null, 1f));
         s.Frame();
-        Assert.Equal((2, 3, 2), (s.GM.Stage_Kill, s.GM.enemies_in_stage, s.GM.Total_KillsEnemy_i));
+        Assert.Equal((1, 4, 1), (s.GM.Stage_Kill, s.GM.enemies_in_stage, s.GM.Total_KillsEnemy_i));
         Assert.Empty(Engine.Exceptions);
     }
 
