@@ -88,14 +88,13 @@ public class Spawner_E : MonoBehaviour
             Start_POP_Enemies();
         }
         // Each wave count is total time over interval, e.g. TotalPopTime 10 and IntervalTime 2
-        // gives 5. An IntervalTime of 0 gives Infinity or NaN, and the int cast of the sum is then
-        // undefined.
-        e1 = (TotalPopTime_1 / IntervalTime_1);
-        e2 = (TotalPopTime_2 / IntervalTime_2);
-        e3 = (TotalPopTime_3 / IntervalTime_3);
-        e4 = (TotalPopTime_4 / IntervalTime_4);
-        e5 = (TotalPopTime_5 / IntervalTime_5);
-        e6 = (TotalPopTime_6 / IntervalTime_6);
+        // gives 5. A wave with IntervalTime 0 (one left unused) counts 0.
+        e1 = IntervalTime_1 != 0 ? (TotalPopTime_1 / IntervalTime_1) : 0;
+        e2 = IntervalTime_2 != 0 ? (TotalPopTime_2 / IntervalTime_2) : 0;
+        e3 = IntervalTime_3 != 0 ? (TotalPopTime_3 / IntervalTime_3) : 0;
+        e4 = IntervalTime_4 != 0 ? (TotalPopTime_4 / IntervalTime_4) : 0;
+        e5 = IntervalTime_5 != 0 ? (TotalPopTime_5 / IntervalTime_5) : 0;
+        e6 = IntervalTime_6 != 0 ? (TotalPopTime_6 / IntervalTime_6) : 0;
 
         // The sum is truncated once, so fractional wave counts such as 2.5 + 2.5 become 5, while
         // the number that actually spawns may differ. That is the reason for the divisibility rule
@@ -153,11 +152,10 @@ public class Spawner_E : MonoBehaviour
         {
             pos_z = 0;
         }
-        // The first spawn comes after spawnDelay, and the wave is cancelled at TotalPopTime
-        // counted from that same start. So the delay shortens the window, and fewer spawns than
-        // the counted goal can happen.
+        // The first spawn comes after spawnDelay, and the wave is cancelled TotalPopTime after
+        // that, so the delay does not shorten the window the goal was counted for.
         InvokeRepeating("POP_Spawn_1", spawnDelay, IntervalTime_1);
-        yield return new WaitForSeconds(TotalPopTime_1);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_1);
         CancelInvoke("POP_Spawn_1");
     }
 
@@ -168,7 +166,7 @@ public class Spawner_E : MonoBehaviour
             pos_z = 0;
         }
         InvokeRepeating("POP_Spawn_2", spawnDelay, IntervalTime_2);
-        yield return new WaitForSeconds(TotalPopTime_2);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_2);
         CancelInvoke("POP_Spawn_2");
     }
 
@@ -179,7 +177,7 @@ public class Spawner_E : MonoBehaviour
             pos_z = 0;
         }
         InvokeRepeating("POP_Spawn_3", spawnDelay, IntervalTime_3);
-        yield return new WaitForSeconds(TotalPopTime_3);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_3);
         CancelInvoke("POP_Spawn_3");
     }
 
@@ -190,7 +188,7 @@ public class Spawner_E : MonoBehaviour
             pos_z = 0;
         }
         InvokeRepeating("POP_Spawn_4", spawnDelay, IntervalTime_4);
-        yield return new WaitForSeconds(TotalPopTime_4);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_4);
         CancelInvoke("POP_Spawn_4");
     }
 
@@ -201,7 +199,7 @@ public class Spawner_E : MonoBehaviour
             pos_z = 0;
         }
         InvokeRepeating("POP_Spawn_5", spawnDelay, IntervalTime_5);
-        yield return new WaitForSeconds(TotalPopTime_5);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_5);
         CancelInvoke("POP_Spawn_5");
 
     }
@@ -213,19 +211,19 @@ public class Spawner_E : MonoBehaviour
             pos_z = 0;
         }
         InvokeRepeating("POP_Spawn_6", spawnDelay, IntervalTime_6);
-        yield return new WaitForSeconds(TotalPopTime_6);
+        yield return new WaitForSeconds(spawnDelay + TotalPopTime_6);
         CancelInvoke("POP_Spawn_6");
     }
 
     void Revise_posY(GameObject POP_E)
     {
         // Only the flying types are raised: a copy of slot 9's prefab by 2.5, of slot 25's by 1.5.
-        // The array needs at least 26 entries, or this throws.
-        if (POP_E.name == enemies[9].name + "(Clone)")
+        // A shorter array or an empty slot raises nothing.
+        if (enemies.Length > 9 && enemies[9] && POP_E.name == enemies[9].name + "(Clone)")
         {
             POP_E.transform.position = new Vector3(transform.position.x, gameObject.transform.position.y + 2.5f, pos_z);
         }
-        if (POP_E.name == enemies[25].name + "(Clone)")
+        if (enemies.Length > 25 && enemies[25] && POP_E.name == enemies[25].name + "(Clone)")
         {
             POP_E.transform.position = new Vector3(transform.position.x, gameObject.transform.position.y + 1.5f, pos_z);
         }

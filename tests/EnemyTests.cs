@@ -66,6 +66,22 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A spawner with the default 3 s delay, its one type in a one-slot list and its later waves left at zero: the
+    // goal counts the first wave's three, and the wave spawns all three after the delay.
+    [Fact]
+    public void ARuleWaveAfterTheDefaultDelaySpawnsTheGoalItCounts()
+    {
+        var s = StageFight.Build();
+        GameObject stander = s.EnemyPrefab(1, Enemy.Attack_Status.None);
+        s.WaveSpawner(12f, w => (w.enemies, w.IntervalTime_1, w.TotalPopTime_1) = (new[] { stander }, 1f, 3f), stander);
+        s.GM.enemy_total = 10;
+        s.Frame();
+        Assert.Equal(3, s.GM.Stage_Target);
+        s.Run(6.5f);
+        Assert.Equal((3, 3), (Enemies().Length, s.GM.enemies_in_stage));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory]
     [InlineData(Enemy.Attack_Status.Melee)]
     [InlineData(Enemy.Attack_Status.Ranged)]
