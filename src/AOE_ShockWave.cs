@@ -27,7 +27,7 @@ public class AOE_ShockWave : MonoBehaviour
 
             // Damage is (attack + buff) x player level, so with 10, 5 and level 3 that is 45.
             Auron_HP.HP_f -= (GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV;
-            Auron_HP.hurt_Obj.HUD_damage((GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV + 40);
+            Auron_HP.hurt_Obj.HUD_damage((GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV);
 
             // Needs a Rigidbody2D on the target.
             Addaforce(col.transform);
@@ -50,7 +50,7 @@ public class AOE_ShockWave : MonoBehaviour
 
             Auron_Boss_HP.HP_f -= (GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV + 40;
 
-            col.gameObject.transform.Find("hurt_Canvas").GetComponent<hurt_Canvas>().HUD_damage((GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV);
+            col.gameObject.transform.Find("hurt_Canvas").GetComponent<hurt_Canvas>().HUD_damage((GM.Player_P.player_Attack + GM.Buff_Attack) * GM.Player_P.player_LV + 40);
             
             //combo
             UIManager.UI_instance.addCombo();

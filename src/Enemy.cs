@@ -438,20 +438,19 @@ public class Enemy : MonoBehaviour
     {
         if (Poison_LV == 1)
         {
-            hurt_Obj.HUD_Poisoning(HP_Max * 0.01f);
-            // The HUD shows half of the health actually removed: 1% of max is shown while 2% is
-            // taken. Each level from 1 to 3 adds another 2% of max health per tick, and any level
-            // above 3 counts as 3.
+            hurt_Obj.HUD_Poisoning(HP_Max * 0.02f);
+            // The HUD shows the health removed. Each level from 1 to 3 adds another 2% of max
+            // health per tick, and any level above 3 counts as 3.
             HP_f -= HP_Max * 0.02f;
         }
         else if (Poison_LV == 2)
         {
-            hurt_Obj.HUD_Poisoning(HP_Max * 0.02f);
+            hurt_Obj.HUD_Poisoning(HP_Max * 0.04f);
             HP_f -= HP_Max * 0.04f;
         }
         else if (Poison_LV >= 3)
         {
-            hurt_Obj.HUD_Poisoning(HP_Max * 0.03f);
+            hurt_Obj.HUD_Poisoning(HP_Max * 0.06f);
             HP_f -= HP_Max * 0.06f;
         }
     }

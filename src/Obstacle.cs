@@ -104,11 +104,12 @@ public class Obstacle : MonoBehaviour
     }
     /// <summary>
     /// Timed collapse uses the same fall as Death. Setting dead here stops Death from running
-    /// later.
+    /// later, and an obstacle already fallen by Death does not collapse again.
     /// </summary>
     IEnumerator DestroyStart()
     {
         yield return new WaitForSeconds(StartDestroyTiming);
+        if (dead) yield break;
         GetComponent<Rigidbody2D>().gravityScale = 10;
         col.isTrigger = true;  // 取消觸碰事件
         dead = true;
