@@ -66,6 +66,22 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A spawner with the default 3 s delay, its one type in a one-slot list and its later waves left at zero: the
+    // goal counts the first wave's three, and the wave spawns all three after the delay.
+    [Fact]
+    public void ARuleWaveAfterTheDefaultDelaySpawnsTheGoalItCounts()
+    {
+        var s = StageFight.Build();
+        GameObject stander = s.EnemyPrefab(1, Enemy.Attack_Status.None);
+        s.WaveSpawner(12f, w => (w.enemies, w.IntervalTime_1, w.TotalPopTime_1) = (new[] { stander }, 1f, 3f), stander);
+        s.GM.enemy_total = 10;
+        s.Frame();
+        Assert.Equal(3, s.GM.Stage_Target);
+        s.Run(6.5f);
+        Assert.Equal((3, 3), (Enemies().Length, s.GM.enemies_in_stage));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory]
     [InlineData(Enemy.Attack_Status.Melee)]
     [InlineData(Enemy.Attack_Status.Ranged)]
@@ -83,6 +99,28 @@ public class EnemyTests
         Assert.True(s.Until(() => m.HP_f < 50f, 2f));
         Assert.Equal(35f, m.HP_f);
         Assert.True(m.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // With a locked pool that holds no copies, an attack or heal sends nothing, as does Boss 4's volley with no
+    // ailment to pick its shot; nothing throws and the target is untouched.
+    [Theory]
+    [InlineData(Enemy.Attack_Status.Melee)]
+    [InlineData(Enemy.Attack_Status.Boss_03)]
+    [InlineData(Enemy.Attack_Status.Boss_04)]
+    [InlineData(Enemy.Attack_Status.Heal)]
+    public void AnAttackThePoolCannotServeSendsNothing(Enemy.Attack_Status type)
+    {
+        var s = StageFight.Build();
+        (s.Pool.pooledAmount, s.Pool.lockPoolSize) = (0, true);
+        StageFight.Spawn<Enemy>(s.EnemyPrefab(2, type), 10f).ATK_f = 15f;
+        Enemy ally = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 9f);
+        Minions m = type == Enemy.Attack_Status.Heal ? null : StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f);
+        if (m != null) m.HP_Max = 50f;
+        s.Frame();
+        ally.HP_f = 40f;
+        s.Run(2.5f);
+        Assert.Equal(m != null ? 50f : 40f, m != null ? m.HP_f : ally.HP_f);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -104,6 +142,51 @@ public class EnemyTests
         s.Frame(5);
         Assert.True(healer.healing && healer.Target_Heal == hurt.gameObject);
         Assert.Equal(hp, hurt.HP_f);     // the effect acts as it starts and again as it touches its target
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A pooled heal effect first enabled with its target set heals it once, away from it, and puts itself away
+    // after its time; a single heal is spent on an enemy only, not on the player touching it first, and an
+    // empty sound list (an inspector left blank) is no fault.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void APooledHealEffectHealsOnceAndItsSingleHealIsAnEnemys(bool single)
+    {
+        var s = StageFight.Build();
+        Enemy hurt = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 10f);
+        s.Frame();
+        hurt.HP_f = 40f;
+        GameObject fx = s.Pool.GetPooled_E_Heal_One();
+        Enemy_Heal heal = fx.GetComponent<Enemy_Heal>();
+        (heal.SE_Clips, heal.HEAL_f, heal.ATK_Speed_f) = (new AudioClip[0], 15f, single ? 5f : 0.5f);
+        if (!single) (heal.Target_Heal, fx.transform.position) = (hurt.gameObject, new Vector3(20f, 0f, 0f));
+        fx.SetActive(true);            // a single heal at the player's feet (x = 0)
+        s.Frame(2);
+        if (single) fx.transform.position = hurt.transform.position;
+        s.Frame(2);
+        Assert.Equal(55f, hurt.HP_f);
+        s.Run(0.6f);
+        Assert.Equal(single, fx.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A hybrid healer whose shot is loosed as its heal effect ends (at 30 frames a second) puts that effect away
+    // and keeps the shot flying.
+    [Fact]
+    public void AHybridHealersShotLoosedAsItsHealEndsKeepsFlying()
+    {
+        var s = StageFight.Build();
+        Enemy healer = StageFight.Spawn<Enemy>(s.EnemyPrefab(6, Enemy.Attack_Status.Heal_Ranged), 10f);
+        healer.GetComponentInChildren<Enemy_attackMOD>().Freez_Time = 0.1f;
+        Enemy hurt = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 9f);
+        s.Frame();
+        hurt.HP_f = 50f;
+        Assert.True(s.Until(() => healer.GetComponent<Animator>().GetBool("Heal"), 2f));
+        StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 10.5f).HP_Max = 100f;
+        s.Run(1.6f, 1f / 30f);
+        Assert.Empty(Object.FindObjectsOfType<Enemy_Heal>());
+        Assert.Single(Object.FindObjectsOfType<Trajectory>());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -177,6 +260,23 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The damaged body sprite shows once the enemy is hurt, not at full health.
+    [Fact]
+    public void TheDamagedSpriteShowsOnlyOnceTheEnemyIsHurt()
+    {
+        var s = StageFight.Build();
+        GameObject prefab = s.EnemyPrefab(1, Enemy.Attack_Status.None);
+        prefab.GetComponent<Enemy>().damagedEnemy = Sprite.Placeholder("damaged");
+        Enemy e = StageFight.Spawn<Enemy>(prefab, 10f);
+        SpriteRenderer body = e.transform.Find("body").GetComponent<SpriteRenderer>();
+        s.Frame(3);
+        Assert.NotEqual("damaged", body.sprite?.name);
+        e.HP_f = 60f;
+        s.Frame(2);
+        Assert.Equal("damaged", body.sprite.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // In random mode the spawner picks from its list every spawnTime after spawnDelay until enemy_total is reached.
     [Fact]
     public void RandomModeSpawnsOnItsTimerUpToTheEnemyTotal()
@@ -244,18 +344,20 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // LookBack watches behind the enemy: the player seen there turns it round once.
+    // LookBack's sprite faces as the enemy does (left: a right-facing sprite flipped). Its cone turned behind
+    // (viewDirection 180) sees the player there and turns the enemy round once; a player seen in front keeps it so.
     [Theory]
-    [InlineData(-5f, true)]
-    [InlineData(-15f, false)]     // beyond viewDistance
-    public void LookBackTurnsTheEnemyToThePlayerSeenBehindIt(float x, bool turns)
+    [InlineData(-5f, 180f, true)]
+    [InlineData(-15f, 180f, false)]     // beyond viewDistance
+    [InlineData(5f, 0f, false)]         // seen in front
+    public void LookBackTurnsTheEnemyToThePlayerSeenBehindIt(float x, float viewDirection, bool turns)
     {
         var s = StageFight.Build();
         GameObject prefab = s.EnemyPrefab(5, Enemy.Attack_Status.None);
         GameObject eye = StageScene.Child(prefab, "LookBack");
-        eye.AddComponent<SpriteRenderer>();
+        eye.AddComponent<SpriteRenderer>().flipX = true;
         LookBack look = eye.AddComponent<LookBack>();
-        (look.Enemy_script, look.viewFov, look.viewDistance) = (prefab.GetComponent<Enemy>(), 90f, 10f);
+        (look.Enemy_script, look.viewDirection, look.viewFov, look.viewDistance) = (prefab.GetComponent<Enemy>(), viewDirection, 90f, 10f);
         Enemy e = StageFight.Spawn<Enemy>(prefab, x);
         s.Frame(10);
         Assert.Equal(turns, e.SEEK_right);
