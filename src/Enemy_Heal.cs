@@ -23,12 +23,14 @@ public class Enemy_Heal : MonoBehaviour
     void Start()
     {
         UIManager.UI_instance.ColorPart(gameObject);
-        // The heal is applied here once, when the caller has set Target_Heal; each enable only
-        // restarts the effect's timer.
-        healHp(Target_Heal);
     }
+    /// <summary>
+    /// Each enable, the first one too, heals Target_Heal once (the caller sets it before showing the
+    /// effect) and restarts the effect's timer.
+    /// </summary>
     private void OnEnable()
     {
+        healHp(Target_Heal);
         FX_time = 0;
     }
     private void OnTriggerEnter2D(Collider2D col)

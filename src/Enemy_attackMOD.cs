@@ -584,8 +584,6 @@ public class Enemy_attackMOD : MonoBehaviour {
     {
         if (HitInstance != null)
         {
-            HitInstance.SetActive(true);
-
             HitInstance.transform.position = new Vector2(gameObject.transform.position.x + pos_x,
                 gameObject.transform.position.y + pos_y);
 
@@ -605,6 +603,9 @@ public class Enemy_attackMOD : MonoBehaviour {
             {
                 HS.Target_Heal = Enemy_script.Target_Heal;
             }
+
+            // Shown once set up, so its OnEnable heals this target.
+            HitInstance.SetActive(true);
         }
     }
 

@@ -145,9 +145,9 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // A pooled heal effect first enabled with its target set heals it once, away from it, and puts itself away
-    // after its time; a single heal is spent on an enemy only, not on the player touching it first, and an
-    // empty sound list (an inspector left blank) is no fault.
+    // A pooled heal effect first enabled with its target set heals it once, away from it, puts itself away after
+    // its time, and heals once more when taken again; a single heal is spent on an enemy only, not on the player
+    // touching it first, and an empty sound list (an inspector left blank) is no fault.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -168,6 +168,9 @@ public class EnemyTests
         Assert.Equal(55f, hurt.HP_f);
         s.Run(0.6f);
         Assert.Equal(single, fx.activeSelf);
+        if (!single) fx.SetActive(true);  // taken again from the pool: it heals its target once more
+        s.Frame(2);
+        Assert.Equal(single ? 55f : 70f, hurt.HP_f);
         Assert.Empty(Engine.Exceptions);
     }
 
