@@ -713,8 +713,8 @@ public class Enemy : MonoBehaviour
             }
         }
 
-        // A hurt unit (below full health, above 1) switches the body to the damaged sprite.
-        if (HP_f > 1 && HP_f < HP_Max && damagedEnemy != null)
+        // At low health (the last point) a living unit switches the body to the damaged sprite.
+        if (HP_f <= 1 && !dead && damagedEnemy != null)
         {
             bodyren.sprite = damagedEnemy;
         }

@@ -263,9 +263,9 @@ public class EnemyTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // The damaged body sprite shows once the enemy is hurt, not at full health.
+    // The damaged body sprite shows at low health (the last point), not at full health or once hurt.
     [Fact]
-    public void TheDamagedSpriteShowsOnlyOnceTheEnemyIsHurt()
+    public void TheDamagedSpriteShowsOnlyAtLowHealth()
     {
         var s = StageFight.Build();
         GameObject prefab = s.EnemyPrefab(1, Enemy.Attack_Status.None);
@@ -275,6 +275,9 @@ public class EnemyTests
         s.Frame(3);
         Assert.NotEqual("damaged", body.sprite?.name);
         e.HP_f = 60f;
+        s.Frame(2);
+        Assert.NotEqual("damaged", body.sprite?.name);
+        e.HP_f = 0.5f;
         s.Frame(2);
         Assert.Equal("damaged", body.sprite.name);
         Assert.Empty(Engine.Exceptions);
