@@ -130,8 +130,8 @@ public class Enemy : MonoBehaviour
             case "Enemy":
             case "Obstacle_E":
                 GameObject healTarget = col.transform.gameObject;
-                // Enemies at full health are not healed. Instead the oldest heal entry is dropped,
-                // or, if none are left, the unit goes back to walking.
+                // Enemies at full health are not healed. Instead this one leaves the heal list,
+                // or, if none are left and nothing is being attacked, the unit goes back to walking.
                 if (col.GetComponent<Enemy>().HP_heal != 0)
                 {
                     if (!HealList.Contains(healTarget))
@@ -141,8 +141,8 @@ public class Enemy : MonoBehaviour
                     }
                     moving = false; healing = true; attacking = false;
                 }
-                else if (HealList.Count > 0) HealList.RemoveAt(0);
-                else { Target_Attack = null; moving = true; healing = false; attacking = false; }
+                else if (HealList.Count > 0) { HealList.Remove(healTarget); if (HealList.Count > 0) Target_Heal = HealList[0]; }
+                else if (Target_Attack == null) { Target_Attack = null; moving = true; healing = false; attacking = false; }
                 break;
         }
 
@@ -206,9 +206,10 @@ public class Enemy : MonoBehaviour
                 {
                     if (HealList.Count > 0)
                     {
-                        HealList.RemoveAt(0);
+                        HealList.Remove(item);
+                        if (HealList.Count > 0) { Target_Heal = HealList[0]; }
                     }
-                    else
+                    else if (Target_Attack == null)
                     {
                         Target_Attack = null;
                         moving = true;

@@ -37,7 +37,9 @@ public class EnemyTests
         Assert.All(Enemies().Where(e => e.NO_int == 9), e => Assert.True(e.SEEK_right));
 
         Assert.True(s.Until(() => s.GM.Player_P.player_HpNow < 100f, 3f));
-        Assert.Equal(100f - 20f * 0.9f, s.GM.Player_P.player_HpNow, 3);
+        // the first two walkers stop at the player together (neither walks on through it) and strike at once
+        Assert.Equal(100f - 2 * 20f * 0.9f, s.GM.Player_P.player_HpNow, 3);
+        Assert.True(Enemies().Count(e => e.attacking && e.Target_Attack == s.Player) == 2);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -99,6 +101,23 @@ public class EnemyTests
         Assert.True(s.Until(() => m.HP_f < 50f, 2f));
         Assert.Equal(35f, m.HP_f);
         Assert.True(m.Freezing);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A full-health ally standing against a fighting enemy has nothing to be healed: the enemy keeps its target and
+    // fights where it stands, instead of walking on through the minion.
+    [Fact]
+    public void AFullHealthAllyAgainstAFightingEnemyLeavesItFighting()
+    {
+        var s = StageFight.Build();
+        Enemy e = StageFight.Spawn<Enemy>(s.EnemyPrefab(2, Enemy.Attack_Status.Melee), 10f);
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(1, Minions.Attack_Status.None), 9f);
+        Enemy ally = StageFight.Spawn<Enemy>(s.EnemyPrefab(1, Enemy.Attack_Status.None), 10.5f);
+        (e.ATK_f, e.MOVE_f, m.HP_Max, m.MOVE_f, ally.MOVE_f) = (5f, 3f, 500f, 0f, 0f);
+        s.Frame();
+        Assert.True(s.Until(() => m.HP_f < 500f, 3f));
+        Assert.True(e.attacking && !e.moving && e.Target_Attack == m.gameObject);
+        Assert.InRange(e.transform.position.x, 9.9f, 10f);
         Assert.Empty(Engine.Exceptions);
     }
 
