@@ -78,7 +78,10 @@ public class Minions_attackMOD : MonoBehaviour
         M_mmm();
 
         yield return new WaitForSeconds(0.2f);
-        HitInstance.SetActive(false);
+        if (HitInstance != null)
+        {
+            HitInstance.SetActive(false);
+        }
     }
     IEnumerator Melee_Double_FX()
     {
@@ -91,7 +94,10 @@ public class Minions_attackMOD : MonoBehaviour
         M_mmm();
 
         yield return new WaitForSeconds(0.2f);
-        HitInstance.SetActive(false);
+        if (HitInstance != null)
+        {
+            HitInstance.SetActive(false);
+        }
     }
     /// <summary>
     /// Places the pooled melee hit on this object and copies the attacker's stats onto it.
@@ -104,27 +110,28 @@ public class Minions_attackMOD : MonoBehaviour
             HitInstance.transform.position = this.gameObject.transform.position;
             // Gives each hit a random rotation around Z, anywhere from 0 to 360 degrees.
             HitInstance.transform.eulerAngles = new Vector3(0, 0, Random.Range(0f, 360f));
+            // Inside the check, so a hit the pool could not give is skipped.
+            Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
+            M_melee_Script.SEEK_left          = Minions_script.SEEK_left      ;
+            M_melee_Script.NO_int             = Minions_script.NO_int         ;
+            M_melee_Script.ATK_f              = Minions_script.ATK_f          ;
+            M_melee_Script.ATK_Speed_f        = Minions_script.ATK_Speed_f    ;
+            M_melee_Script.ATK_Force_f        = Minions_script.ATK_Force_f    ;
+            // For zone attacks Target_Attack is left unassigned, so the hit object keeps whatever
+            // value it already holds.
+            M_melee_Script.Zone_Attack        = Minions_script.Zone_Attack      ;
+            if (Minions_script.Zone_Attack == false)
+                M_melee_Script.Target_Attack = Minions_script.Target_Attack;
+            M_melee_Script.Knockback_Time     = Knockback_Time                ;
+            M_melee_Script.Dragging_Time      = Dragging_Time                 ;
+            M_melee_Script.Freez_Time         = Freez_Time                    ;
+            M_melee_Script.Burning_Time       = Burning_Time                  ;
+            M_melee_Script.Poisoning_Time     = Poisoning_Time                ;
+            M_melee_Script.Bleeding_Time      = Bleeding_Time                 ;
+            M_melee_Script.Fire_LV            = Fire_LV                       ;
+            M_melee_Script.Poison_LV          = Poison_LV                     ;
+            M_melee_Script.Bleeding_LV        = Bleeding_LV                   ;
         }
-        Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
-        M_melee_Script.SEEK_left          = Minions_script.SEEK_left      ;
-        M_melee_Script.NO_int             = Minions_script.NO_int         ;
-        M_melee_Script.ATK_f              = Minions_script.ATK_f          ;
-        M_melee_Script.ATK_Speed_f        = Minions_script.ATK_Speed_f    ;
-        M_melee_Script.ATK_Force_f        = Minions_script.ATK_Force_f    ;
-        // For zone attacks Target_Attack is left unassigned, so the hit object keeps whatever
-        // value it already holds.
-        M_melee_Script.Zone_Attack        = Minions_script.Zone_Attack      ;
-        if (Minions_script.Zone_Attack == false)
-            M_melee_Script.Target_Attack = Minions_script.Target_Attack;
-        M_melee_Script.Knockback_Time     = Knockback_Time                ;
-        M_melee_Script.Dragging_Time      = Dragging_Time                 ;
-        M_melee_Script.Freez_Time         = Freez_Time                    ;
-        M_melee_Script.Burning_Time       = Burning_Time                  ;
-        M_melee_Script.Poisoning_Time     = Poisoning_Time                ;
-        M_melee_Script.Bleeding_Time      = Bleeding_Time                 ;
-        M_melee_Script.Fire_LV            = Fire_LV                       ;
-        M_melee_Script.Poison_LV          = Poison_LV                     ;
-        M_melee_Script.Bleeding_LV        = Bleeding_LV                   ;
     }
     /// <summary>
     /// Picks the projectile from the first non-zero effect time. The order is knockback, dragging,
@@ -189,25 +196,26 @@ public class Minions_attackMOD : MonoBehaviour
                 trajectory.pointB = Minions_script.Target_Attack.transform;
             else
                 trajectory.pointB = MaxRange_object;
+            // Inside the check, so a shot the pool could not give is skipped.
+            Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
+            M_melee_Script.SEEK_left   = Minions_script.SEEK_left;
+            M_melee_Script.NO_int      = Minions_script.NO_int;
+            M_melee_Script.ATK_f       = Minions_script.ATK_f;
+            M_melee_Script.ATK_Speed_f = Minions_script.ATK_Speed_f;
+            M_melee_Script.ATK_Force_f = Minions_script.ATK_Force_f;
+            M_melee_Script.Zone_Attack = Minions_script.Zone_Attack;
+            if (Minions_script.Zone_Attack == false)
+                M_melee_Script.Target_Attack = Minions_script.Target_Attack;
+            M_melee_Script.Knockback_Time = Knockback_Time;
+            M_melee_Script.Dragging_Time = Dragging_Time;
+            M_melee_Script.Freez_Time = Freez_Time;
+            M_melee_Script.Burning_Time = Burning_Time;
+            M_melee_Script.Poisoning_Time = Poisoning_Time;
+            M_melee_Script.Bleeding_Time = Bleeding_Time;
+            M_melee_Script.Fire_LV = Fire_LV;
+            M_melee_Script.Poison_LV = Poison_LV;
+            M_melee_Script.Bleeding_LV = Bleeding_LV;
         }
-        Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
-        M_melee_Script.SEEK_left   = Minions_script.SEEK_left;
-        M_melee_Script.NO_int      = Minions_script.NO_int;
-        M_melee_Script.ATK_f       = Minions_script.ATK_f;
-        M_melee_Script.ATK_Speed_f = Minions_script.ATK_Speed_f;
-        M_melee_Script.ATK_Force_f = Minions_script.ATK_Force_f;
-        M_melee_Script.Zone_Attack = Minions_script.Zone_Attack;
-        if (Minions_script.Zone_Attack == false)
-            M_melee_Script.Target_Attack = Minions_script.Target_Attack;
-        M_melee_Script.Knockback_Time = Knockback_Time;
-        M_melee_Script.Dragging_Time = Dragging_Time;
-        M_melee_Script.Freez_Time = Freez_Time;
-        M_melee_Script.Burning_Time = Burning_Time;
-        M_melee_Script.Poisoning_Time = Poisoning_Time;
-        M_melee_Script.Bleeding_Time = Bleeding_Time;
-        M_melee_Script.Fire_LV = Fire_LV;
-        M_melee_Script.Poison_LV = Poison_LV;
-        M_melee_Script.Bleeding_LV = Bleeding_LV;
     }
     /// <summary>
     /// Spawns a new physics projectile. When facing left the horizontal velocity is mirrored and
@@ -315,7 +323,10 @@ public class Minions_attackMOD : MonoBehaviour
         M_hhh();
 
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
-        HitInstance.SetActive(false);
+        if (HitInstance != null)
+        {
+            HitInstance.SetActive(false);
+        }
     }
     /// <summary>
     /// Places the heal effect at the root minion offset by pos_x and pos_y. A root at (3, 1) with
@@ -326,18 +337,19 @@ public class Minions_attackMOD : MonoBehaviour
         if(HitInstance != null)
         {
             HitInstance.transform.position = new Vector2(this.Minions_script.gameObject.transform.position.x + pos_x, this.Minions_script.gameObject.transform.position.y + pos_y);
+            // Inside the check, so a heal the pool could not give is skipped.
+            Minion_Heal Minions_Heal_script = HitInstance.GetComponent<Minion_Heal>();
+            // The root's Poisoning value is passed on as the heal's Infection.
+            Minions_Heal_script.Infection      = Minions_script.Poisoning;
+            Minions_Heal_script.HEAL_f         = Minions_script.HEAL_f;
+            Minions_Heal_script.ATK_Speed_f    = Minions_script.ATK_Speed_f;
+            Minions_Heal_script.Zone_Heal      = Minions_script.Zone_Heal;
+            // Target_Heal is copied only for single-target heals. Zone heals leave it unassigned.
+            if (Minions_script.Zone_Heal == false)
+                Minions_Heal_script.Target_Heal = Minions_script.Target_Heal;
+            // Shown once set up, so its OnEnable heals this target.
+            HitInstance.SetActive(true);
         }
-        Minion_Heal Minions_Heal_script = HitInstance.GetComponent<Minion_Heal>();
-        // The root's Poisoning value is passed on as the heal's Infection.
-        Minions_Heal_script.Infection      = Minions_script.Poisoning;
-        Minions_Heal_script.HEAL_f         = Minions_script.HEAL_f;
-        Minions_Heal_script.ATK_Speed_f    = Minions_script.ATK_Speed_f;
-        Minions_Heal_script.Zone_Heal      = Minions_script.Zone_Heal;
-        // Target_Heal is copied only for single-target heals. Zone heals leave it unassigned.
-        if (Minions_script.Zone_Heal == false)
-            Minions_Heal_script.Target_Heal = Minions_script.Target_Heal;
-        // Shown once set up, so its OnEnable heals this target.
-        HitInstance.SetActive(true);
     }
     /// <summary>
     /// In FixedUpdate, Time.deltaTime returns the fixed step. The timer keeps counting while idle,

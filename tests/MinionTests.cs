@@ -171,6 +171,27 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // With a locked pool that holds no copies, an attack or heal sends nothing; nothing throws and the target is
+    // untouched.
+    [Theory]
+    [InlineData(global::Minions.Attack_Status.Melee)]
+    [InlineData(global::Minions.Attack_Status.Ranged)]
+    [InlineData(global::Minions.Attack_Status.Heal)]
+    public void AnAttackThePoolCannotServeSendsNothing(global::Minions.Attack_Status type)
+    {
+        var s = StageFight.Build();
+        (s.Pool.pooledAmount, s.Pool.lockPoolSize) = (0, true);
+        Minions m = StageFight.Spawn<Minions>(s.MinionPrefab(2, type), 9f);
+        Minions ally = StageFight.Spawn<Minions>(s.MinionPrefab(1, global::Minions.Attack_Status.None), 9.5f);
+        Enemy e = type == global::Minions.Attack_Status.Heal ? null : StageFight.Spawn<Enemy>(s.EnemyPrefab(3, Enemy.Attack_Status.None), 10f);
+        (m.HP_Max, m.ATK_f, ally.HP_Max, ally.MOVE_f) = (50f, 25f, 50f, 0f);
+        s.Frame();
+        ally.HP_f = 40f;
+        s.Run(2.5f);
+        Assert.Equal(e != null ? 100f : 40f, e != null ? e.HP_f : ally.HP_f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A ranged minion with no ailment set throws a plain shot (the pool's rock), one per attack.
     [Fact]
     public void ARangedMinionWithNoAilmentThrowsAPlainShotEachAttack()
