@@ -13,9 +13,10 @@ public class Minion_Heal : MonoBehaviour
     public GameObject Target_Heal;
     float FX_time;
     /// <summary>
-    /// OnEnable runs on the first activation too, so it alone heals Target_Heal as the effect shows.
+    /// OnEnable runs on the first activation too, so it alone heals Target_Heal as the effect shows,
+    /// and restarts the effect's timer.
     /// </summary>
-    void OnEnable() { healHp(Target_Heal); }
+    void OnEnable() { healHp(Target_Heal); FX_time = 0; }
     void OnTriggerEnter2D(Collider2D col)
     {
         // An unset or empty array plays nothing.
@@ -81,10 +82,9 @@ public class Minion_Heal : MonoBehaviour
             }
         }
     }
-    void OnTriggerExit2D(Collider2D col)
+    void Update()
     {
-        // Time only builds up on exit events, so it takes several exits to deactivate the effect,
-        // not time that has passed.
+        // Time builds up every frame, so the effect deactivates once ATK_Speed_f has passed.
         FX_time += Time.deltaTime;
         if (FX_time > ATK_Speed_f)
         {

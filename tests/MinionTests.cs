@@ -247,6 +247,20 @@ public class MinionTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A pooled heal effect shown on its own (its healer gone before putting it away) puts itself away after its time.
+    [Fact]
+    public void APooledHealEffectPutsItselfAwayAfterItsTime()
+    {
+        var s = StageFight.Build();
+        s.Frame();
+        GameObject fx = s.Pool.GetPooled_M_Heal_One();
+        fx.GetComponent<Minion_Heal>().ATK_Speed_f = 0.5f;
+        fx.SetActive(true);
+        s.Run(0.6f);
+        Assert.False(fx.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // A shot made with the pool's hit effect leaves its own side's hit where it lands, not an enemy's (an enemy's
     // pooled hit would strike the minions around it).
     [Fact]
