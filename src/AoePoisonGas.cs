@@ -104,7 +104,7 @@ public class AoePoisonGas : MonoBehaviour
                         if (GM.Player_P.player_MpMax >= 500)
                         {
                             if (Get_Ver >= 1)
-                                ThrowForce += 1 / 1f;
+                                ThrowForce += 1;
                             else
                                 ThrowForce = 0;
                         }
@@ -113,7 +113,7 @@ public class AoePoisonGas : MonoBehaviour
                             if (GM.Player_P.player_MpNow >= GM.Player_P.player_MpMax * 0.2f)
                             {
                                 if (Get_Ver >= 1)
-                                    ThrowForce += 1 / 1f;
+                                    ThrowForce += 1;
                                 else
                                     ThrowForce = 0;
                             }
@@ -217,12 +217,12 @@ public class AoePoisonGas : MonoBehaviour
         {
             // Spawns 1 unit above the player. Facing left mirrors the rotation and negates the x
             // speed.
-            Rigidbody2D shotTrack = Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 1), Quaternion.Euler(new Vector3(0, 0, 0))) as Rigidbody2D;
+            Rigidbody2D shotTrack = Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 1), Quaternion.Euler(new Vector3(0, 0, 0)));
             shotTrack.velocity = new Vector2(ShotTrackSpeed_x, ShotTrackSpeed_y);
         }
         else
         {
-            Rigidbody2D shotTrack = Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 1), Quaternion.Euler(new Vector3(0, 180, 0))) as Rigidbody2D;
+            Rigidbody2D shotTrack = Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 1), Quaternion.Euler(new Vector3(0, 180, 0)));
             shotTrack.velocity = new Vector2(-ShotTrackSpeed_x, ShotTrackSpeed_y);
         }
         ThrowForce = 0;
