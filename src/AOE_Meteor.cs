@@ -180,8 +180,7 @@ public class AOE_Meteor : MonoBehaviour
         }
         else
         {
-            Quaternion rotat = Quaternion.Euler(0, 180, 0);
-            Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 20), rotat);
+            Instantiate(ShotTrackObject, new Vector2(transform.position.x, transform.position.y + 20), Quaternion.Euler(0, 180, 0));
         }
         // Sets the shake amplitude to 0.5 for a duration of 5 on the camera follow script.
         mainCamera.gameObject.GetComponent<CameraFollow>().max_shakeAmount = 0.5f;

@@ -76,8 +76,7 @@ public class BlackHole : MonoBehaviour
                 Rigid.gravityScale = 0;
                 Rigid.gameObject.GetComponent<ChangeGravityPoint>().enabled = true;
 
-                GameObject col = Rigid.gameObject;
-                StartCoroutine(Start_FX(col));
+                StartCoroutine(Start_FX(Rigid.gameObject));
             }
         }
 
