@@ -26,7 +26,7 @@ public class ChangeGravityPoint : MonoBehaviour
     {
         // Needs an object tagged BlackHole with a PolygonCollider2D every frame; it is looked up
         // again each time.
-        GravityPoint = getClosetPointonEdge(GameObject.FindGameObjectWithTag("BlackHole").GetComponent<PolygonCollider2D>());
+        GravityPoint = getClosestPointOnEdge(GameObject.FindGameObjectWithTag("BlackHole").GetComponent<PolygonCollider2D>());
         // Adds 9.8 units/s² toward GravityPoint, which is 0.196 per frame at 50 fps. If this
         // object sits exactly on the point, Normalize returns zero and there is no pull.
         Vector2 DIRECTION = Vector3.Normalize(transform.position - GravityPoint) * -9.8f * Time.deltaTime;
@@ -39,18 +39,18 @@ public class ChangeGravityPoint : MonoBehaviour
     /// Finds the nearest vertex, projects onto its two neighbouring edges, and keeps the nearer
     /// projection.
     /// </summary>
-    Vector3 getClosetPointonEdge(PolygonCollider2D PolygonCollider2D)
+    Vector3 getClosestPointOnEdge(PolygonCollider2D polygonCollider2D)
     {
         Vector3 closestPointONLine;
-        Vector2[] points = PolygonCollider2D.points;
-        int closestPointIndex = GetClosestPointIndex(PolygonCollider2D);
+        Vector2[] points = polygonCollider2D.points;
+        int closestPointIndex = GetClosestPointIndex(polygonCollider2D);
         // Indices wrap around so the last vertex joins the first and the polygon is closed.
         int nextpoint = closestPointIndex == points.Length - 1 ? 0 : closestPointIndex + 1;
         int lastPoint = closestPointIndex == 0 ? points.Length - 1 : closestPointIndex - 1;
 
-        Vector3 CP = PolygonCollider2D.transform.TransformPoint(points[closestPointIndex]);
-        Vector3 nP = PolygonCollider2D.transform.TransformPoint(points[nextpoint]);
-        Vector3 lP = PolygonCollider2D.transform.TransformPoint(points[lastPoint]);
+        Vector3 CP = polygonCollider2D.transform.TransformPoint(points[closestPointIndex]);
+        Vector3 nP = polygonCollider2D.transform.TransformPoint(points[nextpoint]);
+        Vector3 lP = polygonCollider2D.transform.TransformPoint(points[lastPoint]);
 
         Vector3 CP_nP = ClosestPointToLine(CP, nP, transform.position);
         Vector3 CP_lP = ClosestPointToLine(CP, lP, transform.position);
