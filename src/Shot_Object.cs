@@ -79,8 +79,8 @@ public class Shot_Object : MonoBehaviour
     void Addaforce(Transform AttackTarget)
     {
         // The push starts at the root object, not the shot, and gets an upward lift of 1 unit.
-        Vector3 hit_position = (AttackTarget.transform.position -  transform.root.transform.position) + (Vector3.up * 1f);
+        Vector3 forceVector = (AttackTarget.transform.position -  transform.root.transform.position) + (Vector3.up * 1f);
 
-        AttackTarget.GetComponent<Rigidbody2D>().AddForce(hit_position * ATK_Force_f);
+        AttackTarget.GetComponent<Rigidbody2D>().AddForce(forceVector * ATK_Force_f);
     }
 }

@@ -94,8 +94,8 @@ public class Sin_7 : MonoBehaviour
     {
         // Push direction runs from this hit zone to the target, and its strength grows with
         // distance.
-        Vector3 hit_position = (AttackTarget.transform.position - transform.position);
+        Vector3 forceVector = (AttackTarget.transform.position - transform.position);
 
-        AttackTarget.GetComponent<Rigidbody2D>().AddForce(hit_position * ATK_Force_f);
+        AttackTarget.GetComponent<Rigidbody2D>().AddForce(forceVector * ATK_Force_f);
     }
 }
