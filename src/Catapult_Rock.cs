@@ -46,22 +46,22 @@ public class Catapult_Rock : MonoBehaviour {
 
         if((col.gameObject.tag == "Enemy") || (col.gameObject.tag == "Obstacle_E")) {
 
-            Enemy P_Enemy = col.gameObject.GetComponent<Enemy>();
+            Enemy enemy_scr = col.gameObject.GetComponent<Enemy>();
 
             // Backstab: when the rock's facing matches the enemy's SEEK_right, damage is
             // multiplied by GM.Backstab, e.g. 10 * 1.5 = 15.
-            if(facingRight == P_Enemy.SEEK_right){
-                P_Enemy.HP_f -= ATK_f  * GM.Backstab;
-                P_Enemy.hurt_Obj.HUD_damage(ATK_f  * GM.Backstab);
+            if(facingRight == enemy_scr.SEEK_right){
+                enemy_scr.HP_f -= ATK_f  * GM.Backstab;
+                enemy_scr.hurt_Obj.HUD_damage(ATK_f  * GM.Backstab);
             }else{
-                P_Enemy.HP_f -= ATK_f ;
-                P_Enemy.hurt_Obj.HUD_damage(ATK_f);
+                enemy_scr.HP_f -= ATK_f ;
+                enemy_scr.hurt_Obj.HUD_damage(ATK_f);
             }
 
             // 击退
             if(col.GetComponent<Rigidbody2D>().gravityScale == 1){
                 Addaforce(col.transform);
-                P_Enemy.Knockback_Time = ATK_Force_f * 0.01f;
+                enemy_scr.Knockback_Time = ATK_Force_f * 0.01f;
             }
 
 

@@ -48,20 +48,20 @@ public class PoisonGasBall : MonoBehaviour {
         // does not destroy the ball, so it can hit several targets.
         if((col.gameObject.tag == "Enemy") || (col.gameObject.tag == "Obstacle_E")){
 
-            Enemy P_Enemy = col.gameObject.GetComponent<Enemy>();
+            Enemy enemy_scr = col.gameObject.GetComponent<Enemy>();
 
             // 击退
             if(col.gameObject.GetComponent<Rigidbody2D>().gravityScale == 1){
                 Addaforce(col.gameObject.transform);
-                P_Enemy.Knockback_Time = ATK_Force_f * 0.01f;
+                enemy_scr.Knockback_Time = ATK_Force_f * 0.01f;
             }
 
             // 伤害与伤害显示
-            P_Enemy.HP_f -= ATK_f ;
-            P_Enemy.hurt_Obj.HUD_damage(ATK_f);
+            enemy_scr.HP_f -= ATK_f ;
+            enemy_scr.hurt_Obj.HUD_damage(ATK_f);
 
             // 毒
-            P_Enemy.Poison_LV ++;
+            enemy_scr.Poison_LV ++;
             
 
         }
