@@ -70,7 +70,7 @@ public class AOE_BlackHole : MonoBehaviour
         // The cooldown counter keeps growing past Skill_CdTime; it is only reset to 0 on a
         // successful cast.
         Skill_Cd += Time.deltaTime;
-        float Fire_B_Udown = Input.GetAxisRaw("Vertical");
+        float Get_Ver = Input.GetAxisRaw("Vertical");
         // While the pointer is over a UI element nothing here runs, so the icon colour is not
         // refreshed either.
         if (!EventSystem.current.IsPointerOverGameObject())
@@ -80,7 +80,7 @@ public class AOE_BlackHole : MonoBehaviour
                 buff_image_AB.color = new Color(255 / 255f, 80 / 255f, 0 / 255f, 255 / 255f);
                 // Any of the four fire buttons only triggers the skill while Vertical is held
                 // fully up (raw value 1).
-                if (GameManager.instance.HeadSkill == GameManager.AttackSkill.AoeBlackHole && (Input.GetButtonDown("X") && Fire_B_Udown >= 1 || Input.GetButtonDown("Y") && Fire_B_Udown >= 1 || Input.GetButtonDown("Mouse_L") && Fire_B_Udown >= 1 || Input.GetButtonDown("Mouse_R") && Fire_B_Udown >= 1))
+                if (GameManager.instance.HeadSkill == GameManager.AttackSkill.AoeBlackHole && (Input.GetButtonDown("X") && Get_Ver >= 1 || Input.GetButtonDown("Y") && Get_Ver >= 1 || Input.GetButtonDown("Mouse_L") && Get_Ver >= 1 || Input.GetButtonDown("Mouse_R") && Get_Ver >= 1))
                 {
                     // Characters with at least 500 max MP pay a flat 300; smaller pools pay 30% of
                     // max instead, e.g. 400 max costs 120.

@@ -273,9 +273,9 @@ public class Ranged_Swirl : MonoBehaviour
         {
             Rigidbody2D ShotTrackObjectInstance = Instantiate(ShotTrackObject, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
             ShotTrackObjectInstance.velocity = new Vector2(ShotTrackSpeed, 0);
-            Swirl Swirl_01 = ShotTrackObjectInstance.GetComponent<Swirl>();
-            Swirl_01.Local_LV = Local_LV;
-            Swirl_01.facingRight = P_script.facingRight;
+            Swirl Shot_script = ShotTrackObjectInstance.GetComponent<Swirl>();
+            Shot_script.Local_LV = Local_LV;
+            Shot_script.facingRight = P_script.facingRight;
         }
         else
         {
@@ -283,9 +283,9 @@ public class Ranged_Swirl : MonoBehaviour
             // negated to match.
             Rigidbody2D ShotTrackObjectInstance = Instantiate(ShotTrackObject, transform.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             ShotTrackObjectInstance.velocity = new Vector2(-ShotTrackSpeed, 0);
-            Swirl Swirl_01 = ShotTrackObjectInstance.GetComponent<Swirl>();
-            Swirl_01.Local_LV = Local_LV;
-            Swirl_01.facingRight = P_script.facingRight;
+            Swirl Shot_script = ShotTrackObjectInstance.GetComponent<Swirl>();
+            Shot_script.Local_LV = Local_LV;
+            Shot_script.facingRight = P_script.facingRight;
         }
         // Charge gathered during the wind-up is discarded.
         ThrowForce = 0;
