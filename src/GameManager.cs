@@ -2627,16 +2627,16 @@ public class GameManager : MonoBehaviour
 		// two-part key, so the digest is used as the key directly.
 		var encoding = new System.Text.UTF8Encoding();
 		var md5 = new MD5CryptoServiceProvider();
-		var sha256Key = md5.ComputeHash(encoding.GetBytes(key));
+		var keyHash = md5.ComputeHash(encoding.GetBytes(key));
 
-		var aes = new TripleDESCryptoServiceProvider();
-		aes.Key = sha256Key;
+		var tripleDes = new TripleDESCryptoServiceProvider();
+		tripleDes.Key = keyHash;
 		// ECB mode needs no IV, so the output is just the ciphertext. DecryptString must use the
 		// same mode and padding.
-		aes.Mode = CipherMode.ECB;
-		aes.Padding = PaddingMode.PKCS7;
+		tripleDes.Mode = CipherMode.ECB;
+		tripleDes.Padding = PaddingMode.PKCS7;
 
-		var encryptor = aes.CreateEncryptor();
+		var encryptor = tripleDes.CreateEncryptor();
 		var bytes = encoding.GetBytes(str);
 
 		byte[] encryptBytes;
@@ -2650,7 +2650,7 @@ public class GameManager : MonoBehaviour
 		finally
 		{
 			// The finally block clears the key material whether or not encryption throws.
-			aes.Clear();
+			tripleDes.Clear();
 			md5.Clear();
 		}
 
@@ -2671,14 +2671,14 @@ public class GameManager : MonoBehaviour
 		// catch block runs.
 		var encoding = new System.Text.UTF8Encoding();
 		var md5 = new MD5CryptoServiceProvider();
-		var sha256Key = md5.ComputeHash(encoding.GetBytes(key));
+		var keyHash = md5.ComputeHash(encoding.GetBytes(key));
 
-		var aes = new TripleDESCryptoServiceProvider();
-		aes.Key = sha256Key;
-		aes.Mode = CipherMode.ECB;
-		aes.Padding = PaddingMode.PKCS7;
+		var tripleDes = new TripleDESCryptoServiceProvider();
+		tripleDes.Key = keyHash;
+		tripleDes.Mode = CipherMode.ECB;
+		tripleDes.Padding = PaddingMode.PKCS7;
 
-		var decryptor = aes.CreateDecryptor();
+		var decryptor = tripleDes.CreateDecryptor();
 
 		byte[] bytes, decryptBytes;
 
@@ -2699,7 +2699,7 @@ public class GameManager : MonoBehaviour
 		finally
 		{
 			// The key material is cleared here too, on both success and failure.
-			aes.Clear();
+			tripleDes.Clear();
 			md5.Clear();
 		}
 
