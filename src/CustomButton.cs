@@ -95,10 +95,10 @@ public class CustomButton
     public static CustomButton currentButton;
 
     // 設定新的按鍵
-    public static void SetNewKey(List<KeyCode> e)
+    public static void SetNewKey(List<KeyCode> newKeys)
     {
         // Must run before currentButton's list is cleared; tempList is the combination compared,
-        // not e.
+        // not newKeys.
         KeyConflictDetection();
 
         // 將原本的按鍵清掉
@@ -106,9 +106,9 @@ public class CustomButton
         currentButton.pressList.Clear();
 
         // 設定新的按鍵並且儲存資訊
-        for (int i = 0; i < e.Count; i++)
+        for (int i = 0; i < newKeys.Count; i++)
         {
-            currentButton.keyList.Add(e[i]);
+            currentButton.keyList.Add(newKeys[i]);
             currentButton.pressList.Add(false);
 
             // Entries beyond the new count from a longer earlier combination remain saved but are
@@ -127,17 +127,17 @@ public class CustomButton
     static void KeyConflictDetection()
     {
         bool isAllEqual = false;
-        foreach (CustomButton i in buttonList)
+        foreach (CustomButton button in buttonList)
         {
-            if (i != currentButton)
+            if (button != currentButton)
             {
-                if (i.keyList.Count == tempList.Count)
+                if (button.keyList.Count == tempList.Count)
                 {
                     for (int j = 0; j < tempList.Count; j++)
                     {
                         // Order is ignored: an equal-sized list holding the same keys counts as a
                         // duplicate, e.g. A+B against B+A.
-                        if (i.keyList.Contains(tempList[j]) == false)
+                        if (button.keyList.Contains(tempList[j]) == false)
                         {
                             isAllEqual = false;
                             break;
@@ -148,9 +148,9 @@ public class CustomButton
                     {
                         // The other action is left unbound in memory only; its saved keys stay
                         // until it is rebound or reset.
-                        i.keyList.Clear();
-                        i.pressList.Clear();
-                        i.buttonText.text = "";
+                        button.keyList.Clear();
+                        button.pressList.Clear();
+                        button.buttonText.text = "";
                     }
 
                 }
@@ -166,26 +166,26 @@ public class CustomButton
         // DeleteAll wipes every PlayerPrefs key, not only the binding entries.
         PlayerPrefs.DeleteAll();
 
-        foreach (CustomButton i in buttonList)
+        foreach (CustomButton button in buttonList)
         {
-            i.keyList.Clear();
-            i.pressList.Clear();
+            button.keyList.Clear();
+            button.pressList.Clear();
 
-            i.keyCount = i.DefaultKey.Length;
-            PlayerPrefs.SetInt(i.FunctionName + "keyCount", i.keyCount);
+            button.keyCount = button.DefaultKey.Length;
+            PlayerPrefs.SetInt(button.FunctionName + "keyCount", button.keyCount);
 
-            for (int j = 0; j < i.keyCount; j++)
+            for (int j = 0; j < button.keyCount; j++)
             {
                 // A key repeated in the defaults is skipped, but keyCount still holds the full
                 // default length.
-                if (i.keyList.Contains(i.DefaultKey[j]) == false)
+                if (button.keyList.Contains(button.DefaultKey[j]) == false)
                 {
-                    PlayerPrefs.SetString(i.FunctionName + j, i.DefaultKey[j].ToString());
-                    i.keyList.Add(i.DefaultKey[j]);
-                    i.pressList.Add(false);
+                    PlayerPrefs.SetString(button.FunctionName + j, button.DefaultKey[j].ToString());
+                    button.keyList.Add(button.DefaultKey[j]);
+                    button.pressList.Add(false);
                 }
             }
-            i.buttonText.text = MergeText(i.keyList);
+            button.buttonText.text = MergeText(button.keyList);
         }
         isWaitingForKey = false;
     }
