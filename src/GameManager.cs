@@ -2196,7 +2196,7 @@ public class GameManager : MonoBehaviour
 	public void CardDataSave()
 	{
 
-		var CardManager = new CardManager
+		var cardManager = new CardManager
 		{
 			Lv_max3 = Lv_max3,
 			Lv_max4 = Lv_max4,
@@ -2398,7 +2398,7 @@ public class GameManager : MonoBehaviour
 		};
 		// Each LvUpNeedSoul array is serialized by its contents. After a load, the slots no longer
 		// share array instances with the items.
-		string saveString = JsonUtility.ToJson(CardManager);
+		string saveString = JsonUtility.ToJson(cardManager);
 		StreamWriter writer = new StreamWriter(Path.Combine(Application.persistentDataPath, "card_data.txt"));
 		writer.Write(EncryptString(saveString, "SAVE_ENCRYPTION_KEY"));
 		writer.Close();
