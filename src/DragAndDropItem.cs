@@ -748,7 +748,7 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         if (canvas == null)
         {
             GameObject c = new GameObject(canvasName);
-            canvas = (Canvas)c.AddComponent<Canvas>();
+            canvas = c.AddComponent<Canvas>();
             canvas.renderMode = RenderMode.ScreenSpaceOverlay;
             canvas.sortingOrder = canvasSortOrder;
         }
