@@ -537,16 +537,16 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     {
         if (UI_M.Game_Status == UIManager.G_Status.Playing)
         {
-            Spawner_M a = GameObject.Find("spawner_M").GetComponent<Spawner_M>();
+            Spawner_M spawner = GameObject.Find("spawner_M").GetComponent<Spawner_M>();
 
-            a.minionsIndex = card_number;
-            a.LV_int = card_LV;
-            a.HP_Max = card_HPmax;
-            a.MP_Max = card_MPmax;
-            a.HEAL_f = card_HEAL_f;
-            a.ATK_f = card_ATK;
-            a.ATK_Force_f = card_ATK_Force_f;
-            a.MOVE_f = card_MOVE;
+            spawner.minionsIndex = card_number;
+            spawner.LV_int = card_LV;
+            spawner.HP_Max = card_HPmax;
+            spawner.MP_Max = card_MPmax;
+            spawner.HEAL_f = card_HEAL_f;
+            spawner.ATK_f = card_ATK;
+            spawner.ATK_Force_f = card_ATK_Force_f;
+            spawner.MOVE_f = card_MOVE;
 
             DADC = this.transform.parent.gameObject.GetComponent<DragAndDropCell>();
             // Both spawning conditions require the stage to be below its unit limit; with equal
@@ -564,7 +564,7 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                     {
                         GameManager.instance.SyouMei_One = true;
                         MP_HP_use();
-                        a.Spawn_m_to_R();
+                        spawner.Spawn_m_to_R();
                     }
                 }
                 else if (card_number != 0 && card_number != 12)
@@ -572,7 +572,7 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                     if (GM.Player_P.player_MpNow >= card_MP_int * GM.Buff_MpUse)
                     {
                         MP_HP_use();
-                        a.Spawn_m_to_R();
+                        spawner.Spawn_m_to_R();
                     }
                 }
             }
@@ -601,16 +601,16 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     {
         if (UI_M.Game_Status == UIManager.G_Status.Playing)
         {
-            Spawner_M a = GameObject.Find("spawner_M").GetComponent<Spawner_M>();
+            Spawner_M spawner = GameObject.Find("spawner_M").GetComponent<Spawner_M>();
 
-            a.minionsIndex = card_number;
-            a.LV_int = card_LV;
-            a.HP_Max = card_HPmax;
-            a.MP_Max = card_MPmax;
-            a.HEAL_f = card_HEAL_f;
-            a.ATK_f = card_ATK;
-            a.ATK_Force_f = card_ATK_Force_f;
-            a.MOVE_f = card_MOVE;
+            spawner.minionsIndex = card_number;
+            spawner.LV_int = card_LV;
+            spawner.HP_Max = card_HPmax;
+            spawner.MP_Max = card_MPmax;
+            spawner.HEAL_f = card_HEAL_f;
+            spawner.ATK_f = card_ATK;
+            spawner.ATK_Force_f = card_ATK_Force_f;
+            spawner.MOVE_f = card_MOVE;
 
             DADC = this.transform.parent.gameObject.GetComponent<DragAndDropCell>();
             if (GameManager.instance.minions_in_stage < GameManager.instance.minions_total)
@@ -621,7 +621,7 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                     {
                         GameManager.instance.SyouMei_One = true;
                         MP_HP_use();
-                        a.Spawn_m_to_L();
+                        spawner.Spawn_m_to_L();
                     }
                 }
                 else if (card_number != 0 && card_number != 12)
@@ -629,7 +629,7 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                     if (GM.Player_P.player_MpNow >= card_MP_int * GM.Buff_MpUse)
                     {
                         MP_HP_use();
-                        a.Spawn_m_to_L();
+                        spawner.Spawn_m_to_L();
                     }
                 }
             }
