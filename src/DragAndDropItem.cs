@@ -770,14 +770,14 @@ public class DragAndDropItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                 // move freely over other slots while following the pointer.
                 icon.transform.SetParent(UI_M.transform);
                 icon.name = "Icon";
-                Image iconImage = this.GetComponent<Image>();
+                Image originalImage = this.GetComponent<Image>();
                 // The original card stops catching raycasts during the drag so the drop lands on
                 // the cell underneath; MakeRaycast is the public way to turn this back on.
-                iconImage.raycastTarget = false;
+                originalImage.raycastTarget = false;
 
                 Image image = icon.AddComponent<Image>();
                 image.raycastTarget = false;
-                image.sprite = iconImage.sprite;
+                image.sprite = originalImage.sprite;
 
                 RectTransform iconTransform = icon.GetComponent<RectTransform>();
                 RectTransform originalTransform = this.GetComponent<RectTransform>();
