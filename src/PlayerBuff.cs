@@ -93,8 +93,7 @@ public class PlayerBuff : MonoBehaviour
         temp_HpMax = GM.Player_P.player_HpMax;
         temp_MpMax = GM.Player_P.player_MpMax;
 
-        // These strings are still unset when Start runs, and temp_abcde is not read anywhere in
-        // the shown code.
+        // These strings are still unset when Start runs, and temp_abcde is never read.
         temp_abcde = temp_A + temp_B + temp_C + temp_Head + temp_D + temp_E;
         temp_enemies_in_stage = GM.enemies_in_stage;
 
