@@ -51,7 +51,7 @@ public class PlayerBuff : MonoBehaviour
     private int skill_Random;   //強制隨機群體攻擊
     private int AOEskill_Random;    //強制隨機AOE攻擊
 
-    private float st;
+    private float reroll_time;
 
     private bool Loc_ON = true;
     // 静态方法：加载CSV文件并构建dictionary
@@ -131,15 +131,15 @@ public class PlayerBuff : MonoBehaviour
     {
         if (UI_M.Game_Status == UIManager.G_Status.Readying)
         {
-            st += Time.deltaTime;
-            if (st > 60f)
+            reroll_time += Time.deltaTime;
+            if (reroll_time > 60f)
             {
-                // Re-rolls both random skills once st passes 60 seconds of Readying time. The
+                // Re-rolls both random skills once 60 seconds of Readying time have passed. The
                 // timer only advances while the status is Readying and keeps its value outside it.
                 skill_Random = UnityEngine.Random.Range(1, 11);    //強制隨機群體攻擊
                 AOEskill_Random = UnityEngine.Random.Range(13, 17);    //強制隨機AOE攻擊
 
-                st = 0f;
+                reroll_time = 0f;
             }
         }
 
