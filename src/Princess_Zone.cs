@@ -19,7 +19,7 @@ public class Princess_Zone : MonoBehaviour
     public bool P_Room = false;
     Animator anim;
     Button this_button;
-    UnityEngine.UI.Navigation nav_this;
+    Navigation nav_this;
     // Start is called before the first frame update
     void Start()
     {
