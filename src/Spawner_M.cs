@@ -56,7 +56,7 @@ public class Spawner_M : MonoBehaviour
             Minion.ATK_Force_f = ATK_Force_f;
             Minion.MOVE_f = MOVE_f;
             // Child 0 of the spawner must hold the spawn ParticleSystem.
-            ParticleSystem SpawnFX = transform.transform.GetChild(0).GetComponent<ParticleSystem>();
+            ParticleSystem SpawnFX = transform.GetChild(0).GetComponent<ParticleSystem>();
             // Once this count reaches minions_total, both spawn methods do nothing.
             GameManager.instance.minions_in_stage++;
             SpawnFX.Play();
@@ -80,7 +80,7 @@ public class Spawner_M : MonoBehaviour
             Minion.MOVE_f = MOVE_f;
             // The only difference from Spawn_m_to_R is that the new minion is flipped.
             Minion.Flip();
-            ParticleSystem SpawnFX = transform.transform.GetChild(0).GetComponent<ParticleSystem>();
+            ParticleSystem SpawnFX = transform.GetChild(0).GetComponent<ParticleSystem>();
             GameManager.instance.minions_in_stage++;
             SpawnFX.Play();
         }
