@@ -114,14 +114,13 @@ public class Trajectory : MonoBehaviour
                     // With y at 180 the sprite is mirrored, so the tilt sign flips to keep the
                     // nose along the velocity.
                     currentAngle.y = 180;
-                    // 57.29578 converts radians to degrees; the tilt follows the slope of the
-                    // current velocity.
-                    currentAngle.z = Mathf.Atan((speed.y + Gravity.y) / speed.x) * 57.29578f;
+                    // The tilt follows the slope of the current velocity.
+                    currentAngle.z = Mathf.Atan((speed.y + Gravity.y) / speed.x) * Mathf.Rad2Deg;
                 }
                 else
                 {
                     currentAngle.y = 0;
-                    currentAngle.z = -Mathf.Atan((speed.y + Gravity.y) / speed.x) * 57.29578f;
+                    currentAngle.z = -Mathf.Atan((speed.y + Gravity.y) / speed.x) * Mathf.Rad2Deg;
                 }
             }
             else
@@ -129,12 +128,12 @@ public class Trajectory : MonoBehaviour
                 if (!Loc_SEEK)
                 {
                     currentAngle.y = 0;
-                    currentAngle.z = Mathf.Atan((speed.y + Gravity.y) / speed.x) * 57.29578f;
+                    currentAngle.z = Mathf.Atan((speed.y + Gravity.y) / speed.x) * Mathf.Rad2Deg;
                 }
                 else
                 {
                     currentAngle.y = 180;
-                    currentAngle.z = -Mathf.Atan((speed.y + Gravity.y) / speed.x) * 57.29578f;
+                    currentAngle.z = -Mathf.Atan((speed.y + Gravity.y) / speed.x) * Mathf.Rad2Deg;
                 }
             }
 
