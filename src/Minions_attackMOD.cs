@@ -278,16 +278,16 @@ public class Minions_attackMOD : MonoBehaviour
     void M_rrr_p()
     {
         HitInstance = Instantiate(Flight_object, new Vector2(transform.position.x, transform.position.y), Quaternion.identity);
-        Trajectory trajectoey = HitInstance.GetComponent<Trajectory>();
-        trajectoey.speed_x = speed_x;
-        trajectoey.speed_y = speed_y;
-        trajectoey.ShotSpeed = speed_x;
-        trajectoey.Loc_SEEK = Minions_script.SEEK_left;
-        trajectoey.pointA = this.gameObject.transform;
+        Trajectory trajectory = HitInstance.GetComponent<Trajectory>();
+        trajectory.speed_x = speed_x;
+        trajectory.speed_y = speed_y;
+        trajectory.ShotSpeed = speed_x;
+        trajectory.Loc_SEEK = Minions_script.SEEK_left;
+        trajectory.pointA = this.gameObject.transform;
         if (Minions_script.Target_Attack != null)
-            trajectoey.pointB = Minions_script.Target_Attack.transform;
+            trajectory.pointB = Minions_script.Target_Attack.transform;
         else
-            trajectoey.pointB = MaxRange_object;
+            trajectory.pointB = MaxRange_object;
         Minion_Melee M_melee_Script = HitInstance.GetComponent<Minion_Melee>();
         M_melee_Script.SEEK_left = Minions_script.SEEK_left;
         M_melee_Script.NO_int = Minions_script.NO_int;
