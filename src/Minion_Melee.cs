@@ -82,11 +82,11 @@ public class Minion_Melee : MonoBehaviour
         {
             if (col.gameObject.tag == "Enemy" || col.gameObject.tag == "Obstacle_E")
             {
-                Enemy cX = col.gameObject.GetComponent<Enemy>();
+                Enemy enemy = col.gameObject.GetComponent<Enemy>();
                 // Only bodies with gravityScale exactly 1 are pushed.
                 if (col.gameObject.GetComponent<Rigidbody2D>().gravityScale == 1) { Addaforce(col.transform); }
-                cX.Knockback_Time = Knockback_Time;
-                cX.HP_f -= ATK_f;
+                enemy.Knockback_Time = Knockback_Time;
+                enemy.HP_f -= ATK_f;
                 HourMeter = 0;
             }
         }
@@ -110,22 +110,22 @@ public class Minion_Melee : MonoBehaviour
                 // Counts zone hits so flying_Object_touch can stick on hit number Int_Penetrate.
                 Penetrate_Unit += 1;
                 flying_Object_touch(col.gameObject);
-                Enemy cX = col.gameObject.GetComponent<Enemy>();
+                Enemy enemy = col.gameObject.GetComponent<Enemy>();
                 if (col.gameObject.GetComponent<Rigidbody2D>().gravityScale == 1) { Addaforce(col.transform); }
-                cX.HP_f -= ATK_f;
+                enemy.HP_f -= ATK_f;
                 // A value of 0 means "leave unchanged", so lasting effects already on the enemy
                 // are not cleared.
-                if (Knockback_Time != 0) { cX.Knockback_Time = Knockback_Time; }
-                if (Dragging_Time != 0) { cX.Dragging_Time = Dragging_Time; }
-                if (Freez_Time != 0) { cX.Freez_Time = Freez_Time; }
-                if (Burning_Time != 0) { cX.Burning_Time = Burning_Time; }
-                if (Poisoning_Time != 0) { cX.Poisoning_Time = Poisoning_Time; }
-                if (Bleeding_Time != 0) { cX.Bleeding_Time = Bleeding_Time; }
-                if (Fire_LV != 0) { cX.Fire_LV = Fire_LV; }
-                if (Poison_LV != 0) { cX.Poison_LV = Poison_LV; }
-                if (Bleeding_LV != 0) { cX.Bleeding_LV = Bleeding_LV; }
+                if (Knockback_Time != 0) { enemy.Knockback_Time = Knockback_Time; }
+                if (Dragging_Time != 0) { enemy.Dragging_Time = Dragging_Time; }
+                if (Freez_Time != 0) { enemy.Freez_Time = Freez_Time; }
+                if (Burning_Time != 0) { enemy.Burning_Time = Burning_Time; }
+                if (Poisoning_Time != 0) { enemy.Poisoning_Time = Poisoning_Time; }
+                if (Bleeding_Time != 0) { enemy.Bleeding_Time = Bleeding_Time; }
+                if (Fire_LV != 0) { enemy.Fire_LV = Fire_LV; }
+                if (Poison_LV != 0) { enemy.Poison_LV = Poison_LV; }
+                if (Bleeding_LV != 0) { enemy.Bleeding_LV = Bleeding_LV; }
                 // For NO_int 12, an enemy facing the same way as this attack is flipped.
-                if (NO_int == 12 && SEEK_left == cX.SEEK_right) { cX.Flip(); }
+                if (NO_int == 12 && SEEK_left == enemy.SEEK_right) { enemy.Flip(); }
                 SE_pop();
                 return;
             }
@@ -140,19 +140,19 @@ public class Minion_Melee : MonoBehaviour
                 if (col.gameObject.tag == "Enemy" || col.gameObject.tag == "Obstacle_E")
                 {
                     flying_Object_touch(col.gameObject);
-                    Enemy cX = col.gameObject.GetComponent<Enemy>();
+                    Enemy enemy = col.gameObject.GetComponent<Enemy>();
                     if (col.gameObject.GetComponent<Rigidbody2D>().gravityScale == 1) { Addaforce(col.transform); }
-                    cX.HP_f -= ATK_f;
-                    if (Knockback_Time != 0) { cX.Knockback_Time = Knockback_Time; }
-                    if (Dragging_Time != 0) { cX.Dragging_Time = Dragging_Time; }
-                    if (Freez_Time != 0) { cX.Freez_Time = Freez_Time; }
-                    if (Burning_Time != 0) { cX.Burning_Time = Burning_Time; }
-                    if (Poisoning_Time != 0) { cX.Poisoning_Time = Poisoning_Time; }
-                    if (Bleeding_Time != 0) { cX.Bleeding_Time = Bleeding_Time; }
-                    if (Fire_LV != 0) { cX.Fire_LV = Fire_LV; }
-                    if (Poison_LV != 0) { cX.Poison_LV = Poison_LV; }
-                    if (Bleeding_LV != 0) { cX.Bleeding_LV = Bleeding_LV; }
-                    if (NO_int == 12 && SEEK_left == cX.SEEK_right) { cX.Flip(); }
+                    enemy.HP_f -= ATK_f;
+                    if (Knockback_Time != 0) { enemy.Knockback_Time = Knockback_Time; }
+                    if (Dragging_Time != 0) { enemy.Dragging_Time = Dragging_Time; }
+                    if (Freez_Time != 0) { enemy.Freez_Time = Freez_Time; }
+                    if (Burning_Time != 0) { enemy.Burning_Time = Burning_Time; }
+                    if (Poisoning_Time != 0) { enemy.Poisoning_Time = Poisoning_Time; }
+                    if (Bleeding_Time != 0) { enemy.Bleeding_Time = Bleeding_Time; }
+                    if (Fire_LV != 0) { enemy.Fire_LV = Fire_LV; }
+                    if (Poison_LV != 0) { enemy.Poison_LV = Poison_LV; }
+                    if (Bleeding_LV != 0) { enemy.Bleeding_LV = Bleeding_LV; }
+                    if (NO_int == 12 && SEEK_left == enemy.SEEK_right) { enemy.Flip(); }
                     SE_pop();
                     return;
                 }
@@ -185,19 +185,19 @@ public class Minion_Melee : MonoBehaviour
         {
             if (col.tag == "Enemy" || col.tag == "Obstacle_E")
             {
-                Enemy cX = col.gameObject.GetComponent<Enemy>();
+                Enemy enemy = col.gameObject.GetComponent<Enemy>();
                 if (col.GetComponent<Rigidbody2D>().gravityScale == 1) { Addaforce(col.transform); }
-                if (Knockback_Time != 0) { cX.Knockback_Time = Knockback_Time; }
-                if (Dragging_Time != 0) { cX.Dragging_Time = Dragging_Time; }
-                if (Freez_Time != 0) { cX.Freez_Time = Freez_Time; }
-                if (Burning_Time != 0) { cX.Burning_Time = Burning_Time; }
-                if (Poisoning_Time != 0) { cX.Poisoning_Time = Poisoning_Time; }
-                if (Bleeding_Time != 0) { cX.Bleeding_Time = Bleeding_Time; }
-                if (Fire_LV != 0) { cX.Fire_LV = Fire_LV; }
-                if (Poison_LV != 0) { cX.Poison_LV = Poison_LV; }
-                if (Bleeding_LV != 0) { cX.Bleeding_LV = Bleeding_LV; }
-                cX.HP_f -= ATK_f;
-                if (NO_int == 12 && SEEK_left == cX.SEEK_right) { cX.Flip(); }
+                if (Knockback_Time != 0) { enemy.Knockback_Time = Knockback_Time; }
+                if (Dragging_Time != 0) { enemy.Dragging_Time = Dragging_Time; }
+                if (Freez_Time != 0) { enemy.Freez_Time = Freez_Time; }
+                if (Burning_Time != 0) { enemy.Burning_Time = Burning_Time; }
+                if (Poisoning_Time != 0) { enemy.Poisoning_Time = Poisoning_Time; }
+                if (Bleeding_Time != 0) { enemy.Bleeding_Time = Bleeding_Time; }
+                if (Fire_LV != 0) { enemy.Fire_LV = Fire_LV; }
+                if (Poison_LV != 0) { enemy.Poison_LV = Poison_LV; }
+                if (Bleeding_LV != 0) { enemy.Bleeding_LV = Bleeding_LV; }
+                enemy.HP_f -= ATK_f;
+                if (NO_int == 12 && SEEK_left == enemy.SEEK_right) { enemy.Flip(); }
                 flying_Object_touch(col);
             }
             SE_pop();
