@@ -35,23 +35,23 @@ public class Minion_Heal : MonoBehaviour
         {
             // GetComponent runs before the tag check. Only objects tagged "Minions" are then used,
             // and they must have a Minions component.
-            Minions cX = col.gameObject.GetComponent<Minions>();
+            Minions minion = col.gameObject.GetComponent<Minions>();
             if (col.gameObject.tag == "Minions")
             {
                 if (Infection == false)
                 {
                     // A minion whose HP_heal is 0 takes no healing, but poison still applies to
                     // it.
-                    if (cX.HP_heal != 0)
+                    if (minion.HP_heal != 0)
                     {
-                        cX.HP_f += HEAL_f;
-                        cX.heal_Obj.HUD_heal(HEAL_f);
+                        minion.HP_f += HEAL_f;
+                        minion.heal_Obj.HUD_heal(HEAL_f);
                     }
                 }
                 else
                 {
-                    cX.HP_f -= HEAL_f;
-                    cX.hurt_Obj.HUD_Poisoning(HEAL_f);
+                    minion.HP_f -= HEAL_f;
+                    minion.hurt_Obj.HUD_Poisoning(HEAL_f);
                 }
             }
         }
@@ -62,21 +62,21 @@ public class Minion_Heal : MonoBehaviour
             if (Heal_one == false)
             {
                 Heal_one = true;
-                Minions cX = col.gameObject.GetComponent<Minions>();
+                Minions minion = col.gameObject.GetComponent<Minions>();
                 if (col.gameObject.tag == "Minions")
                 {
                     if (Infection == false)
                     {
-                        if (cX.HP_heal != 0)
+                        if (minion.HP_heal != 0)
                         {
-                            cX.HP_f += HEAL_f;
-                            cX.heal_Obj.HUD_heal(HEAL_f);
+                            minion.HP_f += HEAL_f;
+                            minion.heal_Obj.HUD_heal(HEAL_f);
                         }
                     }
                     else
                     {
-                        cX.HP_f -= HEAL_f;
-                        cX.hurt_Obj.HUD_Poisoning(HEAL_f);
+                        minion.HP_f -= HEAL_f;
+                        minion.hurt_Obj.HUD_Poisoning(HEAL_f);
                     }
                 }
             }
