@@ -33,7 +33,7 @@ public class Minions : MonoBehaviour
     private SpriteRenderer bodyren;         // SpriteRenderer元件
     public Transform frontCheck;            // 前方圓圈檢查點
 
-    private AudioSource locisc_SE;          // 聲音源
+    private AudioSource local_SE;           // 聲音源
     private Rigidbody2D R2D;                // 剛體元件
     private Animator anim;                  // 動畫器元件
     //Minions狀態
