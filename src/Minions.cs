@@ -488,9 +488,9 @@ public class Minions : MonoBehaviour
     //Debuff時間消耗//中毒//每兩秒-%傷害
     IEnumerator DeBuff_Poisoning()
     {
-        // The pre-poison attack is saved so it can be restored when the effect ends; "+ 0" has no
-        // effect on the value. Example: ATK_f 20 becomes 15 while poisoned, then back to 20.
-        temp_ATK_f = ATK_f + 0;
+        // The pre-poison attack is saved so it can be restored when the effect ends. Example:
+        // ATK_f 20 becomes 15 while poisoned, then back to 20.
+        temp_ATK_f = ATK_f;
         ATK_f *= 0.75f;
         //按時間進行颳除
         InvokeRepeating(nameof(Hp_Minus_Loop_Poisoning), 0, 2);
@@ -536,7 +536,7 @@ public class Minions : MonoBehaviour
     {
         // Healing received is cut to 75% while bleeding and restored from this saved copy at the
         // end.
-        temp_HEAL_f = HEAL_f + 0;
+        temp_HEAL_f = HEAL_f;
         HEAL_f *= 0.75f;
         //按時間進行颳除
         InvokeRepeating(nameof(Hp_Minus_Loop_Bleeding), 0.5f, 0.25f);
