@@ -42,8 +42,8 @@ public class UIHpBar : MonoBehaviour
             run_hp = true;
         }
 
-        Hp_now.fillAmount = (float)GM.Player_P.player_HpNow / ((float)GM.Player_P.player_HpMax + (float)GM.Buff_HpMax + GM.temp_HpMax);
-        Hp_max_temp.fillAmount = (float)GM.Player_P.player_HpMax;
+        Hp_now.fillAmount = GM.Player_P.player_HpNow / (GM.Player_P.player_HpMax + GM.Buff_HpMax + GM.temp_HpMax);
+        Hp_max_temp.fillAmount = GM.Player_P.player_HpMax;
         // Uses HP out of 100, not the cap: HP 75 gives t = 0.25. Lerp clamps t, so HP above 100
         // stays green.
         Hp_now.color = Color.Lerp(Color.green, Color.red, 1 - GM.Player_P.player_HpNow * .01f);
