@@ -13,7 +13,7 @@ public class Gun : MonoBehaviour
 	private void Awake()
 	{
 		// Both are read from the root object, so this can sit on a child.
-		anim = base.transform.root.gameObject.GetComponent<Animator>();
-		playerCtrl = base.transform.root.GetComponent<PlayerControl>();
+		anim = transform.root.gameObject.GetComponent<Animator>();
+		playerCtrl = transform.root.GetComponent<PlayerControl>();
 	}
 }
