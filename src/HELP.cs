@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty class with no members; nothing in the shown code refers to it.
+/// Empty class with no members; nothing refers to it.
 /// </summary>
 public class HELP
 {

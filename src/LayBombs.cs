@@ -11,7 +11,7 @@ public class LayBombs : MonoBehaviour
     public GameObject bomb;
 
     /// <summary>
-    /// Empty hooks; Unity still invokes them every frame.
+    /// Empty hooks; Unity still calls them, Awake once and Update every frame.
     /// </summary>
     void Awake()
     {
