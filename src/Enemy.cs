@@ -809,15 +809,15 @@ public class Enemy : MonoBehaviour
 
         // The damage and heal number canvases are flipped back as well, so their text does not
         // appear mirrored.
-        Vector2 slcale = heal_Obj.transform.localScale;
-        slcale.x *= -1;
-        slcale.y *= 1;
-        heal_Obj.transform.localScale = slcale;
+        Vector2 heal_Scale = heal_Obj.transform.localScale;
+        heal_Scale.x *= -1;
+        heal_Scale.y *= 1;
+        heal_Obj.transform.localScale = heal_Scale;
 
-        Vector2 Tcale = hurt_Obj.transform.localScale;
-        Tcale.x *= -1;
-        Tcale.y *= 1;
-        hurt_Obj.transform.localScale = Tcale;
+        Vector2 hurt_Scale = hurt_Obj.transform.localScale;
+        hurt_Scale.x *= -1;
+        hurt_Scale.y *= 1;
+        hurt_Obj.transform.localScale = hurt_Scale;
 
         if (SEEK_right)
         {
