@@ -547,13 +547,13 @@ public class Enemy : MonoBehaviour
     void Ray_one()
     {//射到實體點
         hit_D = Physics2D.Raycast(transform.position, Vector2.down, rayLength, hit_Layer);
-        SlopeAngle_D = Vector2.Angle(hit_D.normal, Vector2.up);//spellName之間兩者的角度
+        SlopeAngle_D = Vector2.Angle(hit_D.normal, Vector2.up);//法線與方向兩者之間的角度
 
         hit_U = Physics2D.Raycast(transform.position, Vector2.up, rayLength, hit_Layer);
         SlopeAngle_U = Vector2.Angle(hit_U.normal, Vector2.down);
 
         hit_R = Physics2D.Raycast(transform.position, Vector2.right, rayLength, hit_Layer);
-        SlopeAngle_R = Vector2.Angle(hit_R.normal, Vector2.left);//spellName之間兩者的角度
+        SlopeAngle_R = Vector2.Angle(hit_R.normal, Vector2.left);//法線與方向兩者之間的角度
 
         hit_L = Physics2D.Raycast(transform.position, Vector2.left, rayLength, hit_Layer);
         SlopeAngle_L = Vector2.Angle(hit_L.normal, Vector2.right);
