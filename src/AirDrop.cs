@@ -11,7 +11,7 @@ public class AirDrop : MonoBehaviour
     public GameObject Void_Bomb ;
 
     GameObject player_loc;
-    PlayerControl pliay_Right;
+    PlayerControl player_Ctrl;
 
     //選擇距離
     public float AD_1;
@@ -28,7 +28,7 @@ public class AirDrop : MonoBehaviour
     {
         // The player is found by the object name "maou", so renaming it breaks this lookup.
         player_loc = GameObject.Find("maou");
-        pliay_Right = player_loc.GetComponent<PlayerControl>();
+        player_Ctrl = player_loc.GetComponent<PlayerControl>();
 
         // The object is destroyed after 2 seconds, which also stops the coroutine. Bombs whose
         // summed delay passes 2 seconds never spawn; nine delays of 0.25 add up to 2.25.
@@ -45,7 +45,7 @@ public class AirDrop : MonoBehaviour
     {
         // Direction is read once at the start. X is measured from the player's position at each
         // drop, in steps of 2.5 up to 22.5; Y comes from this object.
-        if (pliay_Right.facingRight)
+        if (player_Ctrl.facingRight)
         {
             // Realtime waits, so the spacing ignores the time scale.
             yield return new WaitForSecondsRealtime(AD_1);
