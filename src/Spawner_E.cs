@@ -131,7 +131,7 @@ public class Spawner_E : MonoBehaviour
             int k = Random.Range(0, 100);
             // Each spawn moves 0.5 further along z, so overlapping sprites get a stable draw
             // order.
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Enemy fc = PoPEnemies.GetComponent<Enemy>();
 
@@ -237,7 +237,7 @@ public class Spawner_E : MonoBehaviour
             // The enum order must match the order of the enemies array, because the enum value is
             // used as the index.
             int i = (int)EnemiesTypeNo1;                      
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
@@ -256,7 +256,7 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo2;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
@@ -276,7 +276,7 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo3;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
@@ -295,7 +295,7 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo4;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
@@ -315,7 +315,7 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo5;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
@@ -335,7 +335,7 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo6;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
