@@ -94,7 +94,7 @@ public class Vending_E : MonoBehaviour {
 
         // This spawns a new live enemy from the prefab, not the pooled preview, and it does not
         // change enemies_in_stage.
-        GameObject POPEnemies = Instantiate(enemies[NO_E], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
+        Instantiate(enemies[NO_E], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
     }
 
