@@ -108,7 +108,7 @@ public class Enemy_Melee : MonoBehaviour
 
             if (Target_Attack == null)
             {
-                GameObject expl = Instantiate(explosion, transform.position, Quaternion.identity);
+                Instantiate(explosion, transform.position, Quaternion.identity);
             }
             else
             {
@@ -116,11 +116,11 @@ public class Enemy_Melee : MonoBehaviour
                 // object.
                 if (touch_get_new_root)
                 {
-                    GameObject expl = Instantiate(explosion, Target_Attack.transform.position, _Random);
+                    Instantiate(explosion, Target_Attack.transform.position, _Random);
                 }
                 else
                 {
-                    GameObject expl = Instantiate(explosion, transform.position, _Random);
+                    Instantiate(explosion, transform.position, _Random);
                 }
             }
         }
@@ -499,7 +499,7 @@ public class Enemy_Melee : MonoBehaviour
             Destroy(gameObject);
             if (explosion != null)
             {
-                GameObject expl = Instantiate(explosion,Target_Attack.transform.position, Quaternion.identity);
+                Instantiate(explosion,Target_Attack.transform.position, Quaternion.identity);
             }
         }
     }
