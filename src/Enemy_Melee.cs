@@ -430,13 +430,13 @@ public class Enemy_Melee : MonoBehaviour
                 if (SEEK_right) // 右反挑
                 {
                     // The effect is offset one unit along x toward the facing side.
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 else
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 GetComponent<BoxCollider2D>().enabled = false;
             }
@@ -444,13 +444,13 @@ public class Enemy_Melee : MonoBehaviour
             {
                 if (SEEK_right) // 右反挑
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 else
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
             }
         }
