@@ -121,8 +121,8 @@ public class Obstacle : MonoBehaviour
         dead = true;
         // Every collider on this object becomes a trigger, so the falling obstacle passes through
         // what it used to block.
-        foreach (Collider2D Collider2D in GetComponents<Collider2D>())
-            Collider2D.isTrigger = true;  // 取消觸碰事件
+        foreach (Collider2D eachCol in GetComponents<Collider2D>())
+            eachCol.isTrigger = true;  // 取消觸碰事件
         SEAudioSource.clip = deathClips;
         SEAudioSource.Play();
         GetComponent<Rigidbody2D>().gravityScale = 10;
