@@ -954,35 +954,35 @@ public class Enemy : MonoBehaviour
             if (EnemyHat.Length != 0)
             {
                 hatren = transform.Find("body/head/hat").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyHat.Length);
-                hatren.sprite = EnemyHat[Random_i];
+                int part_i = Random.Range(0, EnemyHat.Length);
+                hatren.sprite = EnemyHat[part_i];
             }
 
             if (EnemyHead.Length != 0)
             {
                 headren = transform.Find("body/head").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyHead.Length);
-                headren.sprite = EnemyHead[Random_i];
+                int part_i = Random.Range(0, EnemyHead.Length);
+                headren.sprite = EnemyHead[part_i];
             }
 
             if (EnemyBody.Length != 0)
             {
                 bodyren = transform.Find("body").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyBody.Length);
-                bodyren.sprite = EnemyBody[Random_i];
+                int part_i = Random.Range(0, EnemyBody.Length);
+                bodyren.sprite = EnemyBody[part_i];
             }
 
             if (EnemyEq_R.Length != 0)
             {
                 eqren_R = transform.Find("body/arm_R/wrist_R/eq").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyEq_R.Length);
-                eqren_R.sprite = EnemyEq_R[Random_i];
+                int part_i = Random.Range(0, EnemyEq_R.Length);
+                eqren_R.sprite = EnemyEq_R[part_i];
             }
             if (EnemyEq_L.Length != 0)
             {
                 eqren_L = transform.Find("body/arm_L/wrist_L/eq").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyEq_L.Length);
-                eqren_L.sprite = EnemyEq_L[Random_i];
+                int part_i = Random.Range(0, EnemyEq_L.Length);
+                eqren_L.sprite = EnemyEq_L[part_i];
             }
         }
     }
