@@ -133,12 +133,12 @@ public class Spawner_E : MonoBehaviour
             // order.
             GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
 
             // About half of the spawns are flipped, because k covers 0..99.
             if (SEEK_right_Random && k >= 50)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -241,10 +241,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_1)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -260,10 +260,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_2)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -280,10 +280,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_3)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -299,10 +299,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_4)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -319,10 +319,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_5)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -339,10 +339,10 @@ public class Spawner_E : MonoBehaviour
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_6)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
