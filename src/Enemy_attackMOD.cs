@@ -205,11 +205,11 @@ public class Enemy_attackMOD : MonoBehaviour {
             HitInstance_s[i].transform.position = new Vector2(gameObject.transform.position.x,
                 gameObject.transform.position.y + i);
 
-            Trajectory G = HitInstance_s[i].GetComponent<Trajectory>();
+            Trajectory trajectory = HitInstance_s[i].GetComponent<Trajectory>();
 
-            G.speed_x = speed_x;
+            trajectory.speed_x = speed_x;
 
-            G.speed_y = speed_y;
+            trajectory.speed_y = speed_y;
 
             // Facing right turns the projectile 180 degrees; facing left keeps rotation 0.
             if (Enemy_script.SEEK_right == true)
@@ -221,21 +221,21 @@ public class Enemy_attackMOD : MonoBehaviour {
                 HitInstance_s[i].transform.eulerAngles = new Vector3(0, 0, 0);
             }
 
-            G.Loc_SEEK = Enemy_script.SEEK_right;
+            trajectory.Loc_SEEK = Enemy_script.SEEK_right;
 
-            G.ShotSpeed = speed_x;
+            trajectory.ShotSpeed = speed_x;
 
-            G.pointA = gameObject.transform;
+            trajectory.pointA = gameObject.transform;
 
             // With no target, the projectile aims at MaxRange_object, so that must be set on any
             // ranged enemy.
             if (Enemy_script.Target_Attack != null)
             {
-                G.pointB = Enemy_script.Target_Attack.transform;
+                trajectory.pointB = Enemy_script.Target_Attack.transform;
             }
             else
             {
-                G.pointB = MaxRange_object;
+                trajectory.pointB = MaxRange_object;
             }
 
             Get_E_script(HitInstance_s[i].GetComponent<Enemy_Melee>());
@@ -270,44 +270,44 @@ public class Enemy_attackMOD : MonoBehaviour {
     /// Copies this enemy's current stats and ailment settings onto a spawned hit, so the hit keeps
     /// the values from the moment it fired.
     /// </summary>
-    private void Get_E_script(Enemy_Melee E)
+    private void Get_E_script(Enemy_Melee melee_Script)
     {
-        E.SEEK_right = Enemy_script.SEEK_right;
+        melee_Script.SEEK_right = Enemy_script.SEEK_right;
 
-        E.NO_int = Enemy_script.NO_int;
+        melee_Script.NO_int = Enemy_script.NO_int;
 
-        E.ATK_f = Enemy_script.ATK_f;
+        melee_Script.ATK_f = Enemy_script.ATK_f;
 
-        E.ATK_Speed_f = Enemy_script.ATK_Speed_f;
+        melee_Script.ATK_Speed_f = Enemy_script.ATK_Speed_f;
 
-        E.ATK_Force_f = Enemy_script.ATK_Force_f;
+        melee_Script.ATK_Force_f = Enemy_script.ATK_Force_f;
 
-        E.Zone_Attack = Enemy_script.Zone_Attack;
+        melee_Script.Zone_Attack = Enemy_script.Zone_Attack;
 
         // A zone attack gets no single target and keeps whatever Target_Attack the pooled object
         // already holds.
         if (Enemy_script.Zone_Attack == false)
         {
-            E.Target_Attack = Enemy_script.Target_Attack;
+            melee_Script.Target_Attack = Enemy_script.Target_Attack;
         }
 
-        E.Knockback_Time = Knockback_Time;
+        melee_Script.Knockback_Time = Knockback_Time;
 
-        E.Dragging_Time = Dragging_Time;
+        melee_Script.Dragging_Time = Dragging_Time;
 
-        E.Freez_Time = Freez_Time;
+        melee_Script.Freez_Time = Freez_Time;
 
-        E.Burning_Time = Burning_Time;
+        melee_Script.Burning_Time = Burning_Time;
 
-        E.Poisoning_Time = Poisoning_Time;
+        melee_Script.Poisoning_Time = Poisoning_Time;
 
-        E.Bleeding_Time = Bleeding_Time;
+        melee_Script.Bleeding_Time = Bleeding_Time;
 
-        E.Fire_LV = Fire_LV;
+        melee_Script.Fire_LV = Fire_LV;
 
-        E.Poison_LV = Poison_LV;
+        melee_Script.Poison_LV = Poison_LV;
 
-        E.Bleeding_LV = Bleeding_LV;
+        melee_Script.Bleeding_LV = Bleeding_LV;
     }
 
     // 近戰攻擊.
@@ -399,11 +399,11 @@ public class Enemy_attackMOD : MonoBehaviour {
 
             HitInstance.transform.position = gameObject.transform.position;
 
-            Trajectory G = HitInstance.GetComponent<Trajectory>();
+            Trajectory trajectory = HitInstance.GetComponent<Trajectory>();
 
-            G.speed_x = speed_x;
+            trajectory.speed_x = speed_x;
 
-            G.speed_y = speed_y;
+            trajectory.speed_y = speed_y;
 
             if (Enemy_script.SEEK_right == true)
             {
@@ -414,19 +414,19 @@ public class Enemy_attackMOD : MonoBehaviour {
                 HitInstance.transform.eulerAngles = new Vector3(0, 0, 0);
             }
 
-            G.Loc_SEEK = Enemy_script.SEEK_right;
+            trajectory.Loc_SEEK = Enemy_script.SEEK_right;
 
-            G.ShotSpeed = speed_x;
+            trajectory.ShotSpeed = speed_x;
 
-            G.pointA = gameObject.transform;
+            trajectory.pointA = gameObject.transform;
 
             if (Enemy_script.Target_Attack != null)
             {
-                G.pointB = Enemy_script.Target_Attack.transform;
+                trajectory.pointB = Enemy_script.Target_Attack.transform;
             }
             else
             {
-                G.pointB = MaxRange_object;
+                trajectory.pointB = MaxRange_object;
             }
 
             Get_E_script(HitInstance.GetComponent<Enemy_Melee>());
@@ -459,25 +459,25 @@ public class Enemy_attackMOD : MonoBehaviour {
         HitInstance = Instantiate(Flight_object, new Vector2(transform.position.x,
                 transform.position.y), Quaternion.identity);
 
-        Trajectory G = HitInstance.GetComponent<Trajectory>();
+        Trajectory trajectory = HitInstance.GetComponent<Trajectory>();
 
-        G.speed_x = speed_x;
+        trajectory.speed_x = speed_x;
 
-        G.speed_y = speed_y;
+        trajectory.speed_y = speed_y;
 
-        G.ShotSpeed = speed_x;
+        trajectory.ShotSpeed = speed_x;
 
-        G.Loc_SEEK = Enemy_script.SEEK_right;
+        trajectory.Loc_SEEK = Enemy_script.SEEK_right;
 
-        G.pointA = gameObject.transform;
+        trajectory.pointA = gameObject.transform;
 
         if (Enemy_script.Target_Attack != null)
         {
-            G.pointB = Enemy_script.Target_Attack.transform;
+            trajectory.pointB = Enemy_script.Target_Attack.transform;
         }
         else
         {
-            G.pointB = MaxRange_object;
+            trajectory.pointB = MaxRange_object;
         }
 
         Get_E_script(HitInstance.GetComponent<Enemy_Melee>());
@@ -588,20 +588,20 @@ public class Enemy_attackMOD : MonoBehaviour {
                 gameObject.transform.position.y + pos_y);
 
             // Also inside the null check, so an empty heal pool is skipped.
-            Enemy_Heal HS = HitInstance.GetComponent<Enemy_Heal>();
+            Enemy_Heal heal_Script = HitInstance.GetComponent<Enemy_Heal>();
 
-            HS.Infection = Enemy_script.Poisoning;
+            heal_Script.Infection = Enemy_script.Poisoning;
 
-            HS.HEAL_f = Enemy_script.HEAL_f;
+            heal_Script.HEAL_f = Enemy_script.HEAL_f;
 
-            HS.ATK_Speed_f = Enemy_script.ATK_Speed_f;
+            heal_Script.ATK_Speed_f = Enemy_script.ATK_Speed_f;
 
-            HS.Zone_Heal = Enemy_script.Zone_Heal;
+            heal_Script.Zone_Heal = Enemy_script.Zone_Heal;
 
             // Zone heals keep no single target; only a targeted heal gets Target_Heal.
             if (Enemy_script.Zone_Heal == false)
             {
-                HS.Target_Heal = Enemy_script.Target_Heal;
+                heal_Script.Target_Heal = Enemy_script.Target_Heal;
             }
 
             // Shown once set up, so its OnEnable heals this target.
