@@ -547,13 +547,13 @@ public class Enemy : MonoBehaviour
     void Ray_one()
     {//射到實體點
         hit_D = Physics2D.Raycast(transform.position, Vector2.down, rayLength, hit_Layer);
-        SlopeAngle_D = Vector2.Angle(hit_D.normal, Vector2.up);//spellName之間兩者的角度
+        SlopeAngle_D = Vector2.Angle(hit_D.normal, Vector2.up);//法線與方向兩者之間的角度
 
         hit_U = Physics2D.Raycast(transform.position, Vector2.up, rayLength, hit_Layer);
         SlopeAngle_U = Vector2.Angle(hit_U.normal, Vector2.down);
 
         hit_R = Physics2D.Raycast(transform.position, Vector2.right, rayLength, hit_Layer);
-        SlopeAngle_R = Vector2.Angle(hit_R.normal, Vector2.left);//spellName之間兩者的角度
+        SlopeAngle_R = Vector2.Angle(hit_R.normal, Vector2.left);//法線與方向兩者之間的角度
 
         hit_L = Physics2D.Raycast(transform.position, Vector2.left, rayLength, hit_Layer);
         SlopeAngle_L = Vector2.Angle(hit_L.normal, Vector2.right);
@@ -809,15 +809,15 @@ public class Enemy : MonoBehaviour
 
         // The damage and heal number canvases are flipped back as well, so their text does not
         // appear mirrored.
-        Vector2 slcale = heal_Obj.transform.localScale;
-        slcale.x *= -1;
-        slcale.y *= 1;
-        heal_Obj.transform.localScale = slcale;
+        Vector2 heal_Scale = heal_Obj.transform.localScale;
+        heal_Scale.x *= -1;
+        heal_Scale.y *= 1;
+        heal_Obj.transform.localScale = heal_Scale;
 
-        Vector2 Tcale = hurt_Obj.transform.localScale;
-        Tcale.x *= -1;
-        Tcale.y *= 1;
-        hurt_Obj.transform.localScale = Tcale;
+        Vector2 hurt_Scale = hurt_Obj.transform.localScale;
+        hurt_Scale.x *= -1;
+        hurt_Scale.y *= 1;
+        hurt_Obj.transform.localScale = hurt_Scale;
 
         if (SEEK_right)
         {
@@ -954,35 +954,35 @@ public class Enemy : MonoBehaviour
             if (EnemyHat.Length != 0)
             {
                 hatren = transform.Find("body/head/hat").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyHat.Length);
-                hatren.sprite = EnemyHat[Random_i];
+                int part_i = Random.Range(0, EnemyHat.Length);
+                hatren.sprite = EnemyHat[part_i];
             }
 
             if (EnemyHead.Length != 0)
             {
                 headren = transform.Find("body/head").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyHead.Length);
-                headren.sprite = EnemyHead[Random_i];
+                int part_i = Random.Range(0, EnemyHead.Length);
+                headren.sprite = EnemyHead[part_i];
             }
 
             if (EnemyBody.Length != 0)
             {
                 bodyren = transform.Find("body").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyBody.Length);
-                bodyren.sprite = EnemyBody[Random_i];
+                int part_i = Random.Range(0, EnemyBody.Length);
+                bodyren.sprite = EnemyBody[part_i];
             }
 
             if (EnemyEq_R.Length != 0)
             {
                 eqren_R = transform.Find("body/arm_R/wrist_R/eq").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyEq_R.Length);
-                eqren_R.sprite = EnemyEq_R[Random_i];
+                int part_i = Random.Range(0, EnemyEq_R.Length);
+                eqren_R.sprite = EnemyEq_R[part_i];
             }
             if (EnemyEq_L.Length != 0)
             {
                 eqren_L = transform.Find("body/arm_L/wrist_L/eq").GetComponent<SpriteRenderer>();
-                int Random_i = Random.Range(0, EnemyEq_L.Length);
-                eqren_L.sprite = EnemyEq_L[Random_i];
+                int part_i = Random.Range(0, EnemyEq_L.Length);
+                eqren_L.sprite = EnemyEq_L[part_i];
             }
         }
     }

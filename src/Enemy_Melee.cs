@@ -108,7 +108,7 @@ public class Enemy_Melee : MonoBehaviour
 
             if (Target_Attack == null)
             {
-                GameObject expl = Instantiate(explosion, transform.position, Quaternion.identity);
+                Instantiate(explosion, transform.position, Quaternion.identity);
             }
             else
             {
@@ -116,11 +116,11 @@ public class Enemy_Melee : MonoBehaviour
                 // object.
                 if (touch_get_new_root)
                 {
-                    GameObject expl = Instantiate(explosion, Target_Attack.transform.position, _Random);
+                    Instantiate(explosion, Target_Attack.transform.position, _Random);
                 }
                 else
                 {
-                    GameObject expl = Instantiate(explosion, transform.position, _Random);
+                    Instantiate(explosion, transform.position, _Random);
                 }
             }
         }
@@ -430,13 +430,13 @@ public class Enemy_Melee : MonoBehaviour
                 if (SEEK_right) // 右反挑
                 {
                     // The effect is offset one unit along x toward the facing side.
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 else
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 GetComponent<BoxCollider2D>().enabled = false;
             }
@@ -444,13 +444,13 @@ public class Enemy_Melee : MonoBehaviour
             {
                 if (SEEK_right) // 右反挑
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x + 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
                 else
                 {
-                    GameObject _SkEy = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
-                    _SkEy.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
+                    GameObject hit_FX = Instantiate(explosion, new Vector2(transform.position.x - 1, transform.position.y), transform.rotation);
+                    hit_FX.gameObject.transform.parent = col.transform.GetChild(1).gameObject.transform;
                 }
             }
         }
@@ -499,7 +499,7 @@ public class Enemy_Melee : MonoBehaviour
             Destroy(gameObject);
             if (explosion != null)
             {
-                GameObject expl = Instantiate(explosion,Target_Attack.transform.position, Quaternion.identity);
+                Instantiate(explosion,Target_Attack.transform.position, Quaternion.identity);
             }
         }
     }

@@ -131,14 +131,14 @@ public class Spawner_E : MonoBehaviour
             int k = Random.Range(0, 100);
             // Each spawn moves 0.5 further along z, so overlapping sprites get a stable draw
             // order.
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
 
             // About half of the spawns are flipped, because k covers 0..99.
             if (SEEK_right_Random && k >= 50)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -237,14 +237,14 @@ public class Spawner_E : MonoBehaviour
             // The enum order must match the order of the enemies array, because the enum value is
             // used as the index.
             int i = (int)EnemiesTypeNo1;                      
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_1)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -256,14 +256,14 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo2;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_2)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -276,14 +276,14 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo3;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_3)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -295,14 +295,14 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo4;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_4)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -315,14 +315,14 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo5;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_5)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
@@ -335,14 +335,14 @@ public class Spawner_E : MonoBehaviour
         if (GameManager.instance.enemies_in_stage < GameManager.instance.enemy_total)
         {
             int i = (int)EnemiesTypeNo6;
-            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation) as GameObject;
+            GameObject PoPEnemies = Instantiate(enemies[i], new Vector3(transform.position.x, transform.position.y, pos_z += 0.5f), transform.rotation);
 
             Revise_posY(PoPEnemies);
 
-            Enemy fc = PoPEnemies.GetComponent<Enemy>();
+            Enemy enemy = PoPEnemies.GetComponent<Enemy>();
             if (SEEK_right_6)
             {
-                fc.Flip();
+                enemy.Flip();
             }
 
             spawnFX();
