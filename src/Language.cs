@@ -524,32 +524,32 @@ public class Language : MonoBehaviour
     /// <summary>
     /// Switches the speaker. Every other active slot gets say_OFF, unless its say layer (layer
     /// index 4) is already in say_OFF, so the trigger is not queued twice. After 0.1 s of real
-    /// time, A_a gets say_ON and the name plate G_b is shown.
+    /// time, speaker_anim gets say_ON and name_plate is shown.
     /// </summary>
-    IEnumerator Say_switch(Animator A_a, GameObject G_b)
+    IEnumerator Say_switch(Animator speaker_anim, GameObject name_plate)
     {
-        if (Character_Lb.gameObject.activeSelf && A_a != C_Lb_anim)
+        if (Character_Lb.gameObject.activeSelf && speaker_anim != C_Lb_anim)
         {
             if (!C_Lb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_Lb_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_L.gameObject.activeSelf && A_a != C_L_anim)
+        if (Character_L.gameObject.activeSelf && speaker_anim != C_L_anim)
         {
             if (!C_L_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_L_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_Rb.gameObject.activeSelf && A_a != C_Rb_anim)
+        if (Character_Rb.gameObject.activeSelf && speaker_anim != C_Rb_anim)
         {
             if (!C_Rb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_Rb_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_R.gameObject.activeSelf && A_a != C_R_anim)
+        if (Character_R.gameObject.activeSelf && speaker_anim != C_R_anim)
         {
             if (!C_R_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
@@ -561,11 +561,11 @@ public class Language : MonoBehaviour
         // Real-time waits keep cutscenes moving when Time.timeScale is 0.
         yield return new WaitForSecondsRealtime(0.1f);
 
-        if (!A_a.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON"))
+        if (!speaker_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON"))
         {
-            A_a.SetTrigger("say_ON");
+            speaker_anim.SetTrigger("say_ON");
         }
-        G_b.gameObject.SetActive(true);
+        name_plate.gameObject.SetActive(true);
     }
 
     /// <summary>

@@ -438,11 +438,11 @@ public class Language_UI : MonoBehaviour
     }
     // --------------------------------------
 
-    IEnumerator Say_switch(Animator A_a, GameObject G_b)
+    IEnumerator Say_switch(Animator speaker_anim, GameObject name_plate)
     {
-        // The A_a comparisons skip the speaker itself. Turning it off here would race the say_ON
+        // These comparisons skip the speaker itself. Turning it off here would race the say_ON
         // trigger set below.
-        if (Character_Lb.gameObject.activeSelf == true && A_a != C_Lb_anim)
+        if (Character_Lb.gameObject.activeSelf == true && speaker_anim != C_Lb_anim)
         {
             // The trigger is only set when not already in say_OFF. A trigger set while already
             // there stays pending and would fire on the next transition.
@@ -452,7 +452,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_L.gameObject.activeSelf == true && A_a != C_L_anim)
+        if (Character_L.gameObject.activeSelf == true && speaker_anim != C_L_anim)
         {
             if (C_L_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -460,7 +460,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_Rb.gameObject.activeSelf == true && A_a != C_Rb_anim)
+        if (Character_Rb.gameObject.activeSelf == true && speaker_anim != C_Rb_anim)
         {
             if (C_Rb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -468,7 +468,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_R.gameObject.activeSelf == true && A_a != C_R_anim)
+        if (Character_R.gameObject.activeSelf == true && speaker_anim != C_R_anim)
         {
             if (C_R_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -481,11 +481,11 @@ public class Language_UI : MonoBehaviour
         // Real time is used throughout the scenes so they still run while the game is paused by
         // time scale.
         yield return new WaitForSecondsRealtime(0.1f);
-        if (A_a.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON") == false)
+        if (speaker_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON") == false)
         {
-            A_a.SetTrigger("say_ON");
+            speaker_anim.SetTrigger("say_ON");
         }
-        G_b.gameObject.SetActive(true);
+        name_plate.gameObject.SetActive(true);
     }
 
     /// <summary>
