@@ -426,9 +426,9 @@ public class Language_UI : MonoBehaviour
 
     // -----------------------------------------------------------------------
 
-    public void Show_Flash_FX(float f, Color32 ccc)
+    public void Show_Flash_FX(float delay, Color32 color)
     {
-        StartCoroutine(Dialog_Flash_FX(f, ccc));
+        StartCoroutine(Dialog_Flash_FX(delay, color));
     }
 
     public void Message_Demo_End() // 演示遊戲結束
@@ -1370,14 +1370,14 @@ public class Language_UI : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the flash in color ccc, waits f seconds of real time, then plays the slow fade.
+    /// Shows the flash in the given color, waits delay seconds of real time, then plays the slow fade.
     /// </summary>
-    IEnumerator Dialog_Flash_FX(float f, Color32 ccc)
+    IEnumerator Dialog_Flash_FX(float delay, Color32 color)
     {
         Flash_FX.transform.gameObject.SetActive(true);
-        Flash_FX_image.color = ccc;
+        Flash_FX_image.color = color;
 
-        yield return new WaitForSecondsRealtime(f);
+        yield return new WaitForSecondsRealtime(delay);
 
         Flash_FX.enabled = true;
         Flash_FX.SetTrigger("Flash_Slow");
