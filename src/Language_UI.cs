@@ -2048,9 +2048,9 @@ public class Language_UI : MonoBehaviour
 
     // --------------------
 
-    private void GoodVibes_01(int cum)
+    private void GoodVibes_01(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_1 <= 7)
             {
@@ -2124,9 +2124,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_02(int cum)
+    private void GoodVibes_02(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_2 <= 7)
             {
@@ -2194,9 +2194,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_03(int cum)
+    private void GoodVibes_03(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_3 <= 7)
             {
@@ -2264,9 +2264,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_04(int cum)
+    private void GoodVibes_04(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_4 <= 7)
             {
@@ -2334,9 +2334,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_05(int cum)
+    private void GoodVibes_05(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_5 <= 7)
             {
@@ -2404,9 +2404,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_06(int cum)
+    private void GoodVibes_06(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_6 <= 7)
             {
@@ -2474,9 +2474,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_07(int cum)
+    private void GoodVibes_07(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_7 <= 7)
             {
