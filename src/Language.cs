@@ -37,11 +37,10 @@ public class Language : MonoBehaviour
     private string words, PTMB_words;
     private bool isActive;
     /// <summary>
-    /// Despite the name, this is the delay in seconds between revealed characters. 0.01 asks for
-    /// 100 characters a second, and 0.5 gives 2 a second, so a 20-character line takes about 10
-    /// seconds.
+    /// The delay in seconds between revealed characters. 0.01 asks for 100 characters a second,
+    /// and 0.5 gives 2 a second, so a 20-character line takes about 10 seconds.
     /// </summary>
-    private float charsPerSecond = 0.01f;
+    private float secondsPerChar = 0.01f;
     private float timer;
     private TextMeshProUGUI myText;
     private int currentPos;
@@ -127,7 +126,7 @@ public class Language : MonoBehaviour
         timer = 0;
         // Sets a floor of 0.005 s per character. This applies only to the starting value; later
         // assignments in the coroutines are not clamped.
-        charsPerSecond = Mathf.Max(0.005f, charsPerSecond);
+        secondsPerChar = Mathf.Max(0.005f, secondsPerChar);
         myText = Text_Message.GetComponent<TextMeshProUGUI>();
         myText.text = "";
         Text_Name_R.text = "";
@@ -392,7 +391,7 @@ public class Language : MonoBehaviour
         if (isActive == true)
         {
             timer += Time.deltaTime;
-            if (timer >= charsPerSecond)
+            if (timer >= secondsPerChar)
             {
                 timer = 0;
                 currentPos++;
@@ -678,7 +677,7 @@ public class Language : MonoBehaviour
         StartCoroutine(AudioToClos(root_audio));
         // 0.5 s per character gives a slow reveal for this line. The fixed 6 s wait below lets it
         // finish before input is accepted.
-        charsPerSecond = 0.5f;
+        secondsPerChar = 0.5f;
         Csv_Language = csvDataDic[14];
         Dialog_Language_Update();
         yield return new WaitForSecondsRealtime(6);
@@ -689,7 +688,7 @@ public class Language : MonoBehaviour
         // The font size is changed for emphasis and reset to 40 a few steps later, since later
         // lines inherit whatever size is left here.
         Text_Message.fontSize = 80;
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[15];
         root_audio.volume = 1;
         GetComponent<AudioSource>().clip = SE_Clips[2];
@@ -712,7 +711,7 @@ public class Language : MonoBehaviour
 
         C_R_anim.SetTrigger("sigh");
         Text_Message.fontSize = 40;
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[17];
         Dialog_Language_Update();
         ImageNext.enabled = true;
@@ -1032,7 +1031,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_R_anim, Name_R.gameObject));
-        charsPerSecond = 0.05f;
+        secondsPerChar = 0.05f;
         C_R_anim.SetTrigger("silence");
         Csv_Language = csvDataDic[1012];
         Dialog_Language_Update();
@@ -1040,7 +1039,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_Lb_anim, Name_L.gameObject));
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[1013];
         Dialog_Language_Update();
         yield return new WaitUntil(() => NextMessage);
@@ -1217,7 +1216,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_R_anim, Name_R.gameObject));
-        charsPerSecond = 0.05f;
+        secondsPerChar = 0.05f;
         C_R_anim.SetTrigger("go_IN");
         C_R_anim.SetTrigger("silence");
         Csv_Language = csvDataDic[1203];
@@ -1225,7 +1224,7 @@ public class Language : MonoBehaviour
         ImageNext.enabled = true;
         yield return new WaitUntil(() => NextMessage);
 
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         C_R_anim.SetTrigger("Body_Shy");
         C_R_anim.SetTrigger("normal");
         Csv_Language = csvDataDic[1204];
