@@ -46,7 +46,7 @@ public class AudioManager : MonoBehaviour
     private bool IsStartToPlay = false;
     private float StartTime;
 
-    private bool locisc_switch;
+    private bool unmuted_switch;
 
     private void Awake()
     {
@@ -79,8 +79,8 @@ public class AudioManager : MonoBehaviour
     {
         if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Playing)//中
         {
-            // locisc_switch makes each loop run once per state change instead of every frame.
-            if (!locisc_switch)
+            // unmuted_switch makes each loop run once per state change instead of every frame.
+            if (!unmuted_switch)
             {
                 // Channels 25–36 are muted outside Playing, so _AudioSourceList needs at least 37
                 // entries.
@@ -88,18 +88,18 @@ public class AudioManager : MonoBehaviour
                 {
                     _AudioSourceList[i]._AudioSource.mute = false;
                 }
-                locisc_switch = true;
+                unmuted_switch = true;
             }
         }
         else
         {
-            if (locisc_switch)
+            if (unmuted_switch)
             {
                 for (int i = 25; i < 37; i++)
                 {
                     _AudioSourceList[i]._AudioSource.mute = true;
                 }
-                locisc_switch = false;
+                unmuted_switch = false;
             }
         }
     }
