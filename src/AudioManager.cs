@@ -113,8 +113,7 @@ public class AudioManager : MonoBehaviour
         // Pitch is re-randomized in 0.8–1.2 even when the play below is throttled.
         if (_AudioSourceList[audioSourceInt]._IsRandomPitch)
         {
-            float randomPitch = Random.Range(0.8f, 1.2f);
-            _AudioSourceList[audioSourceInt]._AudioSource.pitch = randomPitch;
+            _AudioSourceList[audioSourceInt]._AudioSource.pitch = Random.Range(0.8f, 1.2f);
         }
 
         if (_AudioSourceList[audioSourceInt]._NextChipPlayTime < Time.time && IsStartToPlay)
@@ -132,8 +131,7 @@ public class AudioManager : MonoBehaviour
         IsStartToPlay = true;
         if (_AudioSourceList[audioSourceInt]._IsRandomPitch)
         {
-            float randomPitch = Random.Range(0.8f, 1.2f);
-            _AudioSourceList[audioSourceInt]._AudioSource.pitch = randomPitch;
+            _AudioSourceList[audioSourceInt]._AudioSource.pitch = Random.Range(0.8f, 1.2f);
         }
 
         // No throttle here; if several entries share the ID, each restarts the source and the last

@@ -369,8 +369,7 @@ public class Language : MonoBehaviour
     /// </summary>
     IEnumerator AudioToClos(AudioSource audio_minus)
     {
-        float volumeValue = audio_minus.volume * 255;
-        for (int i = Mathf.RoundToInt(volumeValue); i > 0; i -= 2)
+        for (int i = Mathf.RoundToInt(audio_minus.volume * 255); i > 0; i -= 2)
         {
             audio_minus.volume = i / 255f;
             if (i <= 2)

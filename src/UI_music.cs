@@ -80,10 +80,8 @@ public class UI_music : MonoBehaviour
     {
         // Starts from the current volume, so it also works on a source louder or quieter than the
         // fade-in target. Example: 0.498 rounds to 127, then 122, 117 … 7, 2, about 26 frames.
-        float Now_Audio_V = audio_minus.volume * 255f;
-
         // If the volume is already near 0 the loop never runs and Stop is not called.
-        for (int i = Mathf.RoundToInt(Now_Audio_V); i > 0; i -= 5)
+        for (int i = Mathf.RoundToInt(audio_minus.volume * 255f); i > 0; i -= 5)
         {
             audio_minus.volume = i / 255f;
 
