@@ -126,13 +126,13 @@ public class UI_music : MonoBehaviour
     /// <summary>
     /// Holds the boss-stage clip back until Camera_Tab_AB turns false, then fades it in.
     /// </summary>
-    IEnumerator Stage_MovieEnd_PlayBGM(AudioClip BGM_ABC)
+    IEnumerator Stage_MovieEnd_PlayBGM(AudioClip BGM_clip)
     {
         //무비 AB가 끝나거나 최초 진입시 항상 재생이 가능하도록 체크
         //체크하는 시점이 무비 AB가 끝나기 직전인점은 감안할것
         yield return new WaitWhile(() => UI_M.Camera_Tab_AB == true);
 
-        root_audio.clip = BGM_ABC;
+        root_audio.clip = BGM_clip;
         root_audio.loop = true;
         StartCoroutine(AudioToShow(root_audio));
     }
