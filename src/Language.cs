@@ -37,11 +37,10 @@ public class Language : MonoBehaviour
     private string words, PTMB_words;
     private bool isActive;
     /// <summary>
-    /// Despite the name, this is the delay in seconds between revealed characters. 0.01 asks for
-    /// 100 characters a second, and 0.5 gives 2 a second, so a 20-character line takes about 10
-    /// seconds.
+    /// The delay in seconds between revealed characters. 0.01 asks for 100 characters a second,
+    /// and 0.5 gives 2 a second, so a 20-character line takes about 10 seconds.
     /// </summary>
-    private float charsPerSecond = 0.01f;
+    private float secondsPerChar = 0.01f;
     private float timer;
     private TextMeshProUGUI myText;
     private int currentPos;
@@ -127,7 +126,7 @@ public class Language : MonoBehaviour
         timer = 0;
         // Sets a floor of 0.005 s per character. This applies only to the starting value; later
         // assignments in the coroutines are not clamped.
-        charsPerSecond = Mathf.Max(0.005f, charsPerSecond);
+        secondsPerChar = Mathf.Max(0.005f, secondsPerChar);
         myText = Text_Message.GetComponent<TextMeshProUGUI>();
         myText.text = "";
         Text_Name_R.text = "";
@@ -370,8 +369,7 @@ public class Language : MonoBehaviour
     /// </summary>
     IEnumerator AudioToClos(AudioSource audio_minus)
     {
-        float volumeValue = audio_minus.volume * 255;
-        for (int i = Mathf.RoundToInt(volumeValue); i > 0; i -= 2)
+        for (int i = Mathf.RoundToInt(audio_minus.volume * 255); i > 0; i -= 2)
         {
             audio_minus.volume = i / 255f;
             if (i <= 2)
@@ -392,7 +390,7 @@ public class Language : MonoBehaviour
         if (isActive == true)
         {
             timer += Time.deltaTime;
-            if (timer >= charsPerSecond)
+            if (timer >= secondsPerChar)
             {
                 timer = 0;
                 currentPos++;
@@ -524,32 +522,32 @@ public class Language : MonoBehaviour
     /// <summary>
     /// Switches the speaker. Every other active slot gets say_OFF, unless its say layer (layer
     /// index 4) is already in say_OFF, so the trigger is not queued twice. After 0.1 s of real
-    /// time, A_a gets say_ON and the name plate G_b is shown.
+    /// time, speaker_anim gets say_ON and name_plate is shown.
     /// </summary>
-    IEnumerator Say_switch(Animator A_a, GameObject G_b)
+    IEnumerator Say_switch(Animator speaker_anim, GameObject name_plate)
     {
-        if (Character_Lb.gameObject.activeSelf && A_a != C_Lb_anim)
+        if (Character_Lb.gameObject.activeSelf && speaker_anim != C_Lb_anim)
         {
             if (!C_Lb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_Lb_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_L.gameObject.activeSelf && A_a != C_L_anim)
+        if (Character_L.gameObject.activeSelf && speaker_anim != C_L_anim)
         {
             if (!C_L_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_L_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_Rb.gameObject.activeSelf && A_a != C_Rb_anim)
+        if (Character_Rb.gameObject.activeSelf && speaker_anim != C_Rb_anim)
         {
             if (!C_Rb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
                 C_Rb_anim.SetTrigger("say_OFF");
             }
         }
-        if (Character_R.gameObject.activeSelf && A_a != C_R_anim)
+        if (Character_R.gameObject.activeSelf && speaker_anim != C_R_anim)
         {
             if (!C_R_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF"))
             {
@@ -561,11 +559,11 @@ public class Language : MonoBehaviour
         // Real-time waits keep cutscenes moving when Time.timeScale is 0.
         yield return new WaitForSecondsRealtime(0.1f);
 
-        if (!A_a.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON"))
+        if (!speaker_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON"))
         {
-            A_a.SetTrigger("say_ON");
+            speaker_anim.SetTrigger("say_ON");
         }
-        G_b.gameObject.SetActive(true);
+        name_plate.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -678,7 +676,7 @@ public class Language : MonoBehaviour
         StartCoroutine(AudioToClos(root_audio));
         // 0.5 s per character gives a slow reveal for this line. The fixed 6 s wait below lets it
         // finish before input is accepted.
-        charsPerSecond = 0.5f;
+        secondsPerChar = 0.5f;
         Csv_Language = csvDataDic[14];
         Dialog_Language_Update();
         yield return new WaitForSecondsRealtime(6);
@@ -689,7 +687,7 @@ public class Language : MonoBehaviour
         // The font size is changed for emphasis and reset to 40 a few steps later, since later
         // lines inherit whatever size is left here.
         Text_Message.fontSize = 80;
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[15];
         root_audio.volume = 1;
         GetComponent<AudioSource>().clip = SE_Clips[2];
@@ -712,7 +710,7 @@ public class Language : MonoBehaviour
 
         C_R_anim.SetTrigger("sigh");
         Text_Message.fontSize = 40;
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[17];
         Dialog_Language_Update();
         ImageNext.enabled = true;
@@ -1032,7 +1030,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_R_anim, Name_R.gameObject));
-        charsPerSecond = 0.05f;
+        secondsPerChar = 0.05f;
         C_R_anim.SetTrigger("silence");
         Csv_Language = csvDataDic[1012];
         Dialog_Language_Update();
@@ -1040,7 +1038,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_Lb_anim, Name_L.gameObject));
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         Csv_Language = csvDataDic[1013];
         Dialog_Language_Update();
         yield return new WaitUntil(() => NextMessage);
@@ -1217,7 +1215,7 @@ public class Language : MonoBehaviour
         yield return new WaitUntil(() => NextMessage);
 
         StartCoroutine(Say_switch(C_R_anim, Name_R.gameObject));
-        charsPerSecond = 0.05f;
+        secondsPerChar = 0.05f;
         C_R_anim.SetTrigger("go_IN");
         C_R_anim.SetTrigger("silence");
         Csv_Language = csvDataDic[1203];
@@ -1225,7 +1223,7 @@ public class Language : MonoBehaviour
         ImageNext.enabled = true;
         yield return new WaitUntil(() => NextMessage);
 
-        charsPerSecond = 0.01f;
+        secondsPerChar = 0.01f;
         C_R_anim.SetTrigger("Body_Shy");
         C_R_anim.SetTrigger("normal");
         Csv_Language = csvDataDic[1204];

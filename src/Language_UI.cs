@@ -426,9 +426,9 @@ public class Language_UI : MonoBehaviour
 
     // -----------------------------------------------------------------------
 
-    public void Show_Flash_FX(float f, Color32 ccc)
+    public void Show_Flash_FX(float delay, Color32 color)
     {
-        StartCoroutine(Dialog_Flash_FX(f, ccc));
+        StartCoroutine(Dialog_Flash_FX(delay, color));
     }
 
     public void Message_Demo_End() // 演示遊戲結束
@@ -438,11 +438,11 @@ public class Language_UI : MonoBehaviour
     }
     // --------------------------------------
 
-    IEnumerator Say_switch(Animator A_a, GameObject G_b)
+    IEnumerator Say_switch(Animator speaker_anim, GameObject name_plate)
     {
-        // The A_a comparisons skip the speaker itself. Turning it off here would race the say_ON
+        // These comparisons skip the speaker itself. Turning it off here would race the say_ON
         // trigger set below.
-        if (Character_Lb.gameObject.activeSelf == true && A_a != C_Lb_anim)
+        if (Character_Lb.gameObject.activeSelf == true && speaker_anim != C_Lb_anim)
         {
             // The trigger is only set when not already in say_OFF. A trigger set while already
             // there stays pending and would fire on the next transition.
@@ -452,7 +452,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_L.gameObject.activeSelf == true && A_a != C_L_anim)
+        if (Character_L.gameObject.activeSelf == true && speaker_anim != C_L_anim)
         {
             if (C_L_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -460,7 +460,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_Rb.gameObject.activeSelf == true && A_a != C_Rb_anim)
+        if (Character_Rb.gameObject.activeSelf == true && speaker_anim != C_Rb_anim)
         {
             if (C_Rb_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -468,7 +468,7 @@ public class Language_UI : MonoBehaviour
             }
         }
 
-        if (Character_R.gameObject.activeSelf == true && A_a != C_R_anim)
+        if (Character_R.gameObject.activeSelf == true && speaker_anim != C_R_anim)
         {
             if (C_R_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_OFF") == false)
             {
@@ -481,11 +481,11 @@ public class Language_UI : MonoBehaviour
         // Real time is used throughout the scenes so they still run while the game is paused by
         // time scale.
         yield return new WaitForSecondsRealtime(0.1f);
-        if (A_a.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON") == false)
+        if (speaker_anim.GetCurrentAnimatorStateInfo(4).IsName("Say Layer.say_ON") == false)
         {
-            A_a.SetTrigger("say_ON");
+            speaker_anim.SetTrigger("say_ON");
         }
-        G_b.gameObject.SetActive(true);
+        name_plate.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -1370,14 +1370,14 @@ public class Language_UI : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the flash in color ccc, waits f seconds of real time, then plays the slow fade.
+    /// Shows the flash in the given color, waits delay seconds of real time, then plays the slow fade.
     /// </summary>
-    IEnumerator Dialog_Flash_FX(float f, Color32 ccc)
+    IEnumerator Dialog_Flash_FX(float delay, Color32 color)
     {
         Flash_FX.transform.gameObject.SetActive(true);
-        Flash_FX_image.color = ccc;
+        Flash_FX_image.color = color;
 
-        yield return new WaitForSecondsRealtime(f);
+        yield return new WaitForSecondsRealtime(delay);
 
         Flash_FX.enabled = true;
         Flash_FX.SetTrigger("Flash_Slow");
@@ -2048,9 +2048,9 @@ public class Language_UI : MonoBehaviour
 
     // --------------------
 
-    private void GoodVibes_01(int cum)
+    private void GoodVibes_01(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_1 <= 7)
             {
@@ -2124,9 +2124,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_02(int cum)
+    private void GoodVibes_02(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_2 <= 7)
             {
@@ -2194,9 +2194,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_03(int cum)
+    private void GoodVibes_03(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_3 <= 7)
             {
@@ -2264,9 +2264,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_04(int cum)
+    private void GoodVibes_04(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_4 <= 7)
             {
@@ -2334,9 +2334,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_05(int cum)
+    private void GoodVibes_05(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_5 <= 7)
             {
@@ -2404,9 +2404,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_06(int cum)
+    private void GoodVibes_06(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_6 <= 7)
             {
@@ -2474,9 +2474,9 @@ public class Language_UI : MonoBehaviour
         }
     }
 
-    private void GoodVibes_07(int cum)
+    private void GoodVibes_07(int line_no)
     {
-        if (cum == 0)
+        if (line_no == 0)
         {
             if (GM.GoodVibes_7 <= 7)
             {

@@ -80,10 +80,8 @@ public class UI_music : MonoBehaviour
     {
         // Starts from the current volume, so it also works on a source louder or quieter than the
         // fade-in target. Example: 0.498 rounds to 127, then 122, 117 … 7, 2, about 26 frames.
-        float Now_Audio_V = audio_minus.volume * 255f;
-
         // If the volume is already near 0 the loop never runs and Stop is not called.
-        for (int i = Mathf.RoundToInt(Now_Audio_V); i > 0; i -= 5)
+        for (int i = Mathf.RoundToInt(audio_minus.volume * 255f); i > 0; i -= 5)
         {
             audio_minus.volume = i / 255f;
 
@@ -128,13 +126,13 @@ public class UI_music : MonoBehaviour
     /// <summary>
     /// Holds the boss-stage clip back until Camera_Tab_AB turns false, then fades it in.
     /// </summary>
-    IEnumerator Stage_MovieEnd_PlayBGM(AudioClip BGM_ABC)
+    IEnumerator Stage_MovieEnd_PlayBGM(AudioClip BGM_clip)
     {
         //무비 AB가 끝나거나 최초 진입시 항상 재생이 가능하도록 체크
         //체크하는 시점이 무비 AB가 끝나기 직전인점은 감안할것
         yield return new WaitWhile(() => UI_M.Camera_Tab_AB == true);
 
-        root_audio.clip = BGM_ABC;
+        root_audio.clip = BGM_clip;
         root_audio.loop = true;
         StartCoroutine(AudioToShow(root_audio));
     }
