@@ -213,7 +213,7 @@ public class SkullReborn : MonoBehaviour
     #endregion
 
     #region 標準化.
-    IEnumerator ColosToBlack()
+    IEnumerator ColorToBlack()
     {
         // Each channel is lowered in turn, all three by 5 per frame, until red, then green, then
         // blue are at or under 0.2.
@@ -248,7 +248,7 @@ public class SkullReborn : MonoBehaviour
             RePop_one = true;
             anim.SetTrigger("Reborn");
 
-            StartCoroutine(ColosToBlack());
+            StartCoroutine(ColorToBlack());
 
             yield return new WaitForSeconds(2);
 
@@ -293,7 +293,7 @@ public class SkullReborn : MonoBehaviour
 
             anim.SetTrigger("Reborn");
 
-            StartCoroutine(ColosToBlack());
+            StartCoroutine(ColorToBlack());
 
             yield return new WaitForSeconds(2);
 
