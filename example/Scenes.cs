@@ -22,7 +22,7 @@ public static class Scenes
 
     public static readonly string[] Worlds = { "Stronghold", "Red", "Orange", "Yellow", "Green", "Blue", "Indigo", "Violet" };
 
-    /// <summary>The sound IDs the scripts play through AudioManager.PlayAduio, each with a blank clip.</summary>
+    /// <summary>The sound IDs the scripts play through AudioManager.PlayAudio, each with a blank clip.</summary>
     public static readonly string[] SoundIds =
     {
         "se_Button_1", "se_Button_2", "se_Button_3", "se_Button_6", "se_Click", "se_Dark", "se_FlipPage_L",

@@ -104,7 +104,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void LocalPlayAduio(AudioClip audioName, int audioSourceInt)
+    public void LocalPlayAudio(AudioClip audioName, int audioSourceInt)
     {
         // Plays are dropped for the first 0.1 s after Start; once IsStartToPlay is set, by either
         // method, it stays true.
@@ -126,7 +126,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void PlayAduio(string audioName, int audioSourceInt = 0)
+    public void PlayAudio(string audioName, int audioSourceInt = 0)
     {
         IsStartToPlay = true;
         if (_AudioSourceList[audioSourceInt]._IsRandomPitch)

@@ -55,7 +55,7 @@ public class AudioOutput : MonoBehaviour
         if (UI_M && UIManager.UI_instance.Game_Status == UIManager.G_Status.Option)
         {
             // Plays a check sound on channel 0 so the new level can be heard.
-            AudioManager.Singleton.PlayAduio("se_Button_6", 0);//sound_check
+            AudioManager.Singleton.PlayAudio("se_Button_6", 0);//sound_check
             if (GM)
             {
                 GM.Game_SE_volume = volume;

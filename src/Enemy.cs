@@ -103,7 +103,7 @@ public class Enemy : MonoBehaviour
             {
                 // Attack audio is played once and stopped at once, which sets up the clip on that
                 // channel. Animation events start and stop it later.
-                AudioManager.Singleton.LocalPlayAduio(attackClips, Random_i);
+                AudioManager.Singleton.LocalPlayAudio(attackClips, Random_i);
                 AudioManager.Singleton._AudioSourceList[Random_i]._AudioSource.Stop();
             }
         }
@@ -762,7 +762,7 @@ public class Enemy : MonoBehaviour
         {
             if (NO_int == 14)
             {
-                AudioManager.Singleton.LocalPlayAduio(null, 31);
+                AudioManager.Singleton.LocalPlayAudio(null, 31);
             }
         }
         if (deadEnemy)
@@ -778,7 +778,7 @@ public class Enemy : MonoBehaviour
         R2D.AddTorque(Random.Range(deathSpinMin, deathSpinMax));
         if (deathClips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(deathClips, 24);  //ForAnim
+            AudioManager.Singleton.LocalPlayAudio(deathClips, 24);  //ForAnim
         }
         if (GetComponent<SpringJoint2D>() != null)
         {

@@ -37,7 +37,7 @@ public class Enemy_Heal : MonoBehaviour
     {
         if(SE_Clips != null && SE_Clips.Length > 0)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips[0],13);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips[0],13);
         }
 
         // Touching the assigned target re-applies healHp, which skips the HP_heal check used for

@@ -402,11 +402,11 @@ public class Enemy_Melee : MonoBehaviour
     {
         if(SE_Clips != null)
         {
-            if (NO_int == 101) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], Random_i); }// 卡比小刀
-            else if(NO_int == 1) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], Random_i); }//索涅卡斧
-            else if(NO_int == 5) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[5], Random_i); }//冰寡婦
-            else if(NO_int == 27) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], Random_i); }//無毒
-            else if(NO_int == 402) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[6], Random_i); }//愛麗絲劍
+            if (NO_int == 101) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], Random_i); }// 卡比小刀
+            else if(NO_int == 1) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], Random_i); }//索涅卡斧
+            else if(NO_int == 5) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[5], Random_i); }//冰寡婦
+            else if(NO_int == 27) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], Random_i); }//無毒
+            else if(NO_int == 402) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[6], Random_i); }//愛麗絲劍
         }
     }
     /// <summary>
@@ -463,7 +463,7 @@ public class Enemy_Melee : MonoBehaviour
         {
             if (NO_int == 9 || NO_int == 28 || NO_int == 29) // 地球小刀
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[7], Random_i);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[7], Random_i);
             }
         }
     }

@@ -154,7 +154,7 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f * 0.5f);
@@ -354,7 +354,7 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f * 0.5f);
@@ -440,7 +440,7 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f * 0.5f);
@@ -493,7 +493,7 @@ public class Enemy_attackMOD : MonoBehaviour {
         // Here the sound plays at release, not at wind-up as in the other ranged modes.
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         root_anim.SetBool("Attack", false);
@@ -529,7 +529,7 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f * 0.5f);
@@ -559,7 +559,7 @@ public class Enemy_attackMOD : MonoBehaviour {
 
         if (SE_Clips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         }
 
         yield return new WaitForSeconds(Enemy_script.ATK_Speed_f * 0.5f);

@@ -64,7 +64,7 @@ public class EveryButton : MonoBehaviour
             if (!UI_M.se_action_one)
             {
                 UI_M.se_action_one = true;
-                AudioManager.Singleton.PlayAduio("se_Kacha");
+                AudioManager.Singleton.PlayAudio("se_Kacha");
             }
         }
     }
@@ -209,7 +209,7 @@ public class EveryButton : MonoBehaviour
         // silent.
         if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Option)
         {
-            AudioManager.Singleton.PlayAduio("se_Button_2");
+            AudioManager.Singleton.PlayAudio("se_Button_2");
         }
     }
     /// <summary>

@@ -709,7 +709,7 @@ public class Game_Scenes : MonoBehaviour
         if (!UI_M.se_action_one)
         {
             UI_M.se_action_one = true;
-            AudioManager.Singleton.PlayAduio("se_Button_1");
+            AudioManager.Singleton.PlayAudio("se_Button_1");
         }
     }
     public void UI_Option_Button_SE()
@@ -717,7 +717,7 @@ public class Game_Scenes : MonoBehaviour
         if (!UI_M.se_action_one)
         {
             UI_M.se_action_one = true;
-            AudioManager.Singleton.PlayAduio("se_Button_2");
+            AudioManager.Singleton.PlayAudio("se_Button_2");
         }
     }
     public void UI_Stage_canvas_Button_SE()
@@ -725,7 +725,7 @@ public class Game_Scenes : MonoBehaviour
         if (!UI_M.se_action_one)
         {
             UI_M.se_action_one = true;
-            AudioManager.Singleton.PlayAduio("se_Button_3");
+            AudioManager.Singleton.PlayAudio("se_Button_3");
         }
     }
     public void UI_Stage_canvas_Home_SE()
@@ -733,7 +733,7 @@ public class Game_Scenes : MonoBehaviour
         if (!UI_M.se_action_one)
         {
             UI_M.se_action_one = true;
-            AudioManager.Singleton.PlayAduio("se_Dark");
+            AudioManager.Singleton.PlayAudio("se_Dark");
         }
     }
 }

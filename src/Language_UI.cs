@@ -1091,7 +1091,7 @@ public class Language_UI : MonoBehaviour
         // play music
 
         AudioSource AAA = UIManager.UI_instance.gameObject.GetComponent<AudioSource>();
-        AudioManager.Singleton.PlayAduio("se_THRIVE", 0);
+        AudioManager.Singleton.PlayAudio("se_THRIVE", 0);
         UIManager.UI_instance.stage_music.gameObject.GetComponent<UI_music>().GSuse_AudioToShow(AAA);
         AAA.loop = true;
 

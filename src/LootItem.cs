@@ -70,7 +70,7 @@ public class LootItem : MonoBehaviour
             {
                 // pickupClip needs at least seven entries, because index 6 is read for crystals.
                 // Index 0 is never played here.
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[1], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[1], 0);
                 // Restores are scaled by GM.ItemEffect. At 1.5 an HpItem gives 75 HP, and the HUD
                 // shows that same scaled number.
                 GameManager.instance.Player_P.player_HpNow += 50f * GM.ItemEffect;
@@ -78,26 +78,26 @@ public class LootItem : MonoBehaviour
             }
             else if (LootItemType == ItemType.MpItem)
             {
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[2], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[2], 0);
                 GameManager.instance.Player_P.player_MpNow += 50f * GM.ItemEffect;
                 other.gameObject.GetComponentInChildren<heal_Canvas>().HUD_mana(50f * GM.ItemEffect);
             }
             else if (LootItemType == ItemType.HpMpItem)
             {
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[3], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[3], 0);
                 GameManager.instance.Player_P.player_HpNow += 30f * GM.ItemEffect;
                 GameManager.instance.Player_P.player_MpNow += 30f * GM.ItemEffect;
                 other.gameObject.GetComponentInChildren<heal_Canvas>().HUD_HealMana(30f * GM.ItemEffect);
             }
             else if (LootItemType == ItemType.MeatItem)
             {
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[4], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[4], 0);
                 GameManager.instance.Player_P.player_HpNow += 100f * GM.ItemEffect;
                 other.gameObject.GetComponentInChildren<heal_Canvas>().HUD_heal(100f * GM.ItemEffect);
             }
             else if (LootItemType == ItemType.SoulItem)
             {
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[5], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[5], 0);
                 // The check runs before adding, so the count can reach 1000 with single souls.
                 if (GameManager.instance.Player_P.SoulCount <= 999)
                 {
@@ -106,7 +106,7 @@ public class LootItem : MonoBehaviour
             }
             else if (LootItemType == ItemType.CrystalItem)///分門別類
             {
-                AudioManager.Singleton.LocalPlayAduio(pickupClip[6], 0);
+                AudioManager.Singleton.LocalPlayAudio(pickupClip[6], 0);
                 if (CrystalItem_i == 1)
                 {
                     GameManager.instance.HIDDEN_Crystal_01_Red = true;

@@ -137,7 +137,7 @@ public class LvUp_Player : MonoBehaviour
                     //玩家LVUP
                     GM.Player_P.player_EXP -= LvNeedEXP[i];
 
-                    AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                    AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
                     Particle_Obj[0].GetComponent<ParticleSystem>().Play();
 
                     GM.Player_P.player_LV += 1;
@@ -178,7 +178,7 @@ public class LvUp_Player : MonoBehaviour
                 else if (GM.Player_P.player_EXP < LvNeedEXP[i] && !run_one)
                 {
                     run_one = true;
-                    AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], 0);
+                    AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], 0);
 
                 }
             }
@@ -234,7 +234,7 @@ public class LvUp_Player : MonoBehaviour
                 GM.Stronghold_LV += 1;
 
 
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
 
                 Particle_Obj[1].GetComponent<ParticleSystem>().Play();
 
@@ -263,7 +263,7 @@ public class LvUp_Player : MonoBehaviour
 
                         GM.Stronghold_LV += 1;
 
-                        AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                        AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
 
                         Particle_Obj[1].GetComponent<ParticleSystem>().Play();
 
@@ -315,7 +315,7 @@ public class LvUp_Player : MonoBehaviour
                     {
                         run_one = true;
                   
-                        AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], 0);
+                        AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], 0);
                     }
                         
                     }
@@ -378,7 +378,7 @@ public class LvUp_Player : MonoBehaviour
         Message_Obj.transform.GetChild(1).gameObject.SetActive(false);
 
 
-        AudioManager.Singleton.LocalPlayAduio(SE_Clips[2], 0);
+        AudioManager.Singleton.LocalPlayAudio(SE_Clips[2], 0);
 
         if (UIManager.UI_instance.Player_Use_Controller)
         {
@@ -410,14 +410,14 @@ public class LvUp_Player : MonoBehaviour
             {
                 GM.Player_P.player_EXP -= 1000;
                 GM.Player_P.SoulCount += 1;
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
                 Particle_Obj[2].GetComponent<ParticleSystem>().Play();
 
                 return;
             }
             else
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], 0);
             }
         }
     }
@@ -430,14 +430,14 @@ public class LvUp_Player : MonoBehaviour
             {
                 GM.Player_P.player_EXP -= 10000;
                 GM.Player_P.SoulCount += 10;
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
                 Particle_Obj[2].GetComponent<ParticleSystem>().Play();
 
                 return;
             }
             else
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], 0);
             }
         }
     }
@@ -450,14 +450,14 @@ public class LvUp_Player : MonoBehaviour
             {
                 GM.Player_P.player_EXP -= 100000;
                 GM.Player_P.SoulCount += 100;
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 0);
                 Particle_Obj[2].GetComponent<ParticleSystem>().Play();
 
                 return;
             }
             else
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], 0);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], 0);
             }
         }
     }

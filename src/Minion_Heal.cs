@@ -22,7 +22,7 @@ public class Minion_Heal : MonoBehaviour
         // An unset or empty array plays nothing.
         if (SE_Clips != null && SE_Clips.Length > 0)
         {
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], 6);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], 6);
         }
 
         if (Target_Heal == col.gameObject)//預設收到的Target

@@ -212,19 +212,19 @@ public class Minion_Melee : MonoBehaviour
         if (SE_Clips != null && SE_Clips.Length > 0)
         {
             //1:"拳拳到肉聲" 
-            if (NO_int == 1) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], Random_i); }
+            if (NO_int == 1) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], Random_i); }
             //2:"拳拳到肉聲" 4:"刀砍耳朵" 
-            else if (NO_int == 2 || NO_int == 6) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[2], Random_i); }
+            else if (NO_int == 2 || NO_int == 6) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[2], Random_i); }
             //"爆炸"
-            else if (NO_int == 3 || NO_int == 8) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[8], Random_i); }
+            else if (NO_int == 3 || NO_int == 8) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[8], Random_i); }
             //刀刀到肉 5:"劍砍耳朵"
-            else if (NO_int == 4 || NO_int == 7) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], Random_i); }
+            else if (NO_int == 4 || NO_int == 7) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], Random_i); }
             //子彈打到敵
-            else if (NO_int == 5) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[7], Random_i); }
+            else if (NO_int == 5) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[7], Random_i); }
             //冰錐音效 12:發射火球
-            else if (NO_int == 9 || NO_int == 12) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[5], Random_i); }
+            else if (NO_int == 9 || NO_int == 12) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[5], Random_i); }
             //回旋鏢
-            else if (NO_int == 11) { AudioManager.Singleton.LocalPlayAduio(SE_Clips[6], Random_i); }
+            else if (NO_int == 11) { AudioManager.Singleton.LocalPlayAudio(SE_Clips[6], Random_i); }
         }
     }
     void flying_Object_touch(GameObject col)

@@ -189,7 +189,7 @@ public class Minions : MonoBehaviour
         {
             if (NO_int == 7)
             {
-                AudioManager.Singleton.LocalPlayAduio(moveClips, Random_i);
+                AudioManager.Singleton.LocalPlayAudio(moveClips, Random_i);
             }
 
         }
@@ -898,7 +898,7 @@ public class Minions : MonoBehaviour
             {
                 // Passing a null clip with the same key used in Start addresses the sound started
                 // for unit 7.
-                AudioManager.Singleton.LocalPlayAduio(null, Random_i);
+                AudioManager.Singleton.LocalPlayAudio(null, Random_i);
             }
         }
 
@@ -931,7 +931,7 @@ public class Minions : MonoBehaviour
         //開啟死亡聲音
         if (deathClips != null)
         {
-            AudioManager.Singleton.LocalPlayAduio(deathClips, NO_int);
+            AudioManager.Singleton.LocalPlayAudio(deathClips, NO_int);
 
         }
         Vector3 Pos = transform.position;

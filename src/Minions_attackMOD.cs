@@ -69,7 +69,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Attack", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         // The animation flag is cleared before the hit appears, so the swing and the hit do not
         // overlap.
         yield return new WaitForSeconds     (Minions_script.ATK_Speed_f * 0.5f);
@@ -87,7 +87,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Attack", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i    );
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i    );
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Attack", false);
         HitInstance = BulletsPool.bulletsPoolInstance.GetPooled_M_Melee_Double();
@@ -142,7 +142,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Attack", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Attack", false);
         // If every effect time is zero, the plain rock is thrown.
@@ -225,7 +225,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Attack", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Attack", false);
         Rigidbody2D bullet;
@@ -266,7 +266,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Attack", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Attack", false);
         M_rrr_p();
@@ -315,7 +315,7 @@ public class Minions_attackMOD : MonoBehaviour
     {
         root_anim.SetBool("Heal", true);
         if (SE_Clips != null)
-            AudioManager.Singleton.LocalPlayAduio(SE_Clips, Random_i);
+            AudioManager.Singleton.LocalPlayAudio(SE_Clips, Random_i);
         yield return new WaitForSeconds(Minions_script.ATK_Speed_f * 0.5f);
         root_anim.SetBool("Heal", false);
 

@@ -57,7 +57,7 @@ public class PageView : MonoBehaviour
             button_L.SetActive(false);
             button_R.SetActive(true);
 
-            AudioManager.Singleton.PlayAduio("se_FlipPage_L", 0);
+            AudioManager.Singleton.PlayAudio("se_FlipPage_L", 0);
 
 
             EventSystem.current.SetSelectedGameObject(button_R);
@@ -68,7 +68,7 @@ public class PageView : MonoBehaviour
             button_R.SetActive(false);
             button_L.SetActive(true);
 
-            AudioManager.Singleton.PlayAduio("se_FlipPage_R", 0);
+            AudioManager.Singleton.PlayAudio("se_FlipPage_R", 0);
 
 
             EventSystem.current.SetSelectedGameObject(button_L);
@@ -78,7 +78,7 @@ public class PageView : MonoBehaviour
 
     public void RS_use_LLL()
     {
-        AudioManager.Singleton.PlayAduio("se_FlipPage_L", 0);
+        AudioManager.Singleton.PlayAudio("se_FlipPage_L", 0);
 
         EventSystem.current.SetSelectedGameObject(button_L);
         LLL.Select();
@@ -86,7 +86,7 @@ public class PageView : MonoBehaviour
     public void RS_use_RRR()
     {
         // This plays the same left page sound as RS_use_LLL.
-        AudioManager.Singleton.PlayAduio("se_FlipPage_L", 0);
+        AudioManager.Singleton.PlayAudio("se_FlipPage_L", 0);
 
         EventSystem.current.SetSelectedGameObject(button_R);
         RRR.Select();

@@ -88,7 +88,7 @@ public class Princess_Zone : MonoBehaviour
         if (UI_M.se_action_one == false)
         {
             UI_M.se_action_one = true;
-            AudioManager.Singleton.PlayAduio("se_Kacha", 0);
+            AudioManager.Singleton.PlayAudio("se_Kacha", 0);
         }
     }
     /// <summary>
@@ -104,7 +104,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_01_Red();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_2()
     {//橙囚房
@@ -116,7 +116,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_02_Orange();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_3()
     {//黃囚房
@@ -128,7 +128,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_03_Yellow();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_4()
     {//綠囚房
@@ -140,7 +140,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_04_Green();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_5()
     {//藍囚房
@@ -152,7 +152,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_05_Blue();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_6()
     {
@@ -164,7 +164,7 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_06_Indigo();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
     public void Princess_Room_7()
     {
@@ -176,6 +176,6 @@ public class Princess_Zone : MonoBehaviour
                 L_UI.Message_Cage_07_Violet();
             }
         }
-        else AudioManager.Singleton.PlayAduio("se_Push_IronGate", 0);
+        else AudioManager.Singleton.PlayAudio("se_Push_IronGate", 0);
     }
 }

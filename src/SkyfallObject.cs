@@ -98,19 +98,19 @@ public class SkyfallObject : MonoBehaviour
             // needs at least 7 entries for 102 to avoid an index error.
             if (NO_int == 1)
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[0], Random_i);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[0], Random_i);
             }
             if (NO_int == 5)
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[5], Random_i);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[5], Random_i);
             }
             if (NO_int == 20)
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[1], Random_i);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[1], Random_i);
             }
             if (NO_int == 102)
             {
-                AudioManager.Singleton.LocalPlayAduio(SE_Clips[6], Random_i);
+                AudioManager.Singleton.LocalPlayAudio(SE_Clips[6], Random_i);
             }
         }
     }

@@ -2000,7 +2000,7 @@ public class UIManager : MonoBehaviour
         // Channels 1 to 36 are each given a null clip to silence every player sound.
         for (int i = 1; i < 37; i++)
         {
-            AudioManager.Singleton.LocalPlayAduio(null, i);
+            AudioManager.Singleton.LocalPlayAudio(null, i);
         }//關閉所有player聲音
 
         UiObject[12].transform.GetChild(1).gameObject.SetActive(true);//過閉隱藏
@@ -2039,7 +2039,7 @@ public class UIManager : MonoBehaviour
 
         for (int i = 1; i < 37; i++)
         {
-            AudioManager.Singleton.LocalPlayAduio(null, i);
+            AudioManager.Singleton.LocalPlayAudio(null, i);
         }//關閉所有player聲音
 
 
@@ -2404,7 +2404,7 @@ public class UIManager : MonoBehaviour
     {
         for (int i = 1; i < 37; i++)
         {
-            AudioManager.Singleton.LocalPlayAduio(null, i);
+            AudioManager.Singleton.LocalPlayAudio(null, i);
         }//關閉所有player聲音
         //其他
         GameManager.instance.WorkTogether = false;

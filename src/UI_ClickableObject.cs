@@ -40,11 +40,11 @@ public class UI_ClickableObject : MonoBehaviour, IPointerClickHandler
             {
                 if(UIManager.UI_instance.Game_Status == UIManager.G_Status.Readying)
                 {
-                    AudioManager.Singleton.PlayAduio("se_Click", 0);
+                    AudioManager.Singleton.PlayAudio("se_Click", 0);
                 }
                 else if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Playing)
                 {
-                    AudioManager.Singleton.PlayAduio("se_Summon", 0);
+                    AudioManager.Singleton.PlayAudio("se_Summon", 0);
                 }
             }
         }
@@ -70,11 +70,11 @@ public class UI_ClickableObject : MonoBehaviour, IPointerClickHandler
             {
                 if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Readying)
                 {
-                    AudioManager.Singleton.PlayAduio("se_Click", 0);
+                    AudioManager.Singleton.PlayAudio("se_Click", 0);
                 }
                 else if (UIManager.UI_instance.Game_Status == UIManager.G_Status.Playing)
                 {
-                    AudioManager.Singleton.PlayAduio("se_Summon", 0);
+                    AudioManager.Singleton.PlayAudio("se_Summon", 0);
                 }
             }
         }

@@ -9,7 +9,7 @@ public class UI_OnBtnEnter : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     public void OnPointerEnter(PointerEventData eventData)
     {
         // The sound plays even when the animation branch below returns early.
-        AudioManager.Singleton.PlayAduio(Enter_se_name, 0);
+        AudioManager.Singleton.PlayAudio(Enter_se_name, 0);
 
         if (gameObject.GetComponent<Animation>() != null)
         {

@@ -169,21 +169,21 @@ public class AudioPauseTests
         var audio = AudioManager.Singleton;
         var hit = AudioClip.Create("hit", 4410, 1, 44100, false);
         var other = AudioClip.Create("other", 4410, 1, 44100, false);
-        audio.LocalPlayAduio(hit, 3);
+        audio.LocalPlayAudio(hit, 3);
         Assert.Null(Channel(3).clip);                   // the game has only just started
         Engine.Run(0.15f, Dt);
         audio._AudioSourceList[3]._IsRandomPitch = true;
-        audio.LocalPlayAduio(hit, 3);
+        audio.LocalPlayAudio(hit, 3);
         Assert.Equal(hit, Channel(3).clip);
         Assert.True(Channel(3).isPlaying);
         Assert.InRange(Channel(3).pitch, 0.8f, 1.2f);
         Assert.NotEqual(1f, Channel(3).pitch);
-        audio.LocalPlayAduio(other, 3);
-        audio.LocalPlayAduio(other, 4);
+        audio.LocalPlayAudio(other, 3);
+        audio.LocalPlayAudio(other, 4);
         Assert.Equal(hit, Channel(3).clip);             // within the channel's 0.1 s
         Assert.Equal(other, Channel(4).clip);           // another channel is free
         Engine.Run(0.15f, Dt);
-        audio.LocalPlayAduio(other, 3);
+        audio.LocalPlayAudio(other, 3);
         Assert.Equal(other, Channel(3).clip);
         Assert.Empty(Engine.Exceptions);
     }
