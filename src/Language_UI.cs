@@ -1370,7 +1370,8 @@ public class Language_UI : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the flash in the given color, waits delay seconds of real time, then plays the slow fade.
+    /// Shows the flash in the given color, waits delay seconds of real time, then plays the slow
+    /// fade.
     /// </summary>
     IEnumerator Dialog_Flash_FX(float delay, Color32 color)
     {
